@@ -185,6 +185,7 @@ namespace TxtToBrl
             clsTenyaku.GenFileRtf.Clear();
             clsTenyaku.TenjiFileRec.Clear();
             clsTenyaku.TenjiFileRec2.Clear();
+            clsTenyaku.GenFileRec.Add(string.Empty); clsTenyaku.GenFileRtf.Add(string.Empty);
             // The test run resets every paragraph list and translates the box as paragraph 1, with
             // the button panel and menu locked until it finishes.
             clsTenyaku.GenLineNum = 1;

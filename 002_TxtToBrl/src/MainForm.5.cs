@@ -242,17 +242,5 @@ namespace TxtToBrl
 				clsTenyaku.OtenMessage(this, "T025" + " " + @"初期化が正しく出来ませんでした。");
 			}
 		}
-
-		/// <summary>
-		/// Clean up any resources being used.
-		/// </summary>
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && (components != null))
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
-		}
 	}
 }

@@ -1,10 +1,5 @@
 using System.IO.Compression;
 using System.Windows.Forms;
-using TtbLib;
-using TtbLib.Bloc;
-using TtbLib.Builder;
-using TtbLib.manager;
-using TtbLib.Parser;
 
 namespace TxtToBrl
 {

@@ -31,8 +31,8 @@ namespace TxtToBrl
         private int DanSplitPos;
         public string rtxtGenbun_Text
         {
-            get { return rtxtGenbun.Text; }
-            set { rtxtGenbun.Text = value; }
+            get { return rtxtGenbun.Text.Replace(clsTenyaku.Lf, clsTenyaku.Cr); }
+            set { rtxtGenbun.Text = value.Replace(clsTenyaku.Cr, clsTenyaku.Lf); }
         }
 
         public string rtxtGenbun_Rtf
@@ -62,8 +62,8 @@ namespace TxtToBrl
 
         public string rtxtWakati_Text
         {
-            get { return rtxtWakati.Text; }
-            set { rtxtWakati.Text = value; }
+            get { return rtxtWakati.Text.Replace(clsTenyaku.Lf, clsTenyaku.Cr); }
+            set { rtxtWakati.Text = value.Replace(clsTenyaku.Cr, clsTenyaku.Lf); }
         }
 
         public int rtxtWakati_SelStart
@@ -86,8 +86,8 @@ namespace TxtToBrl
 
         public string rtxtTenji_Text
         {
-            get { return rtxtTenji.Text; }
-            set { rtxtTenji.Text = value; }
+            get { return rtxtTenji.Text.Replace(clsTenyaku.Lf, clsTenyaku.Cr); }
+            set { rtxtTenji.Text = value.Replace(clsTenyaku.Cr, clsTenyaku.Lf); }
         }
 
         public int rtxtTenji_SelStart
@@ -153,7 +153,6 @@ namespace TxtToBrl
         private DictionaryForm dictForm;
         private MarkInputForm markForm;
 
-        private IContainer components;
         private StatusStrip stsStrip;
         private TableLayoutPanel tableLayoutPanel1;
         private Label lblGenbun;
@@ -417,7 +416,7 @@ namespace TxtToBrl
         /// <param name="_enable">状態</param>
         /// <param name="_control">フォーカスコントロール(使用しない場合はnull)</param>
         /// <returns>前のフォーカスを持っていたコントロール</returns>
-        public Control PanelButton2Enable(bool _enable, Control _control)
+        public Control PanelButton2Enable(bool _enable, Control _control = null)
         {
             // Pending messages are processed before controls are re-enabled, so queued clicks
             // arrive while the buttons are still disabled rather than firing on the newly enabled

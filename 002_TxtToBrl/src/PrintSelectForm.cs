@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Drawing.Printing;
 using ttblib;
 
-using User;
 
 namespace TxtToBrl
 {
