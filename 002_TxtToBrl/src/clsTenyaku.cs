@@ -11,7 +11,7 @@ namespace TxtToBrl
     /// <summary>
     /// 点訳エンジン（設定・辞書・文字定数・段落データと点訳処理）
     /// </summary>
-    public static class clsTenyaku
+    public static partial class clsTenyaku
     {
         #region 定数・文字列
 
