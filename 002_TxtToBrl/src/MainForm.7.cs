@@ -80,24 +80,6 @@ namespace TxtToBrl
         }
 
         /// <summary>
-        /// 原文ファイル・点訳ファイルを開く
-        /// </summary>
-        /// <param name="fileName">ファイル名（空のときはファイル選択画面）</param>
-        /// <param name="ext">ファイルの種類 1:txt 2:txt/best 3:best 4:すべて</param>
-        private void OpenGenFile(string fileName, int ext)
-        {
-            throw new NotImplementedException();
-        }
-
-        /// <summary>
-        /// 点字編集システム（Bes.exe）が入っているか
-        /// </summary>
-        private bool BESCheck(ref string besEditorFullName)
-        {
-            throw new NotImplementedException();
-        }
-
-        /// <summary>
         /// 段落 num へ移動する（段落ジャンプ画面から）
         /// </summary>
         public void JumpDan(int num)
@@ -456,44 +438,6 @@ namespace TxtToBrl
             OpenGenFile(string.Empty, 3);
         }
 
-        private void menuSave_Click(object sender, EventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void menuReSave_Click(object sender, EventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void menuBestSave_Click(object sender, EventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void menuBesSave_Click(object sender, EventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void menuBesxSave_Click(object sender, EventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void menuTxtSave_Click(object sender, EventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void menuPrint_Click(object sender, EventArgs e)
-        {
-            if (clsTenyaku.ProcessMode == TPMode.Danraku) clsTenyaku.AddWakFileRec(clsTenyaku.GenLineNum);
-            PrintSelectForm f = new PrintSelectForm();
-            f.ShowDialog(this);
-            f.Dispose();
-        }
-
         private void menuClose_Click(object sender, EventArgs e)
         {
             btnClose_Click(sender, e);
@@ -559,11 +503,6 @@ namespace TxtToBrl
         }
 
         // 点訳
-        private void menuCondition_Click(object sender, EventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
         private void menuTest_Click(object sender, EventArgs e)
         {
             btnTest_Click(sender, e);
@@ -633,23 +572,8 @@ namespace TxtToBrl
             }
         }
 
-        private void menuDic_Click(object sender, EventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
         // 設定
-        private void menuSetting_Click(object sender, EventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
         // 原文のコンテキストメニュー
-        private void subMenuList_Click(object sender, EventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
         private void SubMenuUndo_Click(object sender, EventArgs e)
         {
             GoUndo();
@@ -678,16 +602,6 @@ namespace TxtToBrl
         private void subMenuSelectAll_Click(object sender, EventArgs e)
         {
             rtxtGenbun.SelectAll();
-        }
-
-        private void subMenuJoin_Click(object sender, EventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void subMenuSplit_Click(object sender, EventArgs e)
-        {
-            throw new NotImplementedException();
         }
 
         // 分かち書き・点字のコンテキストメニュー
@@ -722,26 +636,6 @@ namespace TxtToBrl
         }
 
         // ファイル履歴のコンテキストメニュー
-        private void SubMenuTtb_Click(object sender, EventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void SubMenuGenbun_Click(object sender, EventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void SubMenuBes_Click(object sender, EventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void SubMenuFolder_Click(object sender, EventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
         #endregion
     }
 }

@@ -681,38 +681,6 @@ namespace TxtToBrl
             return sb.ToString();
         }
 
-        /// <summary>
-        /// 異体字を母字に置き換える
-        /// </summary>
-        public static void ItaiCheck2(ref string s)
-        {
-            throw new NotImplementedException();
-        }
-
-        /// <summary>
-        /// 原文の1文字 tanji を次の文字 kakari と合わせて正規化する。1単位になれば kakari を "" にする。
-        /// </summary>
-        public static void SeitaiTrans(ref string tanji, ref string kakari)
-        {
-            throw new NotImplementedException();
-        }
-
-        /// <summary>
-        /// 原文の行の右寄せ指定を取り出して記憶する
-        /// </summary>
-        public static bool MigiyoseGet(string genLine)
-        {
-            throw new NotImplementedException();
-        }
-
-        /// <summary>
-        /// 記憶した右寄せを分かち書きの行に付ける
-        /// </summary>
-        public static void MigiyoseSet(ref string wakLine)
-        {
-            throw new NotImplementedException();
-        }
-
         #endregion
 
         #region メッセージ
@@ -1077,140 +1045,18 @@ namespace TxtToBrl
 
         #region 点訳処理（後の課題で実装）
 
-        /// <summary>
-        /// 大域的配列の初期化（候補探索の前に解析用の作業配列を戻す）
-        /// </summary>
-        public static void GlobalArrayInitialize()
-        {
-            throw new NotImplementedException();
-        }
-
-        /// <summary>
-        /// 原文から GenBuffer・GenTextString・GenTextStringPos・GenTextColor などを作る
-        /// </summary>
-        public static bool GetGenTextString(ref string src)
-        {
-            throw new NotImplementedException();
-        }
-
-        /// <summary>
-        /// GenTextString を文節に分けて WakatiBunsetu・WakBuffer を作る
-        /// </summary>
-        public static bool DanrakuTrans()
-        {
-            throw new NotImplementedException();
-        }
-
-        /// <summary>
-        /// 分かち書きを lineChrs マスで折り返した点字にする
-        /// </summary>
-        public static bool TenjiTrans(string wakati, int lineChrs, bool flag3, bool flag4)
-        {
-            throw new NotImplementedException();
-        }
-
-        /// <summary>
-        /// 直前の TenjiTrans の結果を点字欄に出す
-        /// </summary>
-        public static void TenjiOutput()
-        {
-            throw new NotImplementedException();
-        }
-
-        /// <summary>
-        /// 段落 genLineNum を読み込んで表示する
-        /// </summary>
-        public static void ReadTrans(int genLineNum)
-        {
-            throw new NotImplementedException();
-        }
-
-        /// <summary>
-        /// GenTextString[genPos] から始まる最良の文節と候補 kouho[0..resultMax-1] を求める
-        /// </summary>
-        public static TBunsetuArray BestBunsetu(int genPos, TBunsetuArray prev, ref int resultMax, ref int bestPoint, ref TBunsetuArray[] kouho)
-        {
-            throw new NotImplementedException();
-        }
-
-        /// <summary>
-        /// 現在の段落の分かち書きを WakFileRec[genLineNum-1] に入れる
-        /// </summary>
-        public static void AddWakFileRec(int genLineNum)
-        {
-            throw new NotImplementedException();
-        }
-
         public static void SelBunFlagSet(bool flag)
         {
             SelBunFlag = flag;
-        }
-
-        /// <summary>
-        /// WakFileRec の全段落をページに組んだ点字（TenjiFileRec）にする
-        /// </summary>
-        public static void WakToTenji(ref int lastPage)
-        {
-            throw new NotImplementedException();
         }
 
         #endregion
 
         #region ファイル（後の課題で実装）
 
-        public static bool ReadBesFile(string fileName, ref List<string> lines, ref int pages)
-        {
-            throw new NotImplementedException();
-        }
-
-        public static bool ReadGenBEST(List<string> bSection, ref List<string> genRecs, ref List<string> rtfRecs, string crMark)
-        {
-            throw new NotImplementedException();
-        }
-
-        public static bool ReadWakBEST(List<string> wbSection, ref List<string> wakRecs)
-        {
-            throw new NotImplementedException();
-        }
-
-        public static bool ReadGenFile(string fileName, ref List<string> genRecs, ref List<string> rtfRecs, string crMark)
-        {
-            throw new NotImplementedException();
-        }
-
-        public static bool DocumentClose(string mode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public static bool DocumentRename()
-        {
-            throw new NotImplementedException();
-        }
-
         #endregion
 
         #region 検索（後の課題で実装）
-
-        public static void SearchGenNext(int mode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public static void SearchGenBack(int mode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public static void SearchWakNext(int mode)
-        {
-            throw new NotImplementedException();
-        }
-
-        public static void SearchWakBack(int mode)
-        {
-            throw new NotImplementedException();
-        }
 
         #endregion
     }
