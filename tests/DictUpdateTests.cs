@@ -40,6 +40,16 @@ namespace TxtToBrl.Tests
         }
 
         [Fact]
+        public void UnreadableUserDictionaryStopsTheUpdate()
+        {
+            string appData = TestEnv.NewAppData();
+            File.Delete(Path.Combine(OldInstall(appData), "点訳用辞書.txt"));
+
+            Assert.Equal(255, TestEnv.Run(Path.Combine(TestEnv.OutDir, "TTBDictUpdate.exe"), "/update", appData, out string log));
+            Assert.StartsWith("点訳用基準辞書 2020", File.ReadLines(Path.Combine(TestEnv.UserDict(appData), "基準辞書.txt")).First());
+        }
+
+        [Fact]
         public void ButtonUpdateKeepsUserEntries()
         {
             string appData = TestEnv.NewAppData();

@@ -330,7 +330,7 @@ namespace TTBDictUpdate
             // Start 1 skips the first non-comment line of the base file, which holds the date line
             // rather than an entry.
             loadResult = LoadFromDic(SrcBuf, ref WrkDicRecAll, 1);
-            if (loadResult > 0)
+            if (loadResult != 0)
             {
                 TxtMsg = "E002 " + SrcBuf + "が読み込めません。辞書の初期化をしてください。(" + loadResult.ToString() + ")";
                 DTxtMsg(TxtMsg);
@@ -660,7 +660,7 @@ namespace TTBDictUpdate
             }
 
             int loadFromDicResult = LoadFromDic(DicName, ref DicRecAll);
-            if (loadFromDicResult > 0)
+            if (loadFromDicResult != 0)
             {
                 DictMessage(DicName + "が開けません。 Error Code = " + Convert.ToString(loadFromDicResult), 2);
 
@@ -686,7 +686,7 @@ namespace TTBDictUpdate
                 return -2 ;
             }
             loadFromDicResult = LoadFromFile(HinsiPath, ref HinsiItiran);
-            if (loadFromDicResult > 0)
+            if (loadFromDicResult != 0)
             {
                 DictMessage(HinsiPath + "が開けません。 Error Code = " + Convert.ToString(loadFromDicResult), 2);
 
