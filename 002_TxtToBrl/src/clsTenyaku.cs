@@ -179,6 +179,8 @@ namespace TxtToBrl
             SetSettings(mylist);
 
             ProcessMode = TPMode.Base;
+            Threshold = 50;       // 点訳で調べる候補の数
+            Threshold1 = 200;     // 候補の一覧で調べる候補の数
 
             // 辞書と文字定数の読み込み
             DictDir = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\ttools\TxtToBrl\dict\";
@@ -282,6 +284,24 @@ namespace TxtToBrl
                 {
                     HinsiItiran.RemoveAt(i);
                 }
+            }
+
+            // 品詞結合（前の品詞⇥後の品詞⇥評価点、× は続けられない）と異体字（異体字⇥母字）
+            List<string> lines = new List<string>();
+            HinsiKetugou.Clear();
+            LoadFromFile(DictDir + "品詞結合.txt", ref lines);
+            foreach (string line in lines)
+            {
+                string[] item = line.Split('\t');
+                int v;
+                if (item.Length >= 3) HinsiKetugou[item[0] + Tab + item[1]] = (item[2] == "×") ? int.MinValue : (int.TryParse(item[2], out v) ? v : 0);
+            }
+            ItaiJisyo.Clear();
+            LoadFromFile(DictDir + "異体字.txt", ref lines);
+            foreach (string line in lines)
+            {
+                string[] item = line.Split('\t');
+                if (item.Length >= 2) ItaiJisyo[item[0]] = item[1];
             }
 
             string fileBuf = DictDir + "文字定数.txt";
