@@ -1,26 +1,277 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text;
 using System.Windows.Forms;
 
 namespace TxtToBrl
 {
     public static partial class clsTenyaku
     {
+        // 点字欄の空白マス（U+25AF）
+        private const char TenBlank = '\u25AF';
+        // 数符（⠼ 3456）・外字符（⠰ 56）・つなぎ符（⠤ 36）の BES コード
+        private const char Suufu = '\uFF9C';
+        private const char Gaijifu = '\uFF90';
+        private const char Tunagifu = '\uFF84';
+        // 数字の後でつなぎ符を入れる仮名（ア行・ラ行は数字と同じ点になる）
+        private const string TunagiKana = "あいうえおらりるれろ";
+
+        // 直前の TenjiTrans で作った点字欄の文字列（TenjiOutput が出す）
+        private static string TenjiPaneText = string.Empty;
+        // 逐次モードで最後に色付けした原文
+        private static string ColoredGenBuffer = null;
+
         /// <summary>
-        /// 分かち書きを lineChrs マスで折り返した点字にする
+        /// 分かち書きを lineChrs マスで折り返した点字にする。
+        /// flag3: 印刷・ファイル用に BesString（BESコードの行）と WakString（各マスの下の読み）を作る。
+        /// flag4: 画面用に TenPos と点字欄の文字列（TenjiOutput が出す）を作り、点訳できない文字を知らせる。
+        /// 呼び出しは画面 (…, false, true) と印刷 (…, true, false) の二通り。
         /// </summary>
         public static bool TenjiTrans(string wakati, int lineChrs, bool flag3, bool flag4)
         {
-            throw new NotImplementedException();
+            List<string> besLines = new List<string>();
+            List<string> wakLines = new List<string>();
+            int[] pos = new int[wakati.Length + 1];
+            string errChr = string.Empty;
+
+            TTError = false;
+            isErrUndo = false;
+            if (!TenjiLines(wakati, lineChrs, besLines, wakLines, pos, ref errChr))
+            {
+                TTError = true;
+                isErrUndo = true;
+                if (flag4)
+                {
+                    OtenMessage("点訳できない文字【" + errChr + "】があります。", 2);
+                }
+                return false;
+            }
+
+            if (flag3)
+            {
+                // 空白だけの段落は行を作らない。末尾の改行で出来た空行も除く。
+                bool hasCell = false;
+                foreach (string s in besLines)
+                {
+                    if (s.Trim(beA0).Length > 0) hasCell = true;
+                }
+                while (besLines.Count > 0 && (!hasCell || besLines[besLines.Count - 1] == ""))
+                {
+                    besLines.RemoveAt(besLines.Count - 1);
+                    wakLines.RemoveAt(wakLines.Count - 1);
+                }
+                BesString.Clear();
+                BesString.AddRange(besLines);
+                WakString.Clear();
+                WakString.AddRange(wakLines);
+            }
+
+            if (flag4)
+            {
+                Array.Clear(TenPos, 0, TenPos.Length);
+                Array.Copy(pos, TenPos, Math.Min(pos.Length, TenPos.Length));
+                StringBuilder pane = new StringBuilder();
+                for (int j = 0; j < besLines.Count; j++)
+                {
+                    if (j > 0) pane.Append(Lf);
+                    pane.Append(BesToUnicode(besLines[j]));
+                }
+                TenjiPaneText = pane.ToString();
+            }
+            return true;
         }
 
         /// <summary>
-        /// 直前の TenjiTrans の結果を点字欄に出す
+        /// 直前の TenjiTrans の結果を点字欄に出す。逐次モードでは原文が変わっていれば原文欄を色付けし直す。
         /// </summary>
         public static void TenjiOutput()
         {
-            throw new NotImplementedException();
+            if (Program.mainForm == null) return;
+            Program.mainForm.rtxtTenji_Text = TenjiPaneText;
+            if (ProcessMode == TPMode.Tikuji && GenBuffer != ColoredGenBuffer)
+            {
+                ColoredGenBuffer = GenBuffer;
+                Program.mainForm.rtxtGenbunColor();
+            }
+        }
+
+        // BES コードの行を点字欄の Unicode 点字にする（空白マスは ▯）
+        private static string BesToUnicode(string bes)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (char c in bes)
+            {
+                if (c == beA0) sb.Append(TenBlank);
+                else sb.Append((char)(0x2800 + (c - 0xFF60)));
+            }
+            return sb.ToString();
+        }
+
+        // 読み1文字ずつの点字（BESコード）と印刷用の読み
+        private static bool TenjiCells(string wakati, string[] cells, string[] wak, ref string errChr)
+        {
+            // エラーの印（点訳不能・長すぎる・ErrorMark）の付いた読みは、点字にならない文字を飛ばす
+            bool marked = InIndexOf(wakati, "点訳不能") >= 0 || InIndexOf(wakati, "長すぎる") >= 0 || InIndexOf(wakati, ErrorMark) >= 0;
+            int kind = 0, prevKind = 0;     // 1: 数字, 2: 英字, 0: その他
+            for (int i = 0; i < wakati.Length; i++)
+            {
+                string c = wakati.Substring(i, 1);
+                string t;
+                prevKind = kind;
+                kind = 0;
+                cells[i] = string.Empty;
+                wak[i] = string.Empty;
+                if (c == Lf)
+                {
+                    continue;
+                }
+                if (c == ZenSpace1)
+                {
+                    cells[i] = beA0.ToString();
+                    wak[i] = c;
+                    continue;
+                }
+                if (i + 1 < wakati.Length && YouonTenji.TryGetValue(wakati.Substring(i, 2), out t))
+                {
+                    cells[i] = t;
+                    wak[i] = wakati.Substring(i, 2);
+                    i++;
+                    cells[i] = string.Empty;
+                    wak[i] = string.Empty;
+                    continue;
+                }
+                if (InIndexOf(Numeric, c) >= 0 && AlphNumTenji.TryGetValue(c, out t))
+                {
+                    kind = 1;
+                    cells[i] = (prevKind == 1) ? t : Suufu + t;
+                    wak[i] = (prevKind == 1) ? c : "数" + c;
+                }
+                else if (prevKind == 1 && UnitTenji.TryGetValue(c, out t))
+                {
+                    cells[i] = t;
+                    wak[i] = c;
+                }
+                else if (AlphNumTenji.TryGetValue(c, out t))
+                {
+                    kind = 2;
+                    cells[i] = (prevKind == 2) ? t : Gaijifu + t;
+                    wak[i] = (prevKind == 2) ? c : "外" + c;
+                }
+                else if (HiraganaTenji.TryGetValue(c, out t))
+                {
+                    cells[i] = (prevKind == 1 && TunagiKana.IndexOf(c) >= 0) ? Tunagifu + t : t;
+                    wak[i] = (cells[i].Length > t.Length) ? ZenSpace1 + c : c;
+                }
+                else if (MarkTenji.TryGetValue(c, out t) || UnitTenji.TryGetValue(c, out t) || GreeceTenji.TryGetValue(c, out t))
+                {
+                    cells[i] = t;
+                    wak[i] = c;
+                }
+                else if (!marked)
+                {
+                    errChr = c;
+                    return false;
+                }
+                else
+                {
+                    TTError = true;
+                }
+                // 1マスに1文字、残りは全角空白で揃える
+                while (wak[i].Length < cells[i].Length) wak[i] += ZenSpace1;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 読みを lineChrs マスの行に組む。besLines/wakLines に行を、pos[i] に読み i 文字目の
+        /// 点字欄での位置（1から。点字にならない文字は直前のマス、改行・行頭で消えた空白は改行の位置）を入れる。
+        /// 改行（Lf）で行を改め、行頭の空白はそのまま、行の途中では語（空白の間）が入りきらなければ次の行に送る。
+        /// </summary>
+        private static bool TenjiLines(string wakati, int lineChrs, List<string> besLines, List<string> wakLines, int[] pos, ref string errChr)
+        {
+            string[] cells = new string[wakati.Length];
+            string[] wak = new string[wakati.Length];
+            if (!TenjiCells(wakati, cells, wak, ref errChr)) return false;
+            if (lineChrs <= 0) lineChrs = 32;
+
+            StringBuilder bes = new StringBuilder();
+            StringBuilder wk = new StringBuilder();
+            int panePos = 0;            // 点字欄でこれまでに出した文字数
+            List<int> pending = new List<int>();   // まだ出していない空白
+            bool head = true;           // 行頭（改行の直後）
+
+            Action newLine = () =>
+            {
+                besLines.Add(bes.ToString());
+                wakLines.Add(wk.ToString());
+                bes.Clear();
+                wk.Clear();
+                panePos++;              // 点字欄の改行
+            };
+            Action<int> put = (k) =>
+            {
+                pos[k] = (cells[k].Length > 0) ? panePos + 1 : Math.Max(panePos, 1);
+                bes.Append(cells[k]);
+                wk.Append(wak[k]);
+                panePos += cells[k].Length;
+            };
+
+            int i = 0;
+            while (i < wakati.Length)
+            {
+                string c = wakati.Substring(i, 1);
+                if (c == Lf)
+                {
+                    foreach (int k in pending) put(k);
+                    pending.Clear();
+                    pos[i] = panePos + 1;
+                    newLine();
+                    head = true;
+                    i++;
+                    continue;
+                }
+                if (c == ZenSpace1)
+                {
+                    if (head && bes.Length < lineChrs) put(i);
+                    else pending.Add(i);
+                    i++;
+                    continue;
+                }
+                head = false;
+                // 語（次の空白か改行まで）のマス数
+                int e = i, w = 0;
+                while (e < wakati.Length && wakati.Substring(e, 1) != ZenSpace1 && wakati.Substring(e, 1) != Lf)
+                {
+                    w += cells[e].Length;
+                    e++;
+                }
+                if (bes.Length > 0 && bes.Length + pending.Count + w > lineChrs)
+                {
+                    // 行末の空白は書かずに改行する
+                    int br = panePos + 1;
+                    newLine();
+                    foreach (int k in pending) pos[k] = br;
+                    pending.Clear();
+                }
+                foreach (int k in pending) put(k);
+                pending.Clear();
+                for (; i < e; i++)
+                {
+                    // 1行に入りきらない語は、文字の切れ目で折り返す
+                    if (bes.Length > 0 && bes.Length + cells[i].Length > lineChrs) newLine();
+                    put(i);
+                }
+            }
+            foreach (int k in pending)
+            {
+                if (bes.Length < lineChrs) put(k);
+                else pos[k] = panePos;
+            }
+            besLines.Add(bes.ToString());
+            wakLines.Add(wk.ToString());
+            pos[wakati.Length] = panePos + 1;
+            return true;
         }
 
         /// <summary>
