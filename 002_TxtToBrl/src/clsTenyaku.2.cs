@@ -349,7 +349,7 @@ namespace TxtToBrl
             DTError = false;
             GlobalArrayInitialize();
             TBunsetuArray[] kouho = new TBunsetuArray[Math.Max(Threshold, 1) + 1];
-            TBunsetuArray oldBun = new TBunsetuArray { Hinsi = DanHeadHinsi, Yomi = string.Empty, Condition = string.Empty };
+            TBunsetuArray oldBun = new TBunsetuArray { Hinsi = string.Empty, Yomi = string.Empty, Condition = string.Empty };
             StringBuilder wak = new StringBuilder();
             int cnt = 0;
             int line = 0;
