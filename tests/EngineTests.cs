@@ -89,6 +89,7 @@ namespace TxtToBrl.Tests
             }
         }
 
+        /// <summary>A click on 学校 in the source pane selects its phrase; 解析リスト shows it.</summary>
         [Fact]
         public void TheAnalysisListOpensWithItsTree()
         {
@@ -109,6 +110,7 @@ namespace TxtToBrl.Tests
         [InlineData("日本人の先生", "にほんじんの　せんせい")]
         [InlineData("コンピューターでＡＢＣを読む。", "こんぴゅーたーで　ＡＢＣを　よむ。")]
         [InlineData("髙い山 abc", "たかい　やま　ａｂｃ")]   // 異体字は母字、半角は全角で読む
+        [InlineData("私は\u21B5学校へ", "わたしわ　がっこーえ")]  // 段落の中に残した改行は空白
         [InlineData("「こんにちは」と言いました。", "「こんにちわ」と　いいました。")]
         public void SentencesAreDividedAndReadAsBrailleWritesThem(string src, string reading)
         {

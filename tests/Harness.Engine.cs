@@ -68,7 +68,7 @@ namespace TxtToBrl.Tests
         {
             MainForm form = EngineForm();
             TestTranslate(form, "私は学校へ行きます。");
-            form.CorrectAnalys(7);
+            form.CorrectAnalysGenbun(3);
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {

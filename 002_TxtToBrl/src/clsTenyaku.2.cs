@@ -415,8 +415,9 @@ namespace TxtToBrl
         private static string MaeHinsi(int genPos, string prevHinsi)
         {
             if (genPos <= 0 || GenTextString[genPos - 1] == Lf[0]) return DanHeadHinsi;
-            if (GenTextString[genPos - 1] == ZenSpace1[0]) return SpaceHinsi;
-            return string.IsNullOrEmpty(prevHinsi) ? DanHeadHinsi : prevHinsi;
+            if (GenTextString[genPos - 1] == ZenSpace1[0] || GenTextString[genPos - 1] == CRMark) return SpaceHinsi;
+            // 品詞の分からない文節（保存してあった分かち書き）の後は、どの品詞にも当てはまる規則だけで決める
+            return prevHinsi ?? string.Empty;
         }
 
         /// <summary>
@@ -663,6 +664,11 @@ namespace TxtToBrl
             {
                 r = run(x => x == ZenSpace1[0]);
                 add(r, GenTextString.Substring(p, r), SpaceHinsi, 0);
+            }
+            else if (c == CRMark)
+            {
+                // 段落の中に残した改行は空白で読む
+                add(1, ZenSpace1, SpaceHinsi, 0);
             }
             else if (Katakana.IndexOf(c) >= 0 && (r = run(x => Katakana.IndexOf(x) >= 0)) > 0)
             {
