@@ -111,6 +111,8 @@ namespace TxtToBrl.Tests
         [InlineData("コンピューターでＡＢＣを読む。", "こんぴゅーたーで　ＡＢＣを　よむ。")]
         [InlineData("髙い山 abc", "たかい　やま　ａｂｃ")]   // 異体字は母字、半角は全角で読む
         [InlineData("私は\u21B5学校へ", "わたしわ　がっこーえ")]  // 段落の中に残した改行は空白
+        [InlineData("テ\u3099ータとコヽアを時々", "でーたと　ここあを　ときどき")] // 結合濁点、繰り返し記号
+        [InlineData("ぬるぬるぬるぬるぬるだ", "ぬるぬるぬるぬるぬるだ")]   // 辞書に無いかなの長い並び
         [InlineData("「こんにちは」と言いました。", "「こんにちわ」と　いいました。")]
         public void SentencesAreDividedAndReadAsBrailleWritesThem(string src, string reading)
         {

@@ -457,7 +457,8 @@ namespace TxtToBrl
                 if (list.Count >= max) return;
                 if (path.Count > 0)
                 {
-                    int owari = (p >= lineEnd || p >= kEnd) ? 0 : KugiriCost(p, h, lineEnd);
+                    // 行末・先読みの終わり・語数の上限では、そこで文節を終えてよい
+                    int owari = (p >= lineEnd || p >= kEnd || path.Count >= 8) ? 0 : KugiriCost(p, h, lineEnd);
                     if (owari < int.MaxValue)
                     {
                         list.Add(MakeKouho(genPos, maeHinsi, path, acc + owari));
