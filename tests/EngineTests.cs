@@ -129,9 +129,9 @@ namespace TxtToBrl.Tests
             Init();
             clsTenyaku.RubyUse = true;
             clsTenyaku.ComUse = true;
-            string src = "｜私《わたくし》は東京《とーきょー》へ［＃「東京」に傍点］\n［＃改ページ］\n";
+            string src = "｜私《わたくし》は東京《とーきょー》へ［＃「東京」に傍点］行《い》く\n［＃改ページ］\n";
 
-            Assert.Equal("わたくしわ　とーきょーえ\n" + clsTenyaku.PageChangeString + "\n", Reading(src));
+            Assert.Equal("わたくしわ　とーきょーえ　いく\n" + clsTenyaku.PageChangeString + "\n", Reading(src));
             Assert.Equal("わたくしは", clsTenyaku.GenTextString.Substring(0, 5));
             Assert.Equal(0, clsTenyaku.GenTextStringPos[1]);                  // 私 → its reading
             Assert.Equal(1, clsTenyaku.GenTextStringPos[4]);                  // the ruby's た

@@ -19,6 +19,8 @@ namespace TxtToBrl
         public const string HukanoMark = "【点訳不能】";
         // 前に空白を置く記号（開き括弧など）の品詞
         public const string HirakiHinsi = "開き記号";
+        // ルビで読みを決めた語の品詞
+        public const string RubyHinsi = "ルビ";
         // 続けられない組み合わせの罰点
         private const int KinsiCost = 10000;
         // 文節を選ぶときに先読みする原文の文字数（高精度・高速）
@@ -201,7 +203,7 @@ namespace TxtToBrl
                     if (tanji == "》")
                     {
                         status = TGenStatus.Ordinary;
-                        SpanList.Add(new TSpan { Start = rubyStart, Len = GenTextString.Length - rubyStart, Yomi = KanaToHira(ruby), Hinsi = "名詞" });
+                        if (ruby != string.Empty) SpanList.Add(new TSpan { Start = rubyStart, Len = ruby.Length, Yomi = KanaToHira(ruby), Hinsi = RubyHinsi });
                         tsp = -1;
                     }
                     else
