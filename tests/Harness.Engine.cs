@@ -7,15 +7,28 @@ namespace TxtToBrl.Tests
 {
     static partial class Harness
     {
-        /// <summary>CheckDict, then the main window shown and loaded, outside a message loop.</summary>
-        static MainForm EngineForm()
+        /// <summary>CheckDict, then the main window's loop: once it is shown and no box is open, runs
+        /// <paramref name="job"/> and closes the window. Boxes other than the analysis list (such as
+        /// the one about the test's name taken as a file to open) are answered OK.</summary>
+        static int EngineJob(Action<MainForm> job)
         {
             Type program = typeof(MainForm).Assembly.GetType("TxtToBrl.Program");
             program.GetMethod("CheckDict", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             var form = new MainForm();
-            form.Show();
-            Application.DoEvents();
-            return form;
+            var timer = new Timer { Interval = 300 };
+            bool started = false;
+            timer.Tick += (s, e) =>
+            {
+                var boxes = Application.OpenForms.Cast<Form>().Where(f => f != form && f.Modal && !(f is AnalysForm)).ToList();
+                foreach (Form f in boxes) f.DialogResult = DialogResult.OK;
+                if (started || boxes.Count > 0) return;
+                started = true;
+                job(form);
+                form.Close();
+            };
+            form.Shown += (s, e) => timer.Start();
+            Application.Run(form);
+            return 0;
         }
 
         static void Show(string key, string value) => Console.WriteLine(key + "=" + value.Replace("\r", "⏎").Replace("\n", "⏎"));
@@ -30,9 +43,8 @@ namespace TxtToBrl.Tests
         }
 
         /// <summary>テスト点訳, then an edit of the reading, then 画面クリア.</summary>
-        public static int EngineTestTranslation()
+        public static int EngineTestTranslation() => EngineJob(form =>
         {
-            MainForm form = EngineForm();
             TestTranslate(form, "私は学校へ行きます。");
             Show("error", (clsTenyaku.GGError || clsTenyaku.DTError || clsTenyaku.TTError).ToString());
             form.rtxtWakati_Text = "わたくしわ　がっこーえ　いきます。\r";
@@ -41,14 +53,12 @@ namespace TxtToBrl.Tests
             Show("edited braille", form.rtxtTenji_Text);
             TestEnv.Call(form, "btnClear_Click", null, EventArgs.Empty);
             Show("cleared", form.rtxtGenbun_Text + form.rtxtWakati_Text + form.rtxtTenji_Text + clsTenyaku.BunsetuCount);
-            return 0;
-        }
+        });
 
         /// <summary>A click on 私は, the candidate わたくしわ chosen, and a new テスト点訳; learning as
-        /// the first argument after the name says (the child gets it through the environment).</summary>
-        public static int EngineChooseCandidate()
+        /// TTB_LEARN in the environment says.</summary>
+        public static int EngineChooseCandidate() => EngineJob(form =>
         {
-            MainForm form = EngineForm();
             clsTenyaku.DicLearn = (TDicLearn)Enum.Parse(typeof(TDicLearn), Environment.GetEnvironmentVariable("TTB_LEARN"));
             TestTranslate(form, "私は学校へ行きます。");
             form.CorrectAnalys(1);
@@ -60,13 +70,11 @@ namespace TxtToBrl.Tests
             Show("chosen", form.rtxtWakati_Text);
             Show("chosen braille", form.rtxtTenji_Text);
             TestTranslate(form, "私は学校へ行きます。");
-            return 0;
-        }
+        });
 
         /// <summary>解析リスト for the phrase clicked: the tree AnalysForm shows.</summary>
-        public static int EngineAnalysisList()
+        public static int EngineAnalysisList() => EngineJob(form =>
         {
-            MainForm form = EngineForm();
             TestTranslate(form, "私は学校へ行きます。");
             form.CorrectAnalysGenbun(3);
             var timer = new Timer { Interval = 100 };
@@ -82,7 +90,6 @@ namespace TxtToBrl.Tests
             timer.Start();
             TestEnv.Call(form, "subMenuList_Click", null, EventArgs.Empty);
             Show("flag", clsTenyaku.AnalistFlag.ToString());
-            return 0;
-        }
+        });
     }
 }
