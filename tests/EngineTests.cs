@@ -119,8 +119,8 @@ namespace TxtToBrl.Tests
             Init();
             Assert.Equal(reading + "\n", Reading(src + "\n"));
             Assert.Equal(clsTenyaku.WakBuffer, string.Concat(Enumerable.Range(0, clsTenyaku.BunsetuCount).Select(i => clsTenyaku.WakatiBunsetu[i].Yomi)));
-            Assert.All(Enumerable.Range(0, clsTenyaku.BunsetuCount), i =>
-                Assert.Equal(clsTenyaku.WakBuffer.Length - string.Concat(Enumerable.Range(i, clsTenyaku.BunsetuCount - i).Select(j => clsTenyaku.WakatiBunsetu[j].Yomi)).Length, clsTenyaku.WakatiBunsetu[i].WakatiPos));
+            for (int i = 0, w = 0; i < clsTenyaku.BunsetuCount; w += clsTenyaku.WakatiBunsetu[i++].Yomi.Length)
+                Assert.Equal(w, clsTenyaku.WakatiBunsetu[i].WakatiPos);
         }
 
         [Fact]
@@ -148,7 +148,9 @@ namespace TxtToBrl.Tests
 
             clsTenyaku.ProcessMode = TPMode.Danraku;
             string s = "山\n川";
-            Assert.False(clsTenyaku.GetGenTextString(ref s));
+            bool ok = clsTenyaku.GetGenTextString(ref s);
+            clsTenyaku.ProcessMode = TPMode.Base;
+            Assert.False(ok);
             Assert.True(clsTenyaku.GGError);
         }
     }
