@@ -1,0 +1,95 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace TxtToBrl.Tests
+{
+    static partial class Harness
+    {
+        /// <summary>CheckDict, then the main window's loop: once it is shown and no box is open, runs
+        /// <paramref name="job"/> and closes the window. Boxes other than the analysis list (such as
+        /// the one about the test's name taken as a file to open) are answered OK.</summary>
+        static int EngineJob(Action<MainForm> job)
+        {
+            Type program = typeof(MainForm).Assembly.GetType("TxtToBrl.Program");
+            program.GetMethod("CheckDict", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            var form = new MainForm();
+            var timer = new Timer { Interval = 300 };
+            bool started = false;
+            timer.Tick += (s, e) =>
+            {
+                var boxes = Application.OpenForms.Cast<Form>().Where(f => f != form && f.Modal && !(f is AnalysForm)).ToList();
+                foreach (Form f in boxes) f.DialogResult = DialogResult.OK;
+                if (started || boxes.Count > 0) return;
+                started = true;
+                job(form);
+                form.Close();
+            };
+            form.Shown += (s, e) => timer.Start();
+            Application.Run(form);
+            return 0;
+        }
+
+        static void Show(string key, string value) => Console.WriteLine(key + "=" + value.Replace("\r", "⏎").Replace("\n", "⏎"));
+
+        static void TestTranslate(MainForm form, string src)
+        {
+            form.rtxtGenbun_Text = src;
+            TestEnv.Call(form, "btnTest_Click", null, EventArgs.Empty);
+            Application.DoEvents();
+            Show("reading", form.rtxtWakati_Text);
+            Show("braille", form.rtxtTenji_Text);
+        }
+
+        /// <summary>テスト点訳, then an edit of the reading, then 画面クリア.</summary>
+        public static int EngineTestTranslation() => EngineJob(form =>
+        {
+            TestTranslate(form, "私は学校へ行きます。");
+            Show("error", (clsTenyaku.GGError || clsTenyaku.DTError || clsTenyaku.TTError).ToString());
+            form.rtxtWakati_Text = "わたくしわ　がっこーえ　いきます。\r";
+            Application.DoEvents();
+            Show("edited", clsTenyaku.WakBuffer);
+            Show("edited braille", form.rtxtTenji_Text);
+            TestEnv.Call(form, "btnClear_Click", null, EventArgs.Empty);
+            Show("cleared", form.rtxtGenbun_Text + form.rtxtWakati_Text + form.rtxtTenji_Text + clsTenyaku.BunsetuCount);
+        });
+
+        /// <summary>A click on 私は, the candidate わたくしわ chosen, and a new テスト点訳; learning as
+        /// TTB_LEARN in the environment says.</summary>
+        public static int EngineChooseCandidate() => EngineJob(form =>
+        {
+            clsTenyaku.DicLearn = (TDicLearn)Enum.Parse(typeof(TDicLearn), Environment.GetEnvironmentVariable("TTB_LEARN"));
+            TestTranslate(form, "私は学校へ行きます。");
+            form.CorrectAnalys(1);
+            ListBox list = TestEnv.Field<ListBox>(form, "lstBunsetu");
+            string[] items = list.Items.Cast<string>().ToArray();
+            Show("candidates", string.Join("|", items));
+            list.SelectedIndex = Array.FindIndex(items, i => i.StartsWith("わたくしわ "));
+            TestEnv.Call(form, "SelectClick");
+            Show("chosen", form.rtxtWakati_Text);
+            Show("chosen braille", form.rtxtTenji_Text);
+            TestTranslate(form, "私は学校へ行きます。");
+        });
+
+        /// <summary>解析リスト for the phrase clicked: the tree AnalysForm shows.</summary>
+        public static int EngineAnalysisList() => EngineJob(form =>
+        {
+            TestTranslate(form, "私は学校へ行きます。");
+            form.CorrectAnalysGenbun(3);
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                AnalysForm box = Application.OpenForms.OfType<AnalysForm>().FirstOrDefault();
+                if (box == null) return;
+                timer.Stop();
+                TreeView tree = TestEnv.Field<TreeView>(box, "treeView1");
+                Show("tree", string.Join("|", tree.Nodes.Cast<TreeNode>().Select(n => n.Text + "(" + n.Nodes.Count + ")")));
+                box.Close();
+            };
+            timer.Start();
+            TestEnv.Call(form, "subMenuList_Click", null, EventArgs.Empty);
+            Show("flag", clsTenyaku.AnalistFlag.ToString());
+        });
+    }
+}
