@@ -50,17 +50,7 @@ namespace TxtToBrl
 
             if (flag3)
             {
-                // 空白だけの段落は行を作らない。末尾の改行で出来た空行も除く。
-                bool hasCell = false;
-                foreach (string s in besLines)
-                {
-                    if (s.Trim(beA0).Length > 0) hasCell = true;
-                }
-                while (besLines.Count > 0 && (!hasCell || besLines[besLines.Count - 1] == ""))
-                {
-                    besLines.RemoveAt(besLines.Count - 1);
-                    wakLines.RemoveAt(wakLines.Count - 1);
-                }
+                TrimLines(besLines, wakLines);
                 BesString.Clear();
                 BesString.AddRange(besLines);
                 WakString.Clear();
@@ -93,6 +83,21 @@ namespace TxtToBrl
             {
                 ColoredGenBuffer = GenBuffer;
                 Program.mainForm.rtxtGenbunColor();
+            }
+        }
+
+        // 印刷・ファイル用の行: 空白だけの段落は行を作らない。末尾の改行で出来た空行も除く。
+        private static void TrimLines(List<string> besLines, List<string> wakLines)
+        {
+            bool hasCell = false;
+            foreach (string s in besLines)
+            {
+                if (s.Trim(beA0).Length > 0) hasCell = true;
+            }
+            while (besLines.Count > 0 && (!hasCell || besLines[besLines.Count - 1] == ""))
+            {
+                besLines.RemoveAt(besLines.Count - 1);
+                wakLines.RemoveAt(wakLines.Count - 1);
             }
         }
 
@@ -275,16 +280,186 @@ namespace TxtToBrl
         }
 
         /// <summary>
-        /// WakFileRec の全段落をページに組んだ点字（TenjiFileRec）にする
+        /// WakFileRec の全段落をページに組んだ点字（TenjiFileRec、1ページ PageLines 行）にする。
+        /// Paging が 0 でなければ各ページの1行目はページ番号の行。点字にできない段落は lstErrorDanraku に入れる。
+        /// lastPage は最後のページ番号（TopPage から数える）。
         /// </summary>
         public static void WakToTenji(ref int lastPage)
         {
-            throw new NotImplementedException();
+            int page = TopPage;
+            int bodyLines = (Paging > 0) ? PageLines - 1 : PageLines;
+            List<string> body = new List<string>();
+
+            TenjiFileRec.Clear();
+            lstErrorDanraku.Clear();
+            // 1ページを出す（残りは空行）
+            Action flush = () =>
+            {
+                if (Paging > 0) TenjiFileRec.Add(PageNumberLine(page));
+                TenjiFileRec.AddRange(body);
+                for (int k = body.Count; k < bodyLines; k++) TenjiFileRec.Add(string.Empty);
+                body.Clear();
+                page++;
+            };
+
+            for (int i = 0; i < WakFileRec.Count; i++)
+            {
+                string rec = WakFileRec[i].Split('\t')[0];
+                if (InIndexOf(rec, PageChangeString) >= 0 || InIndexOf(rec, PaperChangeString) >= 0)
+                {
+                    // 改ページ。改丁は次の表（TopPage と同じ偶奇）のページから。
+                    if (body.Count > 0) flush();
+                    if (InIndexOf(rec, PaperChangeString) >= 0 && (page - TopPage) % 2 != 0) flush();
+                    continue;
+                }
+                List<string> bes = new List<string>();
+                List<string> wak = new List<string>();
+                int[] pos = new int[rec.Length + 1];
+                string errChr = string.Empty;
+                bool marked = InIndexOf(rec, "長すぎる") >= 0 || InIndexOf(rec, "点訳不能") >= 0 || InIndexOf(rec, ErrorMark) >= 0;
+                if (marked || !TenjiLines(rec, LineChrs, bes, wak, pos, ref errChr))
+                {
+                    lstErrorDanraku.Add(i + 1);
+                    continue;
+                }
+                TrimLines(bes, wak);
+                if (bes.Count == 0) bes.Add(string.Empty);
+                foreach (string line in bes)
+                {
+                    if (body.Count >= bodyLines) flush();
+                    body.Add(line);
+                }
+            }
+            if (body.Count > 0) flush();
+            lastPage = page - 1;
         }
 
+        // ページ番号の行（印刷の併記リストと同じ形: 行末に数符とページ番号）
+        private static string PageNumberLine(int page)
+        {
+            string line;
+            if (Paging == 3)
+                line = DupeString(beA0.ToString(), LineChrs - Math.Max(5, PageBias)) + "ﾞﾉﾜ";
+            else
+                line = DupeString(beA0.ToString(), LineChrs - PageBias) + "ﾜ";
+            foreach (char d in page.ToString())
+            {
+                line += ((Paging == 2) ? "ﾔ｢ｦｲﾒﾂｶﾖﾆｴ" : "ｺ｡｣ｩｹｱｫｻｳｪ")[d - '0'];
+            }
+            return line;
+        }
+
+        /// <summary>
+        /// ページに組んだ点字（1ページ pageLines 行）を BES/BESX ファイルに書く。
+        /// マスは 0xA0＋点の組（空白マスは 0xA0）のバイト、行末は CR LF、ページの終わりは FF（0x0C）。
+        /// BESX は先頭に "BESX 行のマス数 ページの行数" の1行（ASCII）を置き、後は BES と同じ。
+        /// </summary>
+        public static bool WriteBesFile(string fileName, List<string> tenji, int lineChrs, int pageLines, bool besx)
+        {
+            List<byte> bytes = new List<byte>();
+            if (besx) bytes.AddRange(Encoding.ASCII.GetBytes("BESX " + lineChrs + " " + pageLines + CrLf));
+            for (int i = 0; i < tenji.Count; i++)
+            {
+                foreach (char c in tenji[i])
+                {
+                    bytes.Add((byte)((c == beA0) ? 0xA0 : 0xA0 + (c - 0xFF60)));
+                }
+                bytes.Add(0x0D);
+                bytes.Add(0x0A);
+                if ((i + 1) % pageLines == 0 || i == tenji.Count - 1) bytes.Add(0x0C);
+            }
+            try
+            {
+                File.WriteAllBytes(fileName, bytes.ToArray());
+            }
+            catch (Exception ex)
+            {
+                OtenMessage(fileName + "に書き込めません。" + CrLf + ex.Message, 2);
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 点字のページを BES コードの行（1ページ PPageLines 行）で読む。.best は ttblib で、
+        /// .bes/.besx はバイトを読む（BESX は先頭の行の PLineChrs・PPageLines も読む）。pages はページ数。
+        /// </summary>
         public static bool ReadBesFile(string fileName, ref List<string> lines, ref int pages)
         {
-            throw new NotImplementedException();
+            lines = new List<string>();
+            if (Path.GetExtension(fileName).ToLower() == ".best")
+            {
+                if (ttblib.Class1.BESTLoadTenji(fileName, ref lines) < 0)
+                {
+                    OtenMessage(fileName + "の点字が読めません。", 2);
+                    return false;
+                }
+                pages = (lines.Count + PPageLines - 1) / PPageLines;
+                return true;
+            }
+
+            byte[] bytes;
+            try
+            {
+                bytes = File.ReadAllBytes(fileName);
+            }
+            catch (Exception ex)
+            {
+                OtenMessage(fileName + "の点字が読めません。" + CrLf + ex.Message, 2);
+                return false;
+            }
+            int p = 0;
+            if (Path.GetExtension(fileName).ToLower() == ".besx")
+            {
+                while (p < bytes.Length && bytes[p] != 0x0A) p++;
+                string[] head = Encoding.ASCII.GetString(bytes, 0, p).Trim().Split(' ');
+                PLineChrs = Convert.ToInt32(head[1]);
+                PPageLines = Convert.ToInt32(head[2]);
+                p++;
+            }
+            pages = 0;
+            StringBuilder line = new StringBuilder();
+            int pageStart = 0;
+            for (; p < bytes.Length; p++)
+            {
+                byte b = bytes[p];
+                if (b == 0x0D) continue;
+                if (b == 0x0A)
+                {
+                    lines.Add(line.ToString());
+                    line.Clear();
+                }
+                else if (b == 0x0C)
+                {
+                    // ページの残りは空行
+                    while (lines.Count < pageStart + PPageLines) lines.Add(string.Empty);
+                    pageStart = lines.Count;
+                    pages++;
+                }
+                else
+                {
+                    line.Append((b == 0xA0) ? beA0 : (char)(0xFF60 + (b - 0xA0)));
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 文書（原文・分かち書き・RTF の各段落と、WakToTenji で組んだ点字のページ）を .best に書く
+        /// </summary>
+        public static bool SaveBEST(string fileName)
+        {
+            int lastPage = 0;
+            WakToTenji(ref lastPage);
+            if (ttblib.Class1.BESTSave(fileName, false, Path.GetFileNameWithoutExtension(fileName), GenFileRec, WakFileRec,
+                GenFileRtf, new ttblib.FileInfo(), TenjiFileRec) < 0)
+            {
+                OtenMessage(fileName + "に書き込めません。", 2);
+                return false;
+            }
+            BESTFileName = fileName;
+            GenFileChanged = false;
+            return true;
         }
     }
 }
