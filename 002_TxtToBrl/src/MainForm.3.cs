@@ -692,6 +692,7 @@ namespace TxtToBrl
             Program.mainForm = this;
             clsTenyaku.InitTenyaku();
             MenuFileCount = this.menuFile.DropDownItems.Count;
+            ShowFileHistory();
 
             //フォントの大小
             if (TShowSize.Expansion == clsTenyaku.ShowSize)
