@@ -10,7 +10,7 @@ namespace TxtToBrl.Tests
     public class BrailleTests
     {
         // 点字欄の文字（U+2800+点の組）を点の番号で書く: "14 1" は ⠉⠁、"_" は空白マス
-        static string Dots(string pane) => string.Join(" ", pane.Select(c =>
+        internal static string Dots(string pane) => string.Join(" ", pane.Select(c =>
             c == '\u25AF' ? "_" : c == '\n' ? "/" : string.Concat(Enumerable.Range(0, 6).Where(b => ((c - 0x2800) >> b & 1) == 1).Select(b => b + 1))));
 
         static string BesDots(string bes) => Dots(string.Concat(bes.Select(c => c == clsTenyaku.beA0 ? '\u25AF' : (char)(0x2800 + c - 0xFF60))));
@@ -25,28 +25,12 @@ namespace TxtToBrl.Tests
             return appData;
         }
 
-        public static MainForm ShownForm()
-        {
-            Init();
-            var form = new MainForm();
-            form.Show();
-            Application.DoEvents();
-            return form;
-        }
-
         [Fact]
         public void EditingTheReadingShowsItsBraille()
         {
-            using (MainForm form = ShownForm())
-            {
-                clsTenyaku.BunsetuCount = 0;
-                clsTenyaku.WakChange = true;
-                clsTenyaku.LineChrs = 32;
-                form.rtxtWakati_Text = "がっこー　きゃ";
+            string log = Job(nameof(Harness.EditTheReading));
 
-                Assert.Equal("がっこー　きゃ", clsTenyaku.WakBuffer);
-                Assert.Equal("5 16 2 246 25 _ 4 16", Dots(form.rtxtTenji_Text.Replace("\r", "\n")));
-            }
+            Assert.Contains("pane: 5 16 2 246 25 _ 4 16\n", log.Replace("\r", ""));
         }
 
         [Theory]
@@ -100,6 +84,82 @@ namespace TxtToBrl.Tests
 
             Assert.True(clsTenyaku.TenjiTrans("　　", 32, true, false));
             Assert.Empty(clsTenyaku.BesString);
+        }
+
+        static string Job(string name)
+        {
+            string appData = TestEnv.NewAppData();
+            Assert.True(TestEnv.RunHarness(name, appData, out string log) == 0, log);
+            return log;
+        }
+
+        [Fact]
+        public void SavedDocumentReopensWithTheSameParagraphsAndReadings()
+        {
+            string log = Job(nameof(Harness.SavedDocumentReopens));
+
+            string saved = log.Split('\n').Single(l => l.StartsWith("saved: "));
+            Assert.StartsWith("saved: False | 私は学校へ行きます。 | ２０２６年にＡＢＣを読む。 | わたしわ", saved);
+            Assert.Contains("。　よむ\t 0 0 ", saved);
+            string reopened = log.Split('\n').Single(l => l.StartsWith("reopened: "));
+            Assert.StartsWith("reopened: " + saved.Substring("saved: False | ".Length).TrimEnd('\r'), reopened);
+        }
+
+        [Fact]
+        public void BesAndBesxBytesOfAKnownParagraphReadBack()
+        {
+            Init();
+            clsTenyaku.InitTenyaku();
+            clsTenyaku.WakFileRec = new List<string> { "あい　１\t 0 0", "［＃改丁］", "う" };
+            clsTenyaku.LineChrs = 6;
+            clsTenyaku.PageLines = 3;
+            clsTenyaku.Paging = 1;
+            clsTenyaku.PageBias = 3;
+            clsTenyaku.TopPage = 1;
+            int last = 0;
+            clsTenyaku.WakToTenji(ref last);
+            Assert.Equal(3, last);       // 改丁: page 2 is left blank, "う" starts page 3
+            Assert.Empty(clsTenyaku.lstErrorDanraku);
+
+            string dir = Harness.NewFolder();
+            Assert.True(clsTenyaku.WriteBesFile(Path.Combine(dir, "a.bes"), clsTenyaku.TenjiFileRec, 6, 3, false));
+            Assert.True(clsTenyaku.WriteBesFile(Path.Combine(dir, "a.besx"), clsTenyaku.TenjiFileRec, 6, 3, true));
+
+            byte[] page1 = { 0xA0, 0xA0, 0xA0, 0xDC, 0xA1, 0x0D, 0x0A, 0xA1, 0xA3, 0xA0, 0xDC, 0xA1, 0x0D, 0x0A, 0x0D, 0x0A, 0x0C };
+            byte[] bes = File.ReadAllBytes(Path.Combine(dir, "a.bes"));
+            Assert.Equal(page1, bes.Take(page1.Length));
+            Assert.Equal(new byte[] { 0xA0, 0xA0, 0xA0, 0xDC, 0xA3, 0x0D, 0x0A, 0x0D, 0x0A, 0x0D, 0x0A, 0x0C }, bes.Skip(page1.Length).Take(12));
+            Assert.Equal(new byte[] { 0xA9, 0x0D, 0x0A, 0x0D, 0x0A, 0x0C }, bes.Skip(page1.Length + 12 + 7));
+            Assert.Equal("BESX 6 3\r\n", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(Path.Combine(dir, "a.besx")), 0, 10));
+
+            var lines = new List<string>();
+            int pages = 0;
+            clsTenyaku.PPageLines = 0;
+            Assert.True(clsTenyaku.ReadBesFile(Path.Combine(dir, "a.besx"), ref lines, ref pages));
+            Assert.Equal(3, clsTenyaku.PPageLines);
+            Assert.Equal(3, pages);
+            Assert.Equal(clsTenyaku.TenjiFileRec, lines);
+            Assert.True(clsTenyaku.ReadBesFile(Path.Combine(dir, "a.bes"), ref lines, ref pages));
+            Assert.Equal(clsTenyaku.TenjiFileRec, lines);
+        }
+
+        [Fact]
+        public void AnUntranslatableParagraphRefusesBesExportAndIsNamed()
+        {
+            string log = Job(nameof(Harness.UntranslatableParagraphRefusesBes));
+
+            Assert.Contains("E060 第2段落など 1の段落にエラーがあるので、BESファイルを作成できません。", log);
+            Assert.Single(log.Substring(log.IndexOf("job:")).Split('\n').Where(l => l.StartsWith("box: ")));
+            Assert.Contains("errors: 2\n", log.Replace("\r", ""));
+        }
+
+        [Fact]
+        public void ABestOnTheCommandLineOffersTheBrailleEditor()
+        {
+            string log = Job(nameof(Harness.BestOnCommandLineOffersTheEditor));
+
+            Assert.Contains("box: OpenSelectForm", log);
+            Assert.Contains("点字編集システムで開く", log);
         }
     }
 }

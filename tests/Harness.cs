@@ -9,7 +9,7 @@ namespace TxtToBrl.Tests
     /// The child side of TestEnv.RunHarness: "mono TxtToBrl.Tests.exe NAME" runs the method NAME,
     /// with Application.StartupPath this folder, and exits with its result.
     /// </summary>
-    static class Harness
+    static partial class Harness
     {
         [STAThread]
         static int Main(string[] args) => (int)typeof(Harness).GetMethod(args[0]).Invoke(null, null);

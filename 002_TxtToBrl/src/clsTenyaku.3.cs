@@ -19,8 +19,6 @@ namespace TxtToBrl
 
         // 直前の TenjiTrans で作った点字欄の文字列（TenjiOutput が出す）
         private static string TenjiPaneText = string.Empty;
-        // 逐次モードで最後に色付けした原文
-        private static string ColoredGenBuffer = null;
 
         /// <summary>
         /// 分かち書きを lineChrs マスで折り返した点字にする。
@@ -73,17 +71,11 @@ namespace TxtToBrl
         }
 
         /// <summary>
-        /// 直前の TenjiTrans の結果を点字欄に出す。逐次モードでは原文が変わっていれば原文欄を色付けし直す。
+        /// 直前の TenjiTrans の結果を点字欄に出す（原文欄の色付けは GetGenTextString・ReadTrans がする）
         /// </summary>
         public static void TenjiOutput()
         {
-            if (Program.mainForm == null) return;
             Program.mainForm.rtxtTenji_Text = TenjiPaneText;
-            if (ProcessMode == TPMode.Tikuji && GenBuffer != ColoredGenBuffer)
-            {
-                ColoredGenBuffer = GenBuffer;
-                Program.mainForm.rtxtGenbunColor();
-            }
         }
 
         // 印刷・ファイル用の行: 空白だけの段落は行を作らない。末尾の改行で出来た空行も除く。

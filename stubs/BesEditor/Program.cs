@@ -38,6 +38,7 @@ namespace BesEditor
             };
             var form = new Form { Text = "点字編集システム（代用） - " + Path.GetFileName(file), ClientSize = new Size(800, 600) };
             form.Controls.Add(box);
+            form.Shown += (s, e) => box.Select(0, 0);
             Application.Run(form);
         }
 
