@@ -106,6 +106,14 @@ namespace TxtToBrl.Tests
         }
 
         [Fact]
+        public void TestTranslationSavesAsADocumentOfItsLines()
+        {
+            string log = Job(nameof(Harness.TestTranslationSaves));
+
+            Assert.Contains("reopened: 私は学校へ行きます。 | ２０２６年 | わたしわ　がっこーえ　いきます。\t 0 0 ", log);
+        }
+
+        [Fact]
         public void BesAndBesxBytesOfAKnownParagraphReadBack()
         {
             Init();

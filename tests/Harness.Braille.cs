@@ -101,5 +101,19 @@ namespace TxtToBrl.Tests
             Console.WriteLine("pane: " + BrailleTests.Dots(form.rtxtTenji_Text));
             return clsTenyaku.WakBuffer == "がっこー　きゃ";
         });
+
+        /// <summary>テスト点訳 of two lines, then the records 名前を付けて保存 writes from the panes,
+        /// saved and opened as a document.</summary>
+        public static int TestTranslationSaves() => RunJob(form =>
+        {
+            form.rtxtGenbun_Text = "私は学校へ行きます。\r２０２６年";
+            TestEnv.Call(form, "btnTest_Click", null, EventArgs.Empty);
+            if (!(bool)TestEnv.Call(form, "TestWorkToRecords")) return false;
+            string best = Path.Combine(NewFolder(), "test.best");
+            clsTenyaku.SaveBEST(best);
+            TestEnv.Call(form, "OpenGenFile", best, 3);
+            Console.WriteLine("reopened: " + string.Join(" | ", clsTenyaku.GenFileRec) + " | " + string.Join(" | ", clsTenyaku.WakFileRec));
+            return true;
+        });
     }
 }

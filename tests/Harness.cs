@@ -23,12 +23,14 @@ namespace TxtToBrl.Tests
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != main && f.Modal).ToList())
+                var boxes = Application.OpenForms.Cast<Form>().Where(f => f != main && f.Modal).ToList();
+                foreach (Form f in boxes)
                 {
                     Console.WriteLine("box: " + f.Text + " " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
                     f.DialogResult = answer;
                 }
-                if (done() || DateTime.Now > limit)
+                // the window is not closed while a box is still open over it
+                if (boxes.Count == 0 && (done() || DateTime.Now > limit))
                 {
                     timer.Stop();
                     main.Close();
