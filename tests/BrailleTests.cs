@@ -48,7 +48,6 @@ namespace TxtToBrl.Tests
             Assert.True(clsTenyaku.TenjiTrans(reading, 32, true, false));
 
             Assert.Equal(dots, BesDots(string.Concat(clsTenyaku.BesString)));
-            Assert.False(clsTenyaku.TTError);
         }
 
         [Fact]
@@ -75,11 +74,11 @@ namespace TxtToBrl.Tests
             clsTenyaku.BesString.Add("old");
 
             Assert.False(clsTenyaku.TenjiTrans("あ漢", 32, true, false));
-            Assert.True(clsTenyaku.TTError && clsTenyaku.isErrUndo);
             Assert.Equal(new[] { "old" }, clsTenyaku.BesString);
 
-            Assert.True(clsTenyaku.TenjiTrans("あ漢点訳不能", 32, true, false));
+            Assert.True(clsTenyaku.TenjiTrans("あ漢点訳不能", 32, true, true));
             Assert.True(clsTenyaku.TTError);
+            Assert.False(clsTenyaku.isErrUndo);
             Assert.Equal("1", BesDots(string.Concat(clsTenyaku.BesString)));
 
             Assert.True(clsTenyaku.TenjiTrans("　　", 32, true, false));

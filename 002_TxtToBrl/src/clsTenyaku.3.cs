@@ -33,16 +33,16 @@ namespace TxtToBrl
             int[] pos = new int[wakati.Length + 1];
             string errChr = string.Empty;
 
-            TTError = false;
-            isErrUndo = false;
-            if (!TenjiLines(wakati, lineChrs, besLines, wakLines, pos, ref errChr))
+            bool ok = TenjiLines(wakati, lineChrs, besLines, wakLines, pos, ref errChr);
+            if (flag4)
             {
-                TTError = true;
-                isErrUndo = true;
-                if (flag4)
-                {
-                    OtenMessage("点訳できない文字【" + errChr + "】があります。", 2);
-                }
+                // エラーの印の付いた読みは点字にできない所を飛ばして出すが、点訳エラーのまま
+                TTError = !ok || Marked(wakati);
+                isErrUndo = !ok;
+                if (!ok) OtenMessage("点訳できない文字【" + errChr + "】があります。", 2);
+            }
+            if (!ok)
+            {
                 return false;
             }
 
@@ -105,11 +105,17 @@ namespace TxtToBrl
             return sb.ToString();
         }
 
+        // エラーの印（点訳不能・長すぎる・ErrorMark）が付いた読みか
+        private static bool Marked(string wakati)
+        {
+            return InIndexOf(wakati, "点訳不能") >= 0 || InIndexOf(wakati, "長すぎる") >= 0 || InIndexOf(wakati, ErrorMark) >= 0;
+        }
+
         // 読み1文字ずつの点字（BESコード）と印刷用の読み
         private static bool TenjiCells(string wakati, string[] cells, string[] wak, ref string errChr)
         {
-            // エラーの印（点訳不能・長すぎる・ErrorMark）の付いた読みは、点字にならない文字を飛ばす
-            bool marked = InIndexOf(wakati, "点訳不能") >= 0 || InIndexOf(wakati, "長すぎる") >= 0 || InIndexOf(wakati, ErrorMark) >= 0;
+            // エラーの印の付いた読みは、点字にならない文字を飛ばす
+            bool marked = Marked(wakati);
             int kind = 0, prevKind = 0;     // 1: 数字, 2: 英字, 0: その他
             for (int i = 0; i < wakati.Length; i++)
             {
@@ -169,10 +175,6 @@ namespace TxtToBrl
                 {
                     errChr = c;
                     return false;
-                }
-                else
-                {
-                    TTError = true;
                 }
                 // 1マスに1文字、残りは全角空白で揃える
                 while (wak[i].Length < cells[i].Length) wak[i] += ZenSpace1;
@@ -308,8 +310,7 @@ namespace TxtToBrl
                 List<string> wak = new List<string>();
                 int[] pos = new int[rec.Length + 1];
                 string errChr = string.Empty;
-                bool marked = InIndexOf(rec, "長すぎる") >= 0 || InIndexOf(rec, "点訳不能") >= 0 || InIndexOf(rec, ErrorMark) >= 0;
-                if (marked || !TenjiLines(rec, LineChrs, bes, wak, pos, ref errChr))
+                if (Marked(rec) || !TenjiLines(rec, LineChrs, bes, wak, pos, ref errChr))
                 {
                     lstErrorDanraku.Add(i + 1);
                     continue;
