@@ -62,8 +62,6 @@ namespace TxtToBrl
                     clsTenyaku.OtenMessage("E043 " + fileName + "は点訳ファイルとして読めません。", 2);
                     return;
                 }
-                // 色付けした原文の控えがそろっていれば使う
-                if (rtfFileRec.Count == genRecs.Count) rtfRecs = rtfFileRec;
             }
             else
             {

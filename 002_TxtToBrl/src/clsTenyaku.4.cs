@@ -21,6 +21,8 @@ namespace TxtToBrl
             form.rtxtGenbun_Text = s;
             s = HtoZ_Kkana(s);
             bool ok = GetGenTextString(ref s);
+            // Mono の RichTextBox の RTF は日本語を戻せない（\'4E00 と書く）ので、色付けの控えは使わない
+            GenFileRtf[genLineNum - 1] = string.Empty;
             if (ok) form.rtxtGenbunColor();
 
             string rec = (genLineNum <= WakFileRec.Count) ? WakFileRec[genLineNum - 1] : string.Empty;
