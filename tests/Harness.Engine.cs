@@ -13,6 +13,10 @@ namespace TxtToBrl.Tests
             Type program = typeof(MainForm).Assembly.GetType("TxtToBrl.Program");
             program.GetMethod("CheckDict", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             var form = new MainForm();
+            // the start-up takes this harness's argument for a file and reports that it does not exist
+            var answer = new Timer { Interval = 100 };
+            answer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name == "MessageBoxForm").ToList()) f.DialogResult = DialogResult.OK; };
+            answer.Start();
             form.Show();
             Application.DoEvents();
             return form;
