@@ -187,7 +187,7 @@ namespace TxtToBrl
         }
 
         // 設定の一覧（clsSettings の Type[] の順）から各フィールドを設定する
-        private static void SetSettings(ArrayList mylist)
+        public static void SetSettings(ArrayList mylist)
         {
             ConditionsSettings cond = (ConditionsSettings)mylist[1];
             DGenFileType = (TGenFileType)(cond.GenFileType - 1);
