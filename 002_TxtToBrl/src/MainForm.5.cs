@@ -167,13 +167,13 @@ namespace TxtToBrl
 					Process prc = Process.Start(Application.StartupPath + @"\ttUpdate.exe",
 					"/app:TxtToBrl.exe /v" + Application.ProductVersion);
 					prc.WaitForExit();
-					Show();
-					Activate();
+					// 画面の操作はフォームのスレッドで行う
+					Invoke((MethodInvoker)delegate { Show(); Activate(); });
 				}
 				catch
 				{
 					// If the updater cannot be started, the form closes instead of staying hidden.
-					Close();
+					Invoke((MethodInvoker)Close);
 				}
 				finally
 				{
