@@ -25,6 +25,7 @@ namespace TxtToBrl
         private Button btnSearch;
         private Button btnAdd;
         private Button btnDel;
+        private Button btnChange;
         private Button btnClose;
 
         public DictionaryForm()
@@ -83,11 +84,7 @@ namespace TxtToBrl
             rec.Level = txtLevel.Text.Trim();
             rec.Comment = string.Empty;
             rec.Condition = string.Empty;
-            if (rec.Tango == string.Empty || rec.Yomi == string.Empty || !clsTenyaku.HinsiItiran.Contains(rec.Hinsi))
-            {
-                clsTenyaku.OtenMessage(this, "見出し語・読み・品詞を入力してください。", 6);
-                return;
-            }
+            if (!CheckRec(rec)) return;
             if (clsTenyaku.DicRecFound(rec) == 0)
             {
                 clsTenyaku.OtenMessage(this, "「" + rec.Tango + "」はこの読みと品詞で登録されています。", 6);
@@ -105,6 +102,65 @@ namespace TxtToBrl
             if (clsTenyaku.OtenMessage(this, "「" + rec.Tango + "（" + rec.Yomi + "）」を辞書から削除しますか？", 4) != DialogResult.Yes) return;
             clsTenyaku.TangoDel(rec);
             btnSearch_Click(sender, e);
+        }
+
+        /// <summary>
+        /// 選んだ語を入力欄の内容に変える。見出し語・読み・品詞が同じなら優先度だけを書き換える。
+        /// </summary>
+        private void btnChange_Click(object sender, EventArgs e)
+        {
+            if (lstDic.SelectedIndex < 0) return;
+            TDicRecArray old = found[lstDic.SelectedIndex];
+            TDicRecArray rec = old;
+            rec.Tango = txtTango.Text.Trim();
+            rec.Yomi = txtYomi.Text.Trim();
+            rec.Hinsi = cmbHinsi.Text;
+            rec.Level = txtLevel.Text.Trim();
+            if (!CheckRec(rec)) return;
+            if (rec.Tango == old.Tango && rec.Yomi == old.Yomi && rec.Hinsi == old.Hinsi)
+            {
+                clsTenyaku.DicRewrite(rec);
+            }
+            else
+            {
+                if (clsTenyaku.DicRecFound(rec) == 0)
+                {
+                    clsTenyaku.OtenMessage(this, "「" + rec.Tango + "」はこの読みと品詞で登録されています。", 6);
+                    return;
+                }
+                clsTenyaku.TangoDel(old);
+                rec.RecLen = clsTenyaku.DicRecString(rec).Length + 1;
+                clsTenyaku.TangoAdd(rec);
+            }
+            btnSearch_Click(sender, e);
+        }
+
+        /// <summary>
+        /// 見出し語・読み・品詞があり、読みの文字が使えるか。読みは辞書の更新と同じく確かめる:
+        /// 小さい「ゃ」などが続けば2文字で拗音の表、ほかは1文字ずつ分かち書きに使える文字と比べる。
+        /// </summary>
+        private bool CheckRec(TDicRecArray rec)
+        {
+            if (rec.Tango == string.Empty || rec.Yomi == string.Empty || !clsTenyaku.HinsiItiran.Contains(rec.Hinsi))
+            {
+                clsTenyaku.OtenMessage(this, "見出し語・読み・品詞を入力してください。", 6);
+                return false;
+            }
+            string check = clsTenyaku.ZenSpace1 + clsTenyaku.HiraganaWakati + clsTenyaku.AlphNumWakati + clsTenyaku.GreeceWakati
+                + clsTenyaku.UnitWakati + clsTenyaku.MarkWakati;
+            int a = 0;
+            while (a < rec.Yomi.Length)
+            {
+                int n = (a < rec.Yomi.Length - 1 && "ぁぃぅぇぉゃゅょ".IndexOf(rec.Yomi[a + 1]) >= 0) ? 2 : 1;
+                string moji = rec.Yomi.Substring(a, n);
+                if ((n == 2 ? clsTenyaku.YouonWakati : check).IndexOf(moji, StringComparison.Ordinal) < 0)
+                {
+                    clsTenyaku.OtenMessage(this, "読みの中に使えない文字「" + moji + "」が含まれています。", 6);
+                    return false;
+                }
+                a += n;
+            }
+            return true;
         }
 
         private void btnClose_Click(object sender, EventArgs e)
@@ -126,6 +182,7 @@ namespace TxtToBrl
             this.btnSearch = new Button();
             this.btnAdd = new Button();
             this.btnDel = new Button();
+            this.btnChange = new Button();
             this.btnClose = new Button();
             this.SuspendLayout();
             this.label1.AutoSize = true;
@@ -173,16 +230,21 @@ namespace TxtToBrl
             this.btnDel.TabIndex = 11;
             this.btnDel.Text = "削除(&D)";
             this.btnDel.Click += new EventHandler(this.btnDel_Click);
+            this.btnChange.Location = new Point(370, 100);
+            this.btnChange.Size = new Size(100, 26);
+            this.btnChange.TabIndex = 12;
+            this.btnChange.Text = "変更(&C)";
+            this.btnChange.Click += new EventHandler(this.btnChange_Click);
             this.btnClose.Location = new Point(370, 296);
             this.btnClose.Size = new Size(100, 26);
-            this.btnClose.TabIndex = 12;
+            this.btnClose.TabIndex = 13;
             this.btnClose.Text = "閉じる";
             this.btnClose.Click += new EventHandler(this.btnClose_Click);
             this.AcceptButton = this.btnSearch;
             this.CancelButton = this.btnClose;
             this.ClientSize = new Size(482, 334);
             this.Controls.AddRange(new Control[] { this.label1, this.txtTango, this.label2, this.txtYomi, this.label3, this.cmbHinsi,
-                this.label4, this.txtLevel, this.lstDic, this.btnSearch, this.btnAdd, this.btnDel, this.btnClose });
+                this.label4, this.txtLevel, this.lstDic, this.btnSearch, this.btnAdd, this.btnDel, this.btnChange, this.btnClose });
             this.Font = new Font("MS UI Gothic", 9.75F);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
