@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace TxtToBrl.Tests
+{
+    static partial class Harness
+    {
+        static string SettingsFile(string appData) => Path.Combine(appData, "fentato", "TxtToBrl", "TxtToBrl.config");
+
+        /// <summary>The main window over the child's user folder (EngineForm: CheckDict, then shown).
+        /// Load takes this child's argument for a file to open; its "not found" box is answered.</summary>
+        static MainForm Open(out string appData)
+        {
+            appData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            MainForm form = null;
+            Answering(() => form = EngineForm(), Say(DialogResult.OK));
+            return form;
+        }
+
+        /// <summary>Runs <paramref name="job"/> while each modal window that opens is handed, in turn,
+        /// to the next of <paramref name="answers"/>; returns the texts of the windows answered.</summary>
+        static List<string> Answering(Action job, params Action<Form>[] answers)
+        {
+            var seen = new List<string>();
+            var queue = new Queue<Action<Form>>(answers);
+            Form last = null;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
+                if (f == null || f == last) return;
+                last = f;
+                seen.Add(f.Text + ":" + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
+                Console.WriteLine("window: " + seen.Last());
+                if (queue.Count > 0) queue.Dequeue()(f); else f.DialogResult = DialogResult.Cancel;
+            };
+            timer.Start();
+            try { job(); } finally { timer.Stop(); }
+            return seen;
+        }
+
+        static Action<Form> Say(DialogResult answer) => f => f.DialogResult = answer;
+
+        static T Control<T>(Control parent, Func<T, bool> which) where T : Control =>
+            parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(d => new[] { d }.Concat(d.Controls.Cast<Control>()))))
+                .OfType<T>().First(which);
+
+        /// <summary>Types a path into the file dialog's name box and presses its Save/Open button.</summary>
+        static Action<Form> FileName(string path) => f =>
+        {
+            Control<ComboBox>(f, c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            Control<Button>(f, b => b.Text == "Save" || b.Text == "Open").PerformClick();
+        };
+
+        /// <summary>Edits the settings object shown on the tab named <paramref name="tab"/>.</summary>
+        static Action<Form> Edit<T>(string tab, Action<T> change) => f =>
+        {
+            TabPage page = Control<TabControl>(f, c => true).TabPages.Cast<TabPage>().First(p => p.Text == tab);
+            change((T)((PropertyGrid)page.Controls[0]).SelectedObject);
+        };
+
+        static readonly Action<Form> OK = f => Control<Button>(f, b => b.Text == "OK").PerformClick();
+
+        static void Click(MainForm form, string handler, string item) =>
+            TestEnv.Call(form, handler, TestEnv.Field<ToolStripMenuItem>(form, item), EventArgs.Empty);
+
+        public static int ConditionDialogIsSavedAndFollowedByEngineAndStatusBar()
+        {
+            MainForm form = Open(out string appData);
+
+            Answering(() => Click(form, "menuCondition_Click", "menuCondition"),
+                Edit<ConditionsSettings>("変換条件", c => c.GenAnnotation = true) + Edit<TenjiFileSettings>("点字ファイル", t => t.CPL = 40) + OK);
+
+            Assert.Contains("<CPL>40</CPL>", File.ReadAllText(SettingsFile(appData)));
+            Assert.Equal(40, clsTenyaku.LineChrs);
+            Assert.Equal("ルビ注釈処理あり", TestEnv.Field<ToolStripStatusLabel>(form, "stsLabel4").Text);
+            form.Close();
+            return 0;
+        }
+
+        /// <summary>A colour the program can't read is refused and the dialog comes back; after a
+        /// correct change the panes follow; Cancel leaves everything as it was.</summary>
+        public static int PreferencesRefuseABadColourAndApplyAGoodChange()
+        {
+            MainForm form = Open(out string appData);
+            string before = File.ReadAllText(SettingsFile(appData));
+
+            List<string> seen = Answering(() => Click(form, "menuSetting_Click", "menuSetting"),
+                Edit<GenbunSettings>("原文表示", g => g.GenColorKanji = "くろ") + OK, Say(DialogResult.OK), Say(DialogResult.Cancel));
+
+            Assert.Equal(new[] { "環境設定", clsTenyaku.AppTitle, "環境設定" }, seen.Select(s => s.Split(':')[0]));
+            Assert.Equal(before, File.ReadAllText(SettingsFile(appData)));
+            Assert.Equal(System.Drawing.ColorTranslator.FromHtml("#000000").ToArgb(), clsTenyaku.ClKanji.ToArgb());
+
+            Answering(() => Click(form, "menuSetting_Click", "menuSetting"),
+                Edit<BunsetuListSettings>("文節一覧表示", b => { b.OneClick = true; b.FontSize = 20; }) + OK);
+
+            Assert.Contains("<OneClick>true</OneClick>", File.ReadAllText(SettingsFile(appData)));
+            Assert.True(clsTenyaku.BunOneClick);
+            Assert.Equal("※クリック/エンターで決定", TestEnv.Field<Label>(form, "lblListClick").Text);
+            Assert.Equal(20, TestEnv.Field<ListBox>(form, "lstBunsetu").Font.Size);
+            form.Close();
+            return 0;
+        }
+    }
+}
