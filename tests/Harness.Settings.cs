@@ -106,5 +106,100 @@ namespace TxtToBrl.Tests
             form.Close();
             return 0;
         }
+
+        static string Translate(MainForm form, string src)
+        {
+            form.rtxtGenbun_Text = src;
+            TestEnv.Call(form, "btnTest_Click", null, EventArgs.Empty);
+            Application.DoEvents();
+            return form.rtxtWakati_Text;
+        }
+
+        /// <summary>辞書登録: a reading in katakana is refused; 鰯 いわし registered is read by the next
+        /// テスト点訳, changed to まいわし is read so, and deleted leaves the reading as before.</summary>
+        public static int RegisteredWordIsUsedByTheNextTranslation()
+        {
+            MainForm form = Open(out string appData);
+            string before = Translate(form, "鰯");
+            Assert.DoesNotContain("いわし", before);
+            TestEnv.Call(form, "menuDicMainte_Click", null, EventArgs.Empty);
+            DictionaryForm dic = TestEnv.Field<DictionaryForm>(form, "dictForm");
+            TestEnv.Field<TextBox>(dic, "txtTango").Text = "鰯";
+            TestEnv.Field<TextBox>(dic, "txtYomi").Text = "イワシ";
+            TestEnv.Field<ComboBox>(dic, "cmbHinsi").SelectedItem = "名詞";
+            Action add = () => TestEnv.Call(dic, "btnAdd_Click", null, EventArgs.Empty);
+
+            Assert.Single(Answering(add, Say(DialogResult.OK)));
+            Assert.Equal(before, Translate(form, "鰯"));
+
+            TestEnv.Field<TextBox>(dic, "txtYomi").Text = "いわし";
+            Assert.Empty(Answering(add));
+            Assert.StartsWith("いわし", Translate(form, "鰯"));
+
+            ListBox list = TestEnv.Field<ListBox>(dic, "lstDic");
+            list.SelectedIndex = 0;
+            TestEnv.Field<TextBox>(dic, "txtYomi").Text = "まいわし";
+            Assert.Empty(Answering(() => TestEnv.Call(dic, "btnChange_Click", null, EventArgs.Empty)));
+            Assert.StartsWith("まいわし", Translate(form, "鰯"));
+            Assert.Contains("鰯\tまいわし\t名詞\t\t\t\t", File.ReadAllLines(Path.Combine(appData, "ttools", "TxtToBrl", "dict", "点訳用辞書.txt")));
+
+            list.SelectedIndex = 0;
+            Answering(() => TestEnv.Call(dic, "btnDel_Click", null, EventArgs.Empty), Say(DialogResult.Yes));
+            Assert.Equal(before, Translate(form, "鰯"));
+            dic.Close();
+            form.Close();
+            return 0;
+        }
+
+        static string[] UserDic(string appData) => File.ReadAllLines(Path.Combine(appData, "ttools", "TxtToBrl", "dict", "点訳用辞書.txt"));
+
+        /// <summary>辞書と設定のエクスポート, then a word deleted and a setting changed, then the
+        /// インポート (answering the restart question): both are back, and the program restarts.</summary>
+        public static int ExportThenImportRestoresTheDictionary()
+        {
+            MainForm form = Open(out string appData);
+            string zip = Path.Combine(appData, "export.zip");
+            string[] dic = UserDic(appData);
+            string settings = File.ReadAllText(SettingsFile(appData));
+            Answering(() => Click(form, "menuDic_Click", "menuDicExport"), FileName(zip), Say(DialogResult.OK));
+            Assert.True(File.Exists(zip));
+
+            int pos = 0;
+            clsTenyaku.TangoDel(clsTenyaku.TangoSearch("犬", ref pos, false));
+            File.WriteAllText(SettingsFile(appData), settings.Replace("<CPL>32</CPL>", "<CPL>40</CPL>"));
+            Assert.NotEqual(dic, UserDic(appData));
+
+            Answering(() => Click(form, "menuDic_Click", "menuDicImport"), FileName(zip), Say(DialogResult.Yes));
+
+            Assert.Equal(dic, UserDic(appData));
+            Assert.Equal(settings, File.ReadAllText(SettingsFile(appData)));
+            Assert.True((bool)typeof(MainForm).Assembly.GetType("TxtToBrl.Program").GetField("isRestarting").GetValue(null));
+            return 0;
+        }
+
+        /// <summary>差分辞書の作成 holds a word of the user's; after the dictionary is reset to the
+        /// shipped one, 差分辞書による更新 brings it back, in the file and in the program.</summary>
+        public static int DifferenceDictionaryKeepsAUserEntry()
+        {
+            MainForm form = Open(out string appData);
+            string diff = Path.Combine(appData, "diff.txt");
+            const string word = "鰯\tいわし\t名詞\t\t\t\t";
+            clsTenyaku.TangoAdd(new TDicRecArray { Tango = "鰯", Yomi = "いわし", Hinsi = "名詞", MaeHinsi = "", Level = "", Comment = "", Condition = "" });
+
+            Answering(() => Click(form, "menuDic_Click", "menuDicSabunCreate"), FileName(diff), Say(DialogResult.OK));
+            Assert.Contains("追加\t" + word, File.ReadAllLines(diff));
+
+            File.Copy(Path.Combine(TestEnv.ShippedDict, "点訳用辞書.txt"), clsTenyaku.DicName, true);
+            clsTenyaku.LoadFromDic(clsTenyaku.DicName, ref clsTenyaku.DicRecAll);
+            Assert.DoesNotContain(word, UserDic(appData));
+
+            Answering(() => Click(form, "menuDic_Click", "menuDicSabunAdd"), FileName(diff), Say(DialogResult.OK));
+
+            Assert.Contains(word, UserDic(appData));
+            Assert.Contains(clsTenyaku.DicRecAll, r => r.Tango == "鰯" && r.Yomi == "いわし");
+            Assert.False(File.Exists(Path.Combine(TestEnv.UserDict(appData), "更新差分辞書.txt")));
+            form.Close();
+            return 0;
+        }
     }
 }

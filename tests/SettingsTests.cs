@@ -15,5 +15,11 @@ namespace TxtToBrl.Tests
         [Fact] public void ConditionDialogIsSavedAndFollowedByEngineAndStatusBar() => Job(nameof(Harness.ConditionDialogIsSavedAndFollowedByEngineAndStatusBar));
 
         [Fact] public void PreferencesRefuseABadColourAndApplyAGoodChange() => Job(nameof(Harness.PreferencesRefuseABadColourAndApplyAGoodChange));
+
+        [Fact] public void RegisteredWordIsUsedByTheNextTranslation() => Job(nameof(Harness.RegisteredWordIsUsedByTheNextTranslation));
+
+        [Fact] public void ExportThenImportRestoresTheDictionary() => Job(nameof(Harness.ExportThenImportRestoresTheDictionary));
+
+        [Fact] public void DifferenceDictionaryKeepsAUserEntry() => Job(nameof(Harness.DifferenceDictionaryKeepsAUserEntry));
     }
 }
