@@ -523,6 +523,8 @@ namespace TxtToBrl
             {
                 this.pnlPrintView.Visible = visible;
                 this.printPreviewControl1.Document = pdoc;
+                // Mono の PrintPreviewControl は Document を替えても前のページを出し続けるので作り直させる
+                this.printPreviewControl1.InvalidatePreview();
                 // Each preview opens at 60% scale on the first page.
                 this.printPreviewControl1.Zoom = 0.6;		//プレビューの縮尺率
                 this.printPreviewControl1.StartPage = 0;		//開始ページ(最初)
