@@ -465,7 +465,7 @@ namespace TxtToBrl
                 return;
 
             PrintDocument pdoc = new PrintDocument();
-            pdoc.PrintPage += new PrintPageEventHandler(pdoc_PrintPage);
+            pdoc.PrintPage += new PrintPageEventHandler(pdoc_PrintPageImage);
 
             printPage = 0;
             printLine = 0;
@@ -511,6 +511,27 @@ namespace TxtToBrl
             else if (PrintType == 5)
                 e.HasMorePages = PrintWakati(e.Graphics, e.MarginBounds);
             PrintFooter(e.Graphics, e.PageBounds);
+        }
+
+        /// <summary>
+        /// 印刷用。ページを 300dpi の画像に描いてから印刷する。Mono の CUPS 印刷では DrawString の位置が
+        /// 1/100 インチでなくポイントとして扱われ、枠を指定した文字は描かれないので（プレビューは画像なので正しい）。
+        /// </summary>
+        private void pdoc_PrintPageImage(object sender, PrintPageEventArgs e)
+        {
+            using (Bitmap bmp = new Bitmap(e.PageBounds.Width * 3, e.PageBounds.Height * 3))
+            {
+                bmp.SetResolution(100, 100);
+                using (Graphics g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(Color.White);
+                    g.ScaleTransform(3, 3);
+                    PrintPageEventArgs pe = new PrintPageEventArgs(g, e.MarginBounds, e.PageBounds, e.PageSettings);
+                    pdoc_PrintPage(sender, pe);
+                    e.HasMorePages = pe.HasMorePages;
+                }
+                e.Graphics.DrawImage(bmp, e.PageBounds);
+            }
         }
 
         /// <summary>
