@@ -178,15 +178,20 @@ namespace TxtToBrl.Tests
             List<string> boxes = Print(Document("きょーわ　はれ。", "あしたわ　あめ。"), Click("rdoList1", "btnPrint"));
 
             Assert.Equal(new[] { "Print" }, boxes);
-            string text = "";
+            string pdf = null, text = "";
             for (int i = 0; i < 60 && !text.Contains("%%EOF"); i++)
             {
                 System.Threading.Thread.Sleep(500);
-                string pdf = Directory.Exists(pdfDir) ? Directory.GetFiles(pdfDir, "*.pdf").FirstOrDefault(f => File.GetLastWriteTime(f) >= start) : null;
+                pdf = Directory.Exists(pdfDir) ? Directory.GetFiles(pdfDir, "*.pdf").FirstOrDefault(f => File.GetLastWriteTime(f) >= start) : null;
                 text = (pdf == null) ? "" : File.ReadAllText(pdf);
             }
             Assert.Contains("%%EOF", text);
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(text, @"/Type\s*/Page[^s]"));
+            // 下の余白のページ番号「- 1 -」が紙に出ている（ページの下 1 割に黒い点がある）
+            string png = Path.ChangeExtension(Path.GetTempFileName(), ".png");
+            System.Diagnostics.Process.Start("gs", "-q -dNOPAUSE -dBATCH -sDEVICE=pnggray -r40 -sOutputFile=" + png + " \"" + pdf + "\"").WaitForExit();
+            using (var page = new System.Drawing.Bitmap(png))
+                Assert.Contains(Enumerable.Range(page.Height * 9 / 10, page.Height / 10).SelectMany(y => Enumerable.Range(0, page.Width).Select(x => page.GetPixel(x, y).GetBrightness())), b => b < 0.5);
         }
     }
 }
