@@ -465,7 +465,7 @@ namespace TxtToBrl
                 return;
 
             PrintDocument pdoc = new PrintDocument();
-            pdoc.PrintPage += new PrintPageEventHandler(pdoc_PrintPage);
+            pdoc.PrintPage += new PrintPageEventHandler(pdoc_PrintPageImage);
 
             printPage = 0;
             printLine = 0;
@@ -514,6 +514,27 @@ namespace TxtToBrl
         }
 
         /// <summary>
+        /// 印刷用。ページを 300dpi の画像に描いてから印刷する。Mono の CUPS 印刷では DrawString の位置が
+        /// 1/100 インチでなくポイントとして扱われ、枠を指定した文字は描かれないので（プレビューは画像なので正しい）。
+        /// </summary>
+        private void pdoc_PrintPageImage(object sender, PrintPageEventArgs e)
+        {
+            using (Bitmap bmp = new Bitmap(e.PageBounds.Width * 3, e.PageBounds.Height * 3))
+            {
+                bmp.SetResolution(100, 100);
+                using (Graphics g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(Color.White);
+                    g.ScaleTransform(3, 3);
+                    PrintPageEventArgs pe = new PrintPageEventArgs(g, e.MarginBounds, e.PageBounds, e.PageSettings);
+                    pdoc_PrintPage(sender, pe);
+                    e.HasMorePages = pe.HasMorePages;
+                }
+                e.Graphics.DrawImage(bmp, e.PageBounds);
+            }
+        }
+
+        /// <summary>
         /// Hides the preview panel whenever the list type changes, so an old preview is never shown
         /// for a new selection.
         /// </summary>
@@ -523,6 +544,8 @@ namespace TxtToBrl
             {
                 this.pnlPrintView.Visible = visible;
                 this.printPreviewControl1.Document = pdoc;
+                // Mono の PrintPreviewControl は Document を替えても前のページを出し続けるので作り直させる
+                this.printPreviewControl1.InvalidatePreview();
                 // Each preview opens at 60% scale on the first page.
                 this.printPreviewControl1.Zoom = 0.6;		//プレビューの縮尺率
                 this.printPreviewControl1.StartPage = 0;		//開始ページ(最初)
