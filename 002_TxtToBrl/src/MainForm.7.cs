@@ -144,12 +144,23 @@ namespace TxtToBrl
                 else rtxtGenbun_Rtf = d.GenRtf;
                 Array.Copy(d.GenTextStringPos, clsTenyaku.GenTextStringPos, d.GenTextStringPos.Length);
                 rtxtWakati_Text = d.WakText;
-                clsTenyaku.WakBuffer = d.WakText.Replace(clsTenyaku.Cr, clsTenyaku.Lf);
+                // In a document a snapshot taken after the source was edited holds the WantReTrans
+                // placeholder: the lock comes back and the braille stays; otherwise it goes.
+                bool locked = clsTenyaku.ProcessMode == TPMode.Danraku && rtxtWakati_Text == WantReTrans;
                 Array.Copy(d.WakatiBunsetu, clsTenyaku.WakatiBunsetu, d.WakatiBunsetu.Length);
                 clsTenyaku.BunsetuCount = d.BunsetuCount;
-                if (clsTenyaku.TenjiTrans(clsTenyaku.WakBuffer, clsTenyaku.LineChrs, false, true))
+                if (!locked)
                 {
-                    clsTenyaku.TenjiOutput();
+                    clsTenyaku.WakBuffer = d.WakText.Replace(clsTenyaku.Cr, clsTenyaku.Lf);
+                    if (clsTenyaku.TenjiTrans(clsTenyaku.WakBuffer, clsTenyaku.LineChrs, false, true))
+                    {
+                        clsTenyaku.TenjiOutput();
+                    }
+                }
+                if (clsTenyaku.ProcessMode == TPMode.Danraku)
+                {
+                    GenbunChangeControl(!locked);
+                    if (!locked) DanButtonEnable();
                 }
                 rtxtGenbun_SelStart = d.GenSelStart;
                 rtxtWakati_SelStart = d.WakSelStart;
@@ -299,6 +310,47 @@ namespace TxtToBrl
             box.PasteSelection = box.SelectionStart;
             box.SelectedText = Clipboard.GetText();
             box.PasteSelection = -1;
+        }
+
+        /// <summary>
+        /// 検索で見つかった文字列を選択する。分かち書きでは SearchFlag が選択変更による文節の解析を止める。
+        /// </summary>
+        public void SearchSelect(bool wakati, int start, int length)
+        {
+            if (wakati)
+            {
+                SearchFlag = true;
+                rtxtWakatiCursor(start, length);
+                SearchFlag = false;
+            }
+            else
+            {
+                rtxtGenbun.Focus();
+                rtxtGenbun.Select(start, length);
+                rtxtGenbun.ScrollToCaret();
+            }
+        }
+
+        /// <summary>
+        /// The boxes have ShortcutsEnabled off, so the keys the Edit menu shows are handled here
+        /// while one of the boxes has focus.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            MyRichTextBox box = ActiveBox();
+            if (box != null && menuStrip1.Enabled)
+            {
+                switch (keyData)
+                {
+                    case Keys.Control | Keys.Z: GoUndo(); return true;
+                    case Keys.Control | Keys.Y: GoRedo(); return true;
+                    case Keys.Control | Keys.C: box.Copy(); return true;
+                    case Keys.Control | Keys.X: BoxCut(box); return true;
+                    case Keys.Control | Keys.V: BoxPaste(box); return true;
+                    case Keys.Control | Keys.A: box.SelectAll(); return true;
+                }
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         private void ShowSearch(bool wakati)

@@ -634,20 +634,23 @@ namespace TxtToBrl
         {
             //「－」
             SpecialMark += btnLine1.Text;
+            WinAPI.SendMessage(Program.mainForm.Handle, WM_SET_POS, 0, 0);
         }
         /// <summary>
-        /// Line buttons append with += and send no WM_SET_POS, so repeated clicks build a longer
-        /// line in SpecialMark. The panel is closed only by the close button.
+        /// Line buttons append with += and send WM_SET_POS like the others; the main form inserts
+        /// the mark at the caret and clears SpecialMark, so repeated clicks build a longer line.
         /// </summary>
         private void btnLine2_Click(object sender, EventArgs e)
         {
             //「・・」
             SpecialMark += btnLine2.Text;
+            WinAPI.SendMessage(Program.mainForm.Handle, WM_SET_POS, 0, 0);
         }
         private void btnLine3_Click(object sender, EventArgs e)
         {
             //「～」
             SpecialMark += btnLine3.Text;
+            WinAPI.SendMessage(Program.mainForm.Handle, WM_SET_POS, 0, 0);
         }
 
         /// <summary>
