@@ -1,0 +1,223 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace TxtToBrl.Tests
+{
+    public class EditingTests
+    {
+        static MainForm Open()
+        {
+            string dict = TestEnv.UserDict(TestEnv.NewAppData());
+            Directory.CreateDirectory(dict);
+            foreach (string f in Directory.GetFiles(TestEnv.ShippedDict)) File.Copy(f, Path.Combine(dict, Path.GetFileName(f)));
+            var form = new MainForm();
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        static T Get<T>(object o, string name) => TestEnv.Field<T>(o, name);
+
+        /// <summary>Source typed into the source box, then テスト点訳.</summary>
+        static void TestTranslate(MainForm f, string source)
+        {
+            f.rtxtGenbun_Text = source;
+            Get<Button>(f, "btnTest").PerformClick();
+            Application.DoEvents();
+        }
+
+        /// <summary>Opens a document of these paragraphs at paragraph 1, as OpenGenFile leaves it.</summary>
+        static void OpenDocument(MainForm f, params string[] paragraphs)
+        {
+            clsTenyaku.GenFileName = "doc.txt";
+            clsTenyaku.GenFileRec.Clear(); clsTenyaku.GenFileRtf.Clear(); clsTenyaku.WakFileRec.Clear();
+            foreach (string p in paragraphs) { clsTenyaku.GenFileRec.Add(p); clsTenyaku.GenFileRtf.Add(""); }
+            TestEnv.Call(f, "ModeSet", TPMode.Danraku, false);
+            clsTenyaku.WakChange = false;
+            clsTenyaku.GenLineNum = 1;
+            clsTenyaku.ReadTrans(1);
+            clsTenyaku.WakChange = true;
+            Application.DoEvents();
+        }
+
+        /// <summary>A key pressed while <paramref name="box"/> has focus.</summary>
+        static void Key(MainForm f, MyRichTextBox box, Keys keys)
+        {
+            f.ActiveControl = box;
+            Assert.True((bool)TestEnv.Call(f, "ProcessCmdKey", new Message(), keys));
+            Application.DoEvents();
+        }
+
+        /// <summary>Answers the message boxes that open while <paramref name="job"/> runs.</summary>
+        static string Answering(DialogResult answer, Action job)
+        {
+            string asked = "";
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(b => b.Modal).ToList())
+                {
+                    asked += string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text)) + "|";
+                    box.DialogResult = answer;
+                }
+            };
+            timer.Start();
+            try { job(); } finally { timer.Dispose(); }
+            return asked;
+        }
+
+        [Fact]
+        public void SymbolButtonsInsertTheirMarkAtTheCaretAndTheBrailleFollows()
+        {
+            using (MainForm f = Open())
+            {
+                TestTranslate(f, "あい");
+                MyRichTextBox wak = Get<MyRichTextBox>(f, "rtxtWakati");
+                Assert.Equal("あい", f.rtxtWakati_Text);
+                wak.Focus();
+                wak.Select(1, 0);
+                Get<Button>(f, "btnMarkInput1").PerformClick();
+                MarkInputForm mark = Get<MarkInputForm>(f, "markForm");
+
+                Get<Button>(mark, "btnKakko1Open").PerformClick();
+                Assert.Equal("あ（い", f.rtxtWakati_Text);
+                Assert.Equal("", mark.SpecialMark);
+                Get<Button>(mark, "btnLine1").PerformClick();     // 線類 build a line click by click
+                Get<Button>(mark, "btnLine1").PerformClick();
+
+                Assert.Equal("あ（－－い", f.rtxtWakati_Text);
+                Assert.Equal(4, wak.SelectionStart);
+                Assert.Equal(f.rtxtWakati_Text, clsTenyaku.WakBuffer);
+                Assert.Contains("⠁⠶⠤⠤⠤⠤⠃", f.rtxtTenji_Text);
+                mark.Close();
+            }
+        }
+
+        [Fact]
+        public void UndoAndRedoRestoreTheReadingAndTheBraille()
+        {
+            using (MainForm f = Open())
+            {
+                TestTranslate(f, "あい");
+                MyRichTextBox wak = Get<MyRichTextBox>(f, "rtxtWakati");
+                string braille = f.rtxtTenji_Text;
+                wak.Focus();
+                wak.Select(2, 0);
+                wak.SelectedText = "う";
+                Assert.Contains("⠁⠃⠉", f.rtxtTenji_Text);
+
+                Key(f, wak, Keys.Control | Keys.Z);
+                Assert.Equal("あい", f.rtxtWakati_Text);
+                Assert.Equal(braille, f.rtxtTenji_Text);
+                Assert.True(Get<ToolStripMenuItem>(f, "menuRedo").Enabled);
+
+                Get<ToolStripMenuItem>(f, "menuRedo").PerformClick();
+                Assert.Equal("あいう", f.rtxtWakati_Text);
+                Assert.Contains("⠁⠃⠉", f.rtxtTenji_Text);
+                Assert.False(Get<ToolStripMenuItem>(f, "menuRedo").Enabled);
+            }
+        }
+
+        [Fact]
+        public void CutAndPasteKeysGoThroughTheReadingChecksAndUndoToo()
+        {
+            using (MainForm f = Open())
+            {
+                TestTranslate(f, "あい");
+                MyRichTextBox wak = Get<MyRichTextBox>(f, "rtxtWakati");
+                wak.Focus();
+                wak.Select(0, 1);
+                Key(f, wak, Keys.Control | Keys.X);
+                Assert.Equal("い", f.rtxtWakati_Text);
+                Assert.Equal("い", clsTenyaku.WakBuffer);
+                wak.Select(1, 0);
+                Key(f, wak, Keys.Control | Keys.V);
+                Assert.Equal("いあ", f.rtxtWakati_Text);
+                Assert.Equal(-1, wak.PasteSelection);
+
+                Key(f, wak, Keys.Control | Keys.Z);                // the caret goes back where the paste began
+                Assert.Equal("い", f.rtxtWakati_Text);
+                Assert.Equal(1, wak.SelectionStart);
+            }
+        }
+
+        [Fact]
+        public void SearchFindsAWordInALaterParagraphAndSelectsIt()
+        {
+            using (MainForm f = Open())
+            {
+                OpenDocument(f, "あいう", "かきく", "さしす");
+                clsTenyaku.GenSearchWord = "しす";
+
+                clsTenyaku.SearchGenNext(0);
+
+                Assert.Equal(3, clsTenyaku.GenLineNum);
+                Assert.Equal("さしす", f.rtxtGenbun_Text.TrimEnd('\r'));
+                Assert.Equal(1, f.rtxtGenbun_SelStart);
+                Assert.Equal(2, f.rtxtGenbun_SelLength);
+
+                clsTenyaku.WakSearchWord = "い";                   // paragraph 1 has a reading now
+                clsTenyaku.SearchWakBack(0);
+                Assert.Equal(1, clsTenyaku.GenLineNum);
+                Assert.Equal(1, f.rtxtWakati_SelStart);
+                Assert.Equal(1, f.rtxtWakati_SelLength);
+            }
+        }
+
+        [Fact]
+        public void SearchPastTheEndAsksToWrapAndStopsOnCancel()
+        {
+            using (MainForm f = Open())
+            {
+                OpenDocument(f, "あいう", "かきく");
+                clsTenyaku.SearchWakNext(0);                      // no word: nothing happens
+                clsTenyaku.GenSearchWord = "い";
+                f.rtxtGenbun_SelStart = 2;
+
+                string asked = Answering(DialogResult.Cancel, () => clsTenyaku.SearchGenNext(0));
+                Assert.Contains("最後まで検索しました", asked);
+                Assert.Equal(1, clsTenyaku.GenLineNum);
+                Assert.Equal(0, f.rtxtGenbun_SelLength);
+
+                asked = Answering(DialogResult.OK, () => clsTenyaku.SearchGenNext(0));
+                Assert.Equal(1, f.rtxtGenbun_SelStart);
+                Assert.Equal(1, f.rtxtGenbun_SelLength);
+
+                clsTenyaku.GenSearchWord = "ん";
+                asked = Answering(DialogResult.OK, () => clsTenyaku.SearchGenBack(0));
+                Assert.Contains("先頭まで検索しました", asked);
+                Assert.Contains("「ん」が見つかりません", asked);
+                Assert.Equal(1, clsTenyaku.GenLineNum);
+            }
+        }
+
+        [Fact]
+        public void UndoingASourceEditInADocumentLiftsTheReTranslationLock()
+        {
+            using (MainForm f = Open())
+            {
+                OpenDocument(f, "あいう", "かきく");
+                string reading = f.rtxtWakati_Text;
+                MyRichTextBox gen = Get<MyRichTextBox>(f, "rtxtGenbun");
+                gen.Focus();
+                gen.Select(3, 0);
+                gen.SelectedText = "え";
+                Assert.False(Get<Button>(f, "btnDanNext").Enabled);
+                Assert.True(Get<MyRichTextBox>(f, "rtxtWakati").ReadOnly);
+
+                Key(f, gen, Keys.Control | Keys.Z);
+
+                Assert.Equal("あいう", f.rtxtGenbun_Text.TrimEnd('\r'));
+                Assert.Equal(reading, f.rtxtWakati_Text);
+                Assert.True(Get<Button>(f, "btnDanNext").Enabled);
+                Assert.False(Get<MyRichTextBox>(f, "rtxtWakati").ReadOnly);
+
+                Get<ToolStripMenuItem>(f, "menuRedo").PerformClick();   // the edit comes back locked
+                Assert.False(Get<Button>(f, "btnDanNext").Enabled);
+            }
+        }
+    }
+}
