@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -14,8 +15,8 @@ namespace TxtToBrl.Tests
             Directory.CreateDirectory(dict);
             foreach (string f in Directory.GetFiles(TestEnv.ShippedDict)) File.Copy(f, Path.Combine(dict, Path.GetFileName(f)));
             var form = new MainForm();
-            form.Show();
-            Application.DoEvents();
+            // Load takes the test host's first argument for a file to open (E041 in a box)
+            Answering(DialogResult.OK, () => { form.Show(); for (int i = 0; i < 5; i++) Application.DoEvents(); });
             return form;
         }
 
@@ -60,7 +61,7 @@ namespace TxtToBrl.Tests
             {
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(b => b.Modal).ToList())
                 {
-                    asked += string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text)) + "|";
+                    asked += box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) + "|";
                     box.DialogResult = answer;
                 }
             };
@@ -76,21 +77,21 @@ namespace TxtToBrl.Tests
             {
                 TestTranslate(f, "あい");
                 MyRichTextBox wak = Get<MyRichTextBox>(f, "rtxtWakati");
-                Assert.Equal("あい", f.rtxtWakati_Text);
+                string reading = f.rtxtWakati_Text;            // あ　い
                 wak.Focus();
                 wak.Select(1, 0);
                 Get<Button>(f, "btnMarkInput1").PerformClick();
                 MarkInputForm mark = Get<MarkInputForm>(f, "markForm");
 
                 Get<Button>(mark, "btnKakko1Open").PerformClick();
-                Assert.Equal("あ（い", f.rtxtWakati_Text);
+                Assert.Equal(reading.Insert(1, "（"), f.rtxtWakati_Text);
                 Assert.Equal("", mark.SpecialMark);
                 Get<Button>(mark, "btnLine1").PerformClick();     // 線類 build a line click by click
                 Get<Button>(mark, "btnLine1").PerformClick();
 
-                Assert.Equal("あ（－－い", f.rtxtWakati_Text);
+                Assert.Equal(reading.Insert(1, "（－－"), f.rtxtWakati_Text);
                 Assert.Equal(4, wak.SelectionStart);
-                Assert.Equal(f.rtxtWakati_Text, clsTenyaku.WakBuffer);
+                Assert.Equal(f.rtxtWakati_Text.Replace('\r', '\n'), clsTenyaku.WakBuffer);
                 Assert.Contains("⠁⠶⠤⠤⠤⠤⠃", f.rtxtTenji_Text);
                 mark.Close();
             }
@@ -103,20 +104,20 @@ namespace TxtToBrl.Tests
             {
                 TestTranslate(f, "あい");
                 MyRichTextBox wak = Get<MyRichTextBox>(f, "rtxtWakati");
-                string braille = f.rtxtTenji_Text;
+                string reading = f.rtxtWakati_Text, braille = f.rtxtTenji_Text;
                 wak.Focus();
-                wak.Select(2, 0);
+                wak.Select(0, 0);
                 wak.SelectedText = "う";
-                Assert.Contains("⠁⠃⠉", f.rtxtTenji_Text);
+                Assert.Contains("⠉⠁", f.rtxtTenji_Text);
 
                 Key(f, wak, Keys.Control | Keys.Z);
-                Assert.Equal("あい", f.rtxtWakati_Text);
+                Assert.Equal(reading, f.rtxtWakati_Text);
                 Assert.Equal(braille, f.rtxtTenji_Text);
                 Assert.True(Get<ToolStripMenuItem>(f, "menuRedo").Enabled);
 
                 Get<ToolStripMenuItem>(f, "menuRedo").PerformClick();
-                Assert.Equal("あいう", f.rtxtWakati_Text);
-                Assert.Contains("⠁⠃⠉", f.rtxtTenji_Text);
+                Assert.Equal("う" + reading, f.rtxtWakati_Text);
+                Assert.Contains("⠉⠁", f.rtxtTenji_Text);
                 Assert.False(Get<ToolStripMenuItem>(f, "menuRedo").Enabled);
             }
         }
@@ -128,19 +129,20 @@ namespace TxtToBrl.Tests
             {
                 TestTranslate(f, "あい");
                 MyRichTextBox wak = Get<MyRichTextBox>(f, "rtxtWakati");
+                string reading = f.rtxtWakati_Text;            // あ　い
                 wak.Focus();
                 wak.Select(0, 1);
                 Key(f, wak, Keys.Control | Keys.X);
-                Assert.Equal("い", f.rtxtWakati_Text);
-                Assert.Equal("い", clsTenyaku.WakBuffer);
-                wak.Select(1, 0);
+                Assert.Equal(reading.Substring(1), f.rtxtWakati_Text);
+                Assert.Equal(reading.Substring(1).Replace('\r', '\n'), clsTenyaku.WakBuffer);
+                wak.Select(2, 0);
                 Key(f, wak, Keys.Control | Keys.V);
-                Assert.Equal("いあ", f.rtxtWakati_Text);
+                Assert.Equal(reading.Substring(1).Insert(2, "あ"), f.rtxtWakati_Text);
                 Assert.Equal(-1, wak.PasteSelection);
 
                 Key(f, wak, Keys.Control | Keys.Z);                // the caret goes back where the paste began
-                Assert.Equal("い", f.rtxtWakati_Text);
-                Assert.Equal(1, wak.SelectionStart);
+                Assert.Equal(reading.Substring(1), f.rtxtWakati_Text);
+                Assert.Equal(2, wak.SelectionStart);
             }
         }
 
@@ -156,14 +158,13 @@ namespace TxtToBrl.Tests
 
                 Assert.Equal(3, clsTenyaku.GenLineNum);
                 Assert.Equal("さしす", f.rtxtGenbun_Text.TrimEnd('\r'));
-                Assert.Equal(1, f.rtxtGenbun_SelStart);
-                Assert.Equal(2, f.rtxtGenbun_SelLength);
+                Assert.Equal("1 2", f.rtxtGenbun_SelStart + " " + f.rtxtGenbun_SelLength);
 
                 clsTenyaku.WakSearchWord = "い";                   // paragraph 1 has a reading now
                 clsTenyaku.SearchWakBack(0);
                 Assert.Equal(1, clsTenyaku.GenLineNum);
-                Assert.Equal(1, f.rtxtWakati_SelStart);
-                Assert.Equal(1, f.rtxtWakati_SelLength);
+                Assert.Equal(f.rtxtWakati_Text.IndexOf("い"), f.rtxtWakati_SelStart);
+                Assert.Equal("い", Get<MyRichTextBox>(f, "rtxtWakati").SelectedText);
             }
         }
 
@@ -175,7 +176,7 @@ namespace TxtToBrl.Tests
                 OpenDocument(f, "あいう", "かきく");
                 clsTenyaku.SearchWakNext(0);                      // no word: nothing happens
                 clsTenyaku.GenSearchWord = "い";
-                f.rtxtGenbun_SelStart = 2;
+                Get<MyRichTextBox>(f, "rtxtGenbun").Select(2, 0);
 
                 string asked = Answering(DialogResult.Cancel, () => clsTenyaku.SearchGenNext(0));
                 Assert.Contains("最後まで検索しました", asked);

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace TxtToBrl
@@ -57,6 +58,21 @@ namespace TxtToBrl
         /// Start of the latest paste, read by the reading box's TextChanged; -1 means none.
         /// </summary>
         public int PasteSelection { get; set; } = -1;
+
+        /// <summary>
+        /// The text with its colours as RTF. Mono writes a character above U+00FF as \' and its
+        /// hex code (\'3042 for あ), which no reader takes back, so such a code is given as \uN?:
+        /// four digits are one character (any more are text), three are one character.
+        /// </summary>
+        public new string Rtf
+        {
+            get
+            {
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT) return base.Rtf;
+                return Regex.Replace(base.Rtf, @"\\'([0-9A-F]{3,4})", m => "\\u" + (short)Convert.ToUInt16(m.Groups[1].Value, 16) + "?");
+            }
+            set { base.Rtf = value; }
+        }
 
         private bool spaceDisp;
 
