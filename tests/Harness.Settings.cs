@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -10,6 +11,16 @@ namespace TxtToBrl.Tests
     static partial class Harness
     {
         static string SettingsFile(string appData) => Path.Combine(appData, "fentato", "TxtToBrl", "TxtToBrl.config");
+
+        /// <summary>CheckDict, then the main window shown and loaded, outside a message loop.</summary>
+        static MainForm EngineForm()
+        {
+            typeof(MainForm).Assembly.GetType("TxtToBrl.Program").GetMethod("CheckDict", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            var form = new MainForm();
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
 
         /// <summary>The main window over the child's user folder (EngineForm: CheckDict, then shown).
         /// Load takes this child's argument for a file to open; its "not found" box is answered.</summary>

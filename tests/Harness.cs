@@ -6,13 +6,14 @@ using System.Windows.Forms;
 namespace TxtToBrl.Tests
 {
     /// <summary>
-    /// The child side of TestEnv.RunHarness: "mono TxtToBrl.Tests.exe NAME" runs the method NAME,
-    /// with Application.StartupPath this folder, and exits with its result.
+    /// The child side of TestEnv.RunHarness: "mono TxtToBrl.Tests.exe" with TTB_HARNESS=NAME runs
+    /// the method NAME, with Application.StartupPath this folder, and exits with its result. The
+    /// name is not an argument, because MainForm opens its first argument as a document.
     /// </summary>
     static partial class Harness
     {
         [STAThread]
-        static int Main(string[] args) => (int)typeof(Harness).GetMethod(args[0]).Invoke(null, null);
+        static int Main() => (int)typeof(Harness).GetMethod(Environment.GetEnvironmentVariable("TTB_HARNESS")).Invoke(null, null);
 
         /// <summary>Answers every message box that opens over <paramref name="main"/> with
         /// <paramref name="answer"/>, and calls <paramref name="done"/> until it says the job is

@@ -48,7 +48,7 @@ namespace TxtToBrl.Tests
         public static string[] With(this string[] lines, string line) =>
             lines.Concat(new[] { line }).OrderBy(l => l.Split('\t')[0], StringComparer.Ordinal).ToArray();
 
-        public static int Run(string exe, string args, string appData, out string output)
+        public static int Run(string exe, string args, string appData, out string output, string harness = "")
         {
             var psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + args)
             {
@@ -58,19 +58,20 @@ namespace TxtToBrl.Tests
             };
             psi.EnvironmentVariables["XDG_CONFIG_HOME"] = appData;
             psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+            psi.EnvironmentVariables["TTB_HARNESS"] = harness;
             using (Process p = Process.Start(psi))
             {
                 var err = p.StandardError.ReadToEndAsync();
-                output = p.StandardOutput.ReadToEnd();
-                if (!p.WaitForExit(120000)) { p.Kill(); throw new TimeoutException(exe + " " + args); }
-                output += err.Result;
+                var outp = p.StandardOutput.ReadToEndAsync();
+                if (!p.WaitForExit(120000)) { p.Kill(); throw new TimeoutException(exe + " " + args + harness); }
+                output = outp.Result + err.Result;
                 return p.ExitCode;
             }
         }
 
         /// <summary>Runs Harness.NAME in a child process whose StartupPath is this folder.</summary>
         public static int RunHarness(string name, string appData, out string output) =>
-            Run(Path.Combine(OutDir, "TxtToBrl.Tests.exe"), name, appData, out output);
+            Run(Path.Combine(OutDir, "TxtToBrl.Tests.exe"), "", appData, out output, name);
 
         public static object Call(object target, string method, params object[] args) =>
             target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
