@@ -108,7 +108,7 @@ namespace TxtToBrl.Tests
         {
             form.rtxtGenbun_Text = "私は学校へ行きます。\r２０２６年";
             TestEnv.Call(form, "btnTest_Click", null, EventArgs.Empty);
-            if (!(bool)TestEnv.Call(form, "TestWorkToRecords")) return false;
+            if (!PrintSelectForm.EditorToFileRec(form, "保存")) return false;
             string best = Path.Combine(NewFolder(), "test.best");
             clsTenyaku.SaveBEST(best);
             TestEnv.Call(form, "OpenGenFile", best, 3);

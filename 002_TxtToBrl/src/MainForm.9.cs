@@ -76,7 +76,7 @@ namespace TxtToBrl
                 return;
             }
 
-            if (!TestWorkToRecords())
+            if (!PrintSelectForm.EditorToFileRec(this, "保存"))
             {
                 return;
             }
@@ -87,74 +87,6 @@ namespace TxtToBrl
             {
                 clsTenyaku.SaveBEST(dlg.FileName);
             }
-        }
-
-        // テスト点訳の画面から GenFileRec・GenFileRtf・WakFileRec を作る（印刷の LoadData と同じ）
-        private bool TestWorkToRecords()
-        {
-            clsTenyaku.WakBuffer = rtxtWakati_Text;
-            if (clsTenyaku.InIndexOf(clsTenyaku.WakBuffer, "長すぎる") >= 0 || clsTenyaku.InIndexOf(clsTenyaku.WakBuffer, "点訳不能") >= 0)
-            {
-                clsTenyaku.OtenMessage(this, "E059 分かち書きにエラーがあるので、保存できません。", 2, MessageBoxDefaultButton.Button1);
-                return false;
-            }
-            clsTenyaku.GenBuffer = rtxtGenbun_Text.Replace(clsTenyaku.Cr, clsTenyaku.Lf);
-            if (clsTenyaku.GenBuffer == "")
-            {
-                clsTenyaku.OtenMessage(this, "E036 画面に原文等が表示されるまで、前の段落 に移動してから保存してください。", 2, MessageBoxDefaultButton.Button1);
-                return false;
-            }
-            clsTenyaku.WakBuffer = rtxtWakati_Text.Replace(clsTenyaku.Cr, clsTenyaku.Lf);
-            if (clsTenyaku.WakBuffer == "")
-            {
-                clsTenyaku.OtenMessage(this, "E037 保存すべき分かち書きデータがありません。", 2, MessageBoxDefaultButton.Button1);
-                return false;
-            }
-            if (clsTenyaku.GGError || clsTenyaku.DTError || clsTenyaku.TTError)
-            {
-                clsTenyaku.OtenMessage(this, "E038 点訳エラーがあるので、保存できません。", 2, MessageBoxDefaultButton.Button1);
-                return false;
-            }
-
-            clsTenyaku.GenFileRec.Clear();
-            clsTenyaku.GenFileRtf.Clear();
-            clsTenyaku.WakFileRec.Clear();
-            clsTenyaku.WakbFileRec.Clear();
-            int p1 = 0;
-            int p2 = 0;
-            int w2 = 0;
-            // 段落ごとに、分かち書きの後にタブと " 原文の位置 分かち書きの位置" の組を付ける
-            for (int i = 0; i < clsTenyaku.GenCrCount; i++)
-            {
-                string src = clsTenyaku.GetItem(clsTenyaku.GenBuffer, ref p1, clsTenyaku.Lf);
-                clsTenyaku.MigiyoseGet(src);
-                clsTenyaku.GenFileRec.Add(src);
-                clsTenyaku.GenFileRtf.Add("");
-                int start = p2;
-                clsTenyaku.GetItem(clsTenyaku.GenTextString, ref p2, clsTenyaku.Lf);
-                int start1 = w2;
-                string wStr = clsTenyaku.GetItem(clsTenyaku.WakBuffer, ref w2, clsTenyaku.Lf);
-                clsTenyaku.MigiyoseSet(ref wStr);
-                string pStr = "";
-                for (int j = 0; j < clsTenyaku.BunsetuCount; j++)
-                {
-                    int xStr = clsTenyaku.WakatiBunsetu[j].WakatiPos;
-                    if (xStr >= start1 && xStr < w2 && clsTenyaku.WakatiBunsetu[j].Yomi != clsTenyaku.Lf)
-                    {
-                        int x;
-                        if (clsTenyaku.InIndexOf(clsTenyaku.WakatiBunsetu[j].Yomi, clsTenyaku.Lf) >= 0)
-                            x = 0;
-                        else
-                            x = clsTenyaku.WakatiBunsetu[j].GenbunPos - start;
-                        pStr += clsTenyaku.HanSpace1 + x.ToString() + clsTenyaku.HanSpace1 + (xStr - start1).ToString();
-                    }
-                }
-                if (pStr == "")
-                    clsTenyaku.WakFileRec.Add(wStr);
-                else
-                    clsTenyaku.WakFileRec.Add(wStr + clsTenyaku.Tab + pStr);
-            }
-            return true;
         }
 
         /// <summary>

@@ -152,6 +152,88 @@ namespace TxtToBrl
         }
 
         /// <summary>
+        /// テスト点訳（Editor）の画面の原文と分かち書きから GenFileRec・GenFileRtf・WakFileRec を作る。
+        /// act は「印刷」か「保存」で、エラーのときの文に入る。
+        /// </summary>
+        public static bool EditorToFileRec(IWin32Window owner, string act)
+        {
+            // In Editor mode the on-screen segmented text is checked for the translator's
+            // error words before anything is rebuilt.
+            clsTenyaku.WakBuffer = Program.mainForm.rtxtWakati_Text;
+            if (clsTenyaku.InIndexOf(clsTenyaku.WakBuffer, "長すぎる") >= 0 || clsTenyaku.InIndexOf(clsTenyaku.WakBuffer, "点訳不能") >= 0)
+            {
+                clsTenyaku.OtenMessage(owner, "E059 分かち書きにエラーがあるので、" + act + "できません。", 2, MessageBoxDefaultButton.Button1);
+                return false;
+            }
+            // Carriage returns become line feeds, so GetItem can split both buffers into
+            // paragraphs on Lf.
+            clsTenyaku.GenBuffer = Program.mainForm.rtxtGenbun_Text.Replace(clsTenyaku.Cr, clsTenyaku.Lf);
+            if (clsTenyaku.GenBuffer == "")
+            {
+                clsTenyaku.OtenMessage(owner, "E036 画面に原文等が表示されるまで、前の段落 に移動してから" + act + (act == "印刷" ? "を開始して" : "して") + "ください。", 2, MessageBoxDefaultButton.Button1);
+                return false;
+            }
+            clsTenyaku.WakBuffer = Program.mainForm.rtxtWakati_Text.Replace(clsTenyaku.Cr, clsTenyaku.Lf);
+            if (clsTenyaku.WakBuffer == "")
+            {
+                clsTenyaku.OtenMessage(owner, "E037 保存すべき分かち書きデータがありません。", 2, MessageBoxDefaultButton.Button1);
+                return false;
+            }
+            if (clsTenyaku.GGError || clsTenyaku.DTError || clsTenyaku.TTError)
+            {
+                clsTenyaku.OtenMessage(owner, "E038 点訳エラーがあるので、保存できません。", 2, MessageBoxDefaultButton.Button1);
+                return false;
+            }
+
+            clsTenyaku.GenFileRec.Clear();
+            clsTenyaku.GenFileRtf.Clear();
+            clsTenyaku.WakFileRec.Clear();
+            clsTenyaku.WakbFileRec.Clear();
+            int p1 = 0;
+            int p2 = 0;
+            int w2 = 0;
+            // Rebuilds the per-paragraph records from the screen buffers. Each segmented
+            // record is the text, then a tab, then pairs " x y": x is the phrase's offset
+            // in the original paragraph and y its offset in the segmented paragraph.
+            // Example: a phrase at original offset 4 and segmented offset 6 adds " 4 6".
+            for (int i = 0; i < clsTenyaku.GenCrCount; i++)
+            {
+                string src = clsTenyaku.GetItem(clsTenyaku.GenBuffer, ref p1, clsTenyaku.Lf);
+                clsTenyaku.MigiyoseGet(src);
+                clsTenyaku.GenFileRec.Add(src);
+                clsTenyaku.GenFileRtf.Add("");
+                int start = p2;
+                clsTenyaku.GetItem(clsTenyaku.GenTextString, ref p2, clsTenyaku.Lf);
+                int start1 = w2;
+                string wStr = clsTenyaku.GetItem(clsTenyaku.WakBuffer, ref w2, clsTenyaku.Lf);
+                clsTenyaku.MigiyoseSet(ref wStr);
+                string pStr = "";
+                for (int j = 0; j < clsTenyaku.BunsetuCount; j++)
+                {
+                    int xStr = clsTenyaku.WakatiBunsetu[j].WakatiPos;
+                    // Only phrases that start inside the current segmented paragraph are
+                    // recorded; pure line-feed phrases are skipped.
+                    if (xStr >= start1 && xStr < w2 && clsTenyaku.WakatiBunsetu[j].Yomi != clsTenyaku.Lf)
+                    {
+                        int x;
+                        // A phrase whose reading contains a line feed is anchored at
+                        // original offset 0.
+                        if (clsTenyaku.InIndexOf(clsTenyaku.WakatiBunsetu[j].Yomi, clsTenyaku.Lf) >= 0)
+                            x = 0;
+                        else
+                            x = clsTenyaku.WakatiBunsetu[j].GenbunPos - start;
+                        pStr += clsTenyaku.HanSpace1 + x.ToString() + clsTenyaku.HanSpace1 + (xStr - start1).ToString();
+                    }
+                }
+                if (pStr == "")
+                    clsTenyaku.WakFileRec.Add(wStr);
+                else
+                    clsTenyaku.WakFileRec.Add(wStr + clsTenyaku.Tab + pStr);
+            }
+            return true;
+        }
+
+        /// <summary>
         /// Fills PrintFileRec (and PrintFileRec1 for the comparison list) for the chosen list type.
         /// It takes the data either from the current work or from a saved file, and reports any
         /// problem in a message box. Returns false whenever nothing can be printed.
@@ -168,79 +250,7 @@ namespace TxtToBrl
             {
                 if (clsTenyaku.ProcessMode == ProcessMode.Editor)
                 {
-                    // In Editor mode the on-screen segmented text is checked for the translator's
-                    // error words before anything is rebuilt.
-                    clsTenyaku.WakBuffer = Program.mainForm.rtxtWakati_Text;
-                    if (clsTenyaku.InIndexOf(clsTenyaku.WakBuffer, "長すぎる") >= 0 || clsTenyaku.InIndexOf(clsTenyaku.WakBuffer, "点訳不能") >= 0)
-                    {
-                        clsTenyaku.OtenMessage(this, "E059 分かち書きにエラーがあるので、印刷できません。", 2, MessageBoxDefaultButton.Button1);
-                        return false;
-                    }
-                    // Carriage returns become line feeds, so GetItem can split both buffers into
-                    // paragraphs on Lf.
-                    clsTenyaku.GenBuffer = Program.mainForm.rtxtGenbun_Text.Replace(clsTenyaku.Cr, clsTenyaku.Lf);
-                    if (clsTenyaku.GenBuffer == "")
-                    {
-                        clsTenyaku.OtenMessage(this, "E036 画面に原文等が表示されるまで、前の段落 に移動してから印刷を開始してください。", 2, MessageBoxDefaultButton.Button1);
-                        return false;
-                    }
-                    clsTenyaku.WakBuffer = Program.mainForm.rtxtWakati_Text.Replace(clsTenyaku.Cr, clsTenyaku.Lf);
-                    if (clsTenyaku.WakBuffer == "")
-                    {
-                        clsTenyaku.OtenMessage(this, "E037 保存すべき分かち書きデータがありません。", 2, MessageBoxDefaultButton.Button1);
-                        return false;
-                    }
-                    if (clsTenyaku.GGError || clsTenyaku.DTError || clsTenyaku.TTError)
-                    {
-                        clsTenyaku.OtenMessage(this, "E038 点訳エラーがあるので、保存できません。", 2, MessageBoxDefaultButton.Button1);
-                        return false;
-                    }
-
-                    clsTenyaku.GenFileRec.Clear();
-                    clsTenyaku.GenFileRtf.Clear();
-                    clsTenyaku.WakFileRec.Clear();
-                    clsTenyaku.WakbFileRec.Clear();
-                    int p1 = 0;
-                    int p2 = 0;
-                    int w2 = 0;
-                    // Rebuilds the per-paragraph records from the screen buffers. Each segmented
-                    // record is the text, then a tab, then pairs " x y": x is the phrase's offset
-                    // in the original paragraph and y its offset in the segmented paragraph.
-                    // Example: a phrase at original offset 4 and segmented offset 6 adds " 4 6".
-                    for (int i = 0; i < clsTenyaku.GenCrCount; i++)
-                    {
-                        string src = clsTenyaku.GetItem(clsTenyaku.GenBuffer, ref p1, clsTenyaku.Lf);
-                        clsTenyaku.MigiyoseGet(src);
-                        clsTenyaku.GenFileRec.Add(src);
-                        clsTenyaku.GenFileRtf.Add("");
-                        int start = p2;
-                        clsTenyaku.GetItem(clsTenyaku.GenTextString, ref p2, clsTenyaku.Lf);
-                        int start1 = w2;
-                        string wStr = clsTenyaku.GetItem(clsTenyaku.WakBuffer, ref w2, clsTenyaku.Lf);
-                        clsTenyaku.MigiyoseSet(ref wStr);
-                        string pStr = "";
-                        for (int j = 0; j < clsTenyaku.BunsetuCount; j++)
-                        {
-                            int xStr = clsTenyaku.WakatiBunsetu[j].WakatiPos;
-                            // Only phrases that start inside the current segmented paragraph are
-                            // recorded; pure line-feed phrases are skipped.
-                            if (xStr >= start1 && xStr < w2 && clsTenyaku.WakatiBunsetu[j].Yomi != clsTenyaku.Lf)
-                            {
-                                int x;
-                                // A phrase whose reading contains a line feed is anchored at
-                                // original offset 0.
-                                if (clsTenyaku.InIndexOf(clsTenyaku.WakatiBunsetu[j].Yomi, clsTenyaku.Lf) >= 0)
-                                    x = 0;
-                                else
-                                    x = clsTenyaku.WakatiBunsetu[j].GenbunPos - start;
-                                pStr += clsTenyaku.HanSpace1 + x.ToString() + clsTenyaku.HanSpace1 + (xStr - start1).ToString();
-                            }
-                        }
-                        if (pStr == "")
-                            clsTenyaku.WakFileRec.Add(wStr);
-                        else
-                            clsTenyaku.WakFileRec.Add(wStr + clsTenyaku.Tab + pStr);
-                    }
+                    if (!EditorToFileRec(this, "印刷")) return false;
 
                     // Editor-mode test output is printed with fixed defaults instead of the
                     // document's own layout settings.
