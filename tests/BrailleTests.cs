@@ -13,7 +13,7 @@ namespace TxtToBrl.Tests
         internal static string Dots(string pane) => string.Join(" ", pane.Select(c =>
             c == '\u25AF' ? "_" : c == '\n' ? "/" : string.Concat(Enumerable.Range(0, 6).Where(b => ((c - 0x2800) >> b & 1) == 1).Select(b => b + 1))));
 
-        static string BesDots(string bes) => Dots(string.Concat(bes.Select(c => c == clsTenyaku.beA0 ? '\u25AF' : (char)(0x2800 + c - 0xFF60))));
+        internal static string BesDots(string bes) => Dots(string.Concat(bes.Select(c => c == clsTenyaku.beA0 ? '\u25AF' : (char)(0x2800 + c - 0xFF60))));
 
         /// <summary>The dictionary in the user's folder and the engine initialised, as MainForm_Load leaves it.</summary>
         public static string Init()
@@ -148,6 +148,14 @@ namespace TxtToBrl.Tests
             Assert.Equal(clsTenyaku.TenjiFileRec, lines);
             Assert.True(clsTenyaku.ReadBesFile(Path.Combine(dir, "a.bes"), ref lines, ref pages));
             Assert.Equal(clsTenyaku.TenjiFileRec, lines);
+        }
+
+        [Fact]
+        public void UnvisitedParagraphsOfADocumentReachThePagedBraille()
+        {
+            string log = Job(nameof(Harness.UnvisitedParagraphsReachTheBraille));
+
+            Assert.Contains("|4 246 25 3 _ ", log); // きょーわ　…, paragraph 2, never shown
         }
 
         [Fact]

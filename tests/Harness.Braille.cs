@@ -78,6 +78,21 @@ namespace TxtToBrl.Tests
             return clsTenyaku.ReadBesFile(Path.Combine(dir, "doc.best"), ref pages, ref count) && count == 1 && pages.Count == clsTenyaku.PageLines;
         });
 
+        /// <summary>The paged braille of a .txt document whose later paragraphs were never visited; the
+        /// current paragraph stays on screen.</summary>
+        public static int UnvisitedParagraphsReachTheBraille() => RunJob(form =>
+        {
+            string txt = Path.Combine(NewFolder(), "doc.txt");
+            File.WriteAllText(txt, "私は学校へ行きます。\r\n今日は雨です。\r\n");
+            TestEnv.Call(form, "OpenGenFile", txt, 1);
+            clsTenyaku.AddWakFileRec(clsTenyaku.GenLineNum);
+            string pane = form.rtxtWakati_Text;
+            int last = 0;
+            clsTenyaku.WakToTenji(ref last);
+            Console.WriteLine("braille: " + string.Join("|", clsTenyaku.TenjiFileRec.Where(l => l != "").Skip(1).Select(BrailleTests.BesDots)));
+            return clsTenyaku.lstErrorDanraku.Count == 0 && form.rtxtWakati_Text == pane && clsTenyaku.GenLineNum == 1;
+        });
+
         /// <summary>BES export of a document whose paragraph 2 could not be translated.</summary>
         public static int UntranslatableParagraphRefusesBes() => RunJob(form =>
         {

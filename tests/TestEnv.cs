@@ -22,6 +22,9 @@ namespace TxtToBrl.Tests
         {
             string dir = Path.Combine(Path.GetTempPath(), "ttbtest-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
+            // Mono's file dialogs open on the desktop folder, which a fresh machine may not have
+            Directory.CreateDirectory(Path.Combine(dir, "Desktop"));
+            File.WriteAllText(Path.Combine(dir, "user-dirs.dirs"), "XDG_DESKTOP_DIR=\"" + Path.Combine(dir, "Desktop") + "\"\n");
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", dir);
             return dir;
         }

@@ -296,9 +296,19 @@ namespace TxtToBrl
                 page++;
             };
 
-            for (int i = 0; i < WakFileRec.Count; i++)
+            // 文書では、まだ訪れていない段落（分かち書きが無い）もここで点訳し、現在の段落は後で出し直す
+            bool visited = false, wakChange = WakChange;
+            int count = (ProcessMode == TPMode.Danraku) ? Math.Max(WakFileRec.Count, GenFileRec.Count) : WakFileRec.Count;
+            for (int i = 0; i < count; i++)
             {
-                string rec = WakFileRec[i].Split('\t')[0];
+                string rec = (i < WakFileRec.Count) ? WakFileRec[i].Split('\t')[0] : string.Empty;
+                if (rec == string.Empty && ProcessMode == TPMode.Danraku && i < GenFileRec.Count && GenFileRec[i] != string.Empty)
+                {
+                    WakChange = false;
+                    string s = HtoZ_Kkana(GenFileRec[i]);
+                    rec = (GetGenTextString(ref s) && DanrakuTrans()) ? WakBuffer : ErrorMark;
+                    visited = true;
+                }
                 if (InIndexOf(rec, PageChangeString) >= 0 || InIndexOf(rec, PaperChangeString) >= 0)
                 {
                     // 改ページ。改丁は次の表（TopPage と同じ偶奇）のページから。
@@ -325,6 +335,11 @@ namespace TxtToBrl
             }
             if (body.Count > 0) flush();
             lastPage = page - 1;
+            if (visited)
+            {
+                ReadTrans(GenLineNum);
+                WakChange = wakChange;
+            }
         }
 
         // ページ番号の行（印刷の併記リストと同じ形: 行末に数符とページ番号）
