@@ -212,5 +212,24 @@ namespace TxtToBrl.Tests
             form.Close();
             return 0;
         }
+
+        /// <summary>ヘルプ ▸ ヘルプ and a Google search of the selected word, each answered Yes, then
+        /// バージョン情報, which shows the version without the source revision.</summary>
+        public static int HelpAndWebSearchOpenTheirPagesAndVersionIsThePrograms()
+        {
+            MainForm form = Open(out string appData);
+            Answering(() => Click(form, "menuINETView_Click", "menuHelpView"), Say(DialogResult.Yes));
+            form.rtxtGenbun_Text = "点字の本";
+            TestEnv.Field<RichTextBox>(form, "rtxtGenbun").Select(0, 2);
+            Answering(() => TestEnv.Call(form, "subMenuWebSearch3_Click", null, EventArgs.Empty), Say(DialogResult.Yes));
+
+            List<string> seen = Answering(() => TestEnv.Call(form, "menuVersion_Click", null, EventArgs.Empty), Say(DialogResult.OK));
+
+            string version = typeof(MainForm).Assembly.GetCustomAttribute<AssemblyInformationalVersionAttribute>().InformationalVersion;
+            Assert.DoesNotContain("+", version);
+            Assert.Contains("バージョン " + version, seen.Single());
+            form.Close();
+            return 0;
+        }
     }
 }

@@ -92,7 +92,7 @@ namespace TxtToBrl
 			if (subMenuItai.Checked) clsTenyaku.ItaiCheck2(ref strWord);
 
 			// EscapeDataString percent-encodes Japanese text and reserved characters in the query.
-			Process.Start(@"https://ten-navi.naiiv.net/?genre=全て&search_mode=part_and&word=" + Uri.EscapeDataString(strWord), "");
+			OpenShell(@"https://ten-navi.naiiv.net/?genre=全て&search_mode=part_and&word=" + Uri.EscapeDataString(strWord));
 		}
 
 		/// <summary>
@@ -114,8 +114,8 @@ namespace TxtToBrl
 
 			// %5B and %5D encode the brackets in q[group]; the same word is sent as both keyword
 			// and converted_keyword.
-			Process.Start(@"https://search.tenyaku.jp/dictionaries?q%5Bgroup%5D=all&matcher=partial_and&keyword=" +
-				Uri.EscapeDataString(strWord) + @"&converted_keyword=" + Uri.EscapeDataString(strWord) + @"&commit=検索する#result_count", "");
+			OpenShell(@"https://search.tenyaku.jp/dictionaries?q%5Bgroup%5D=all&matcher=partial_and&keyword=" +
+				Uri.EscapeDataString(strWord) + @"&converted_keyword=" + Uri.EscapeDataString(strWord) + @"&commit=検索する#result_count");
 		}
 
 		/// <summary>
@@ -135,7 +135,7 @@ namespace TxtToBrl
 			string strWord = rtxtGenbun.SelectedText;
 			if (subMenuItai.Checked) clsTenyaku.ItaiCheck2(ref strWord);
 
-			Process.Start(@"https://www.google.com/search?q=" + Uri.EscapeDataString(strWord), "");
+			OpenShell(@"https://www.google.com/search?q=" + Uri.EscapeDataString(strWord));
 		}
 
 		private void menuVersion_Click(object sender, EventArgs e)
@@ -210,7 +210,7 @@ namespace TxtToBrl
 
 			// When the sender's name matches none of the menu items, the URL stays empty and
 			// nothing opens.
-			if (1 <= strURL.Length) Process.Start(strURL, "");
+			if (1 <= strURL.Length) OpenShell(strURL);
 		}
 
 		/// <summary>

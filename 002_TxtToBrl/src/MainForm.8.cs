@@ -266,7 +266,22 @@ namespace TxtToBrl
         /// </summary>
         private void SubMenuFolder_Click(object sender, EventArgs e)
         {
-            Process.Start(Path.GetDirectoryName((string)contextMenuStrip3.Tag));
+            OpenShell(Path.GetDirectoryName((string)contextMenuStrip3.Tag));
+        }
+
+        /// <summary>
+        /// ページやフォルダを既定のアプリで開く。シェルで開けない環境（Mono）では xdg-open に渡す。
+        /// </summary>
+        private static void OpenShell(string target)
+        {
+            try
+            {
+                Process.Start(target, "");
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                Process.Start(new ProcessStartInfo("xdg-open", "\"" + target + "\"") { UseShellExecute = false });
+            }
         }
     }
 }
