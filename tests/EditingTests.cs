@@ -220,5 +220,27 @@ namespace TxtToBrl.Tests
                 Assert.False(Get<Button>(f, "btnDanNext").Enabled);
             }
         }
+
+        [Fact]
+        public void SourceTypedAfterAReadingClickLocksTheParagraphAndIsKeptByReTranslation()
+        {
+            using (MainForm f = Open())
+            {
+                OpenDocument(f, "あいう", "かきく");
+                MyRichTextBox wak = Get<MyRichTextBox>(f, "rtxtWakati"), gen = Get<MyRichTextBox>(f, "rtxtGenbun");
+                wak.Focus();
+                wak.Select(1, 0);                                 // the reading's phrase is looked up
+                f.ActiveControl = gen;
+                gen.Select(0, 0);
+                TestEnv.Call(f, "ProcessCmdKey", new Message(), Keys.X);     // a typed key, as the message loop hands it on
+                WinAPI.PostMessage(gen.Handle, 0x0102u, 'X', 0u);              // WM_CHAR
+                Application.DoEvents();
+
+                Assert.False(Get<Button>(f, "btnDanNext").Enabled);
+                Get<Button>(f, "btnReTrans").PerformClick();
+                Assert.Equal("Xあいう", clsTenyaku.GenFileRec[0]);
+                Assert.True(Get<Button>(f, "btnDanNext").Enabled);
+            }
+        }
     }
 }

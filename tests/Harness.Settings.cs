@@ -82,12 +82,16 @@ namespace TxtToBrl.Tests
         public static int ConditionDialogIsSavedAndFollowedByEngineAndStatusBar()
         {
             MainForm form = Open(out string appData);
+            Translate(form, "今日は天気が良いので、公園へ散歩に出かけました。");
+            Func<int> widest = () => form.rtxtTenji_Text.Split('\r').Max(line => line.Length);
+            Assert.InRange(widest(), 21, 32);
 
             Answering(() => Click(form, "menuCondition_Click", "menuCondition"),
-                Edit<ConditionsSettings>("変換条件", c => c.GenAnnotation = true) + Edit<TenjiFileSettings>("点字ファイル", t => t.CPL = 40) + OK);
+                Edit<ConditionsSettings>("変換条件", c => c.GenAnnotation = true) + Edit<TenjiFileSettings>("点字ファイル", t => t.CPL = 20) + OK);
 
-            Assert.Contains("<CPL>40</CPL>", File.ReadAllText(SettingsFile(appData)));
-            Assert.Equal(40, clsTenyaku.LineChrs);
+            Assert.Contains("<CPL>20</CPL>", File.ReadAllText(SettingsFile(appData)));
+            Assert.Equal(20, clsTenyaku.LineChrs);
+            Assert.InRange(widest(), 1, 20);
             Assert.Equal("ルビ注釈処理あり", TestEnv.Field<ToolStripStatusLabel>(form, "stsLabel4").Text);
             form.Close();
             return 0;

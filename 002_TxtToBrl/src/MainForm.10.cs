@@ -17,6 +17,8 @@ namespace TxtToBrl
             if (ChangeSettings("点訳条件の変更", 1, 2))
             {
                 setStatusLabel();
+                // 表示中の段落を新しい条件で点訳し直す
+                ReTrans();
             }
         }
 
@@ -101,6 +103,9 @@ namespace TxtToBrl
                 ListTextBoxFont();
                 setStatusLabel();
                 SetTxtBackColor();
+                // フォントの設定で消えた原文の色分けを、元のフォントの控えを使わずに付け直す
+                if (clsTenyaku.ProcessMode == TPMode.Danraku) clsTenyaku.GenFileRtf[clsTenyaku.GenLineNum - 1] = string.Empty;
+                rtxtGenbunColor();
                 Invalidate();
             }
         }

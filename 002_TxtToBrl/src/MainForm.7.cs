@@ -63,6 +63,7 @@ namespace TxtToBrl
             if (!doc)
             {
                 SioriLineNum = 0;
+                stsLabel3.Text = string.Empty;
                 if (clear)
                 {
                     bool saveFlg = UndoRedoFlg;
@@ -286,6 +287,15 @@ namespace TxtToBrl
             base.WndProc(ref m);
         }
 
+        /// <summary>
+        /// A key or click in the source box makes its changes edits again: CorrectAnalys, run by a
+        /// click in the reading, clears GenChange and sets it again only in test translation.
+        /// </summary>
+        private void ArmGenChange(object box)
+        {
+            if (box == rtxtGenbun) clsTenyaku.GenChange = true;
+        }
+
         private MyRichTextBox ActiveBox()
         {
             return ActiveControl as MyRichTextBox;
@@ -294,6 +304,17 @@ namespace TxtToBrl
         private MyRichTextBox ContextBox2()
         {
             return contextMenuStrip2.SourceControl as MyRichTextBox;
+        }
+
+        /// <summary>
+        /// Selects the whole text. Under Mono, SelectAll first moves the caret to 0, and the phrase
+        /// lookup of that selection change would put the old selection back.
+        /// </summary>
+        private void BoxSelectAll(MyRichTextBox box)
+        {
+            GenSelection = WakSelection = TenSelection = false;
+            box?.SelectAll();
+            GenSelection = WakSelection = TenSelection = true;
         }
 
         private void BoxCut(MyRichTextBox box)
@@ -338,6 +359,7 @@ namespace TxtToBrl
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             MyRichTextBox box = ActiveBox();
+            ArmGenChange(box);
             if (box != null && menuStrip1.Enabled)
             {
                 switch (keyData)
@@ -347,7 +369,7 @@ namespace TxtToBrl
                     case Keys.Control | Keys.C: box.Copy(); return true;
                     case Keys.Control | Keys.X: BoxCut(box); return true;
                     case Keys.Control | Keys.V: BoxPaste(box); return true;
-                    case Keys.Control | Keys.A: box.SelectAll(); return true;
+                    case Keys.Control | Keys.A: BoxSelectAll(box); return true;
                 }
             }
             return base.ProcessCmdKey(ref msg, keyData);
@@ -414,6 +436,7 @@ namespace TxtToBrl
         /// </summary>
         private void rtxt_MouseDown(object sender, MouseEventArgs e)
         {
+            ArmGenChange(sender);
             if (e.Button != MouseButtons.Right) return;
             MyRichTextBox box = (MyRichTextBox)sender;
             box.Focus();
@@ -528,7 +551,7 @@ namespace TxtToBrl
 
         private void menuSelectAll_Click(object sender, EventArgs e)
         {
-            ActiveBox()?.SelectAll();
+            BoxSelectAll(ActiveBox());
         }
 
         private void menuGenSearch_Click(object sender, EventArgs e)
@@ -653,7 +676,7 @@ namespace TxtToBrl
 
         private void subMenuSelectAll_Click(object sender, EventArgs e)
         {
-            rtxtGenbun.SelectAll();
+            BoxSelectAll(rtxtGenbun);
         }
 
         // 分かち書き・点字のコンテキストメニュー
@@ -684,7 +707,7 @@ namespace TxtToBrl
 
         private void SubMenuSelectAll2_Click(object sender, EventArgs e)
         {
-            ContextBox2()?.SelectAll();
+            BoxSelectAll(ContextBox2());
         }
 
         // ファイル履歴のコンテキストメニュー
