@@ -39,6 +39,7 @@ namespace TxtToBrl.Tests
         [InlineData("１２あ", "3456 1 12 36 1")]                     // 数符、数字の後のア行につなぎ符
         [InlineData("１０％　３ｍ", "3456 1 245 56 1234 _ 3456 14 134")] // 数字の後の単位
         [InlineData("ａｂ　Ｃ", "56 1 12 _ 56 6 14")]                 // 外字符、大文字符
+        [InlineData("ＮＨＫの", "56 6 1345 6 125 6 13 36 234")]       // 外字符の語の後の仮名につなぎ符
         [InlineData("「α」。", "36 46 1 36 256")]                    // 記号、ギリシャ文字
         public void ReadingBecomesBrailleCells(string reading, string dots)
         {

@@ -33,5 +33,11 @@ namespace TxtToBrl.Tests
         {
             Assert.True(TestEnv.RunHarness(nameof(Harness.ClosingAChangedDocumentAsksToSave), TestEnv.NewAppData(), out string log) == 0, log);
         }
+
+        [Fact]
+        public void TextExportHoldsTheUnvisitedParagraphs()
+        {
+            Assert.True(TestEnv.RunHarness(nameof(Harness.TextExportHoldsTheUnvisitedParagraphs), TestEnv.NewAppData(), out string log) == 0, log);
+        }
     }
 }

@@ -249,5 +249,21 @@ namespace TxtToBrl.Tests
                     Assert.Empty(clsTenyaku.GenFileRec);
                 });
         });
+
+        /// <summary>テキストファイルを作成 while paragraph 2 of the document was never visited.</summary>
+        public static int TextExportHoldsTheUnvisitedParagraphs()
+        {
+            MainForm form = Open(out string appData);
+            string txt = Path.Combine(appData, "doc.txt"), exported = Path.Combine(appData, "reading.txt");
+            File.WriteAllText(txt, "私は学校へ行きます。\r\n今日は雨です。\r\n");
+            Answering(() => TestEnv.Call(form, "OpenGenFile", txt, 1));
+
+            Answering(() => Click(form, "menuTxtSave_Click", "menuTxtSave"), FileName(exported));
+
+            Assert.Equal(new[] { clsTenyaku.WakBuffer, "きょーわ　あめです。" }, File.ReadAllLines(exported));
+            Assert.Equal(1, clsTenyaku.GenLineNum);
+            Answering(form.Close, Say(DialogResult.No));
+            return 0;
+        }
     }
 }

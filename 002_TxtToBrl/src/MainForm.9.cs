@@ -153,9 +153,9 @@ namespace TxtToBrl
                 return;
             }
             List<string> lines = new List<string>();
-            foreach (string rec in clsTenyaku.WakFileRec)
+            foreach (string rec in clsTenyaku.AllWakati())
             {
-                lines.Add(rec.Split('\t')[0].Replace(clsTenyaku.Lf, clsTenyaku.CrLf));
+                lines.Add(rec.Replace(clsTenyaku.Lf, clsTenyaku.CrLf));
             }
             try
             {

@@ -163,7 +163,7 @@ namespace TxtToBrl
                 }
                 else if (HiraganaTenji.TryGetValue(c, out t))
                 {
-                    cells[i] = (prevKind == 1 && TunagiKana.IndexOf(c) >= 0) ? Tunagifu + t : t;
+                    cells[i] = (prevKind == 1 && TunagiKana.IndexOf(c) >= 0 || prevKind == 2) ? Tunagifu + t : t;
                     wak[i] = (cells[i].Length > t.Length) ? ZenSpace1 + c : c;
                 }
                 else if (MarkTenji.TryGetValue(c, out t) || UnitTenji.TryGetValue(c, out t) || GreeceTenji.TryGetValue(c, out t))
@@ -284,6 +284,7 @@ namespace TxtToBrl
             int bodyLines = (Paging > 0) ? PageLines - 1 : PageLines;
             List<string> body = new List<string>();
 
+            List<string> recs = AllWakati();
             TenjiFileRec.Clear();
             lstErrorDanraku.Clear();
             // 1ページを出す（残りは空行）
@@ -296,19 +297,9 @@ namespace TxtToBrl
                 page++;
             };
 
-            // 文書では、まだ訪れていない段落（分かち書きが無い）もここで点訳し、現在の段落は後で出し直す
-            bool visited = false, wakChange = WakChange;
-            int count = (ProcessMode == TPMode.Danraku) ? Math.Max(WakFileRec.Count, GenFileRec.Count) : WakFileRec.Count;
-            for (int i = 0; i < count; i++)
+            for (int i = 0; i < recs.Count; i++)
             {
-                string rec = (i < WakFileRec.Count) ? WakFileRec[i].Split('\t')[0] : string.Empty;
-                if (rec == string.Empty && ProcessMode == TPMode.Danraku && i < GenFileRec.Count && GenFileRec[i] != string.Empty)
-                {
-                    WakChange = false;
-                    string s = HtoZ_Kkana(GenFileRec[i]);
-                    rec = (GetGenTextString(ref s) && DanrakuTrans()) ? WakBuffer : ErrorMark;
-                    visited = true;
-                }
+                string rec = recs[i];
                 if (InIndexOf(rec, PageChangeString) >= 0 || InIndexOf(rec, PaperChangeString) >= 0)
                 {
                     // 改ページ。改丁は次の表（TopPage と同じ偶奇）のページから。
@@ -335,11 +326,35 @@ namespace TxtToBrl
             }
             if (body.Count > 0) flush();
             lastPage = page - 1;
+        }
+
+        /// <summary>
+        /// 全段落の分かち書き（WakFileRec の読みの部分）。文書では、まだ訪れていない段落（分かち書きが無い）も
+        /// ここで点訳し（できなければ ErrorMark）、現在の段落は後で出し直す。
+        /// </summary>
+        public static List<string> AllWakati()
+        {
+            List<string> recs = new List<string>();
+            bool visited = false, wakChange = WakChange;
+            int count = (ProcessMode == TPMode.Danraku) ? Math.Max(WakFileRec.Count, GenFileRec.Count) : WakFileRec.Count;
+            for (int i = 0; i < count; i++)
+            {
+                string rec = (i < WakFileRec.Count) ? WakFileRec[i].Split('\t')[0] : string.Empty;
+                if (rec == string.Empty && ProcessMode == TPMode.Danraku && i < GenFileRec.Count && GenFileRec[i] != string.Empty)
+                {
+                    WakChange = false;
+                    string s = HtoZ_Kkana(GenFileRec[i]);
+                    rec = (GetGenTextString(ref s) && DanrakuTrans()) ? WakBuffer : ErrorMark;
+                    visited = true;
+                }
+                recs.Add(rec);
+            }
             if (visited)
             {
                 ReadTrans(GenLineNum);
                 WakChange = wakChange;
             }
+            return recs;
         }
 
         // ページ番号の行（印刷の併記リストと同じ形: 行末に数符とページ番号）
