@@ -66,7 +66,7 @@ namespace TxtToBrl.Tests
             {
                 var err = p.StandardError.ReadToEndAsync();
                 var outp = p.StandardOutput.ReadToEndAsync();
-                if (!p.WaitForExit(120000)) { p.Kill(); throw new TimeoutException(exe + " " + args + harness); }
+                if (!p.WaitForExit(120000)) { p.Kill(); throw new TimeoutException(exe + " " + args + harness + "\n" + outp.Result + err.Result); }
                 output = outp.Result + err.Result;
                 return p.ExitCode;
             }
