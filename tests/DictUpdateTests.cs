@@ -47,6 +47,13 @@ namespace TxtToBrl.Tests
 
             Assert.Equal(255, TestEnv.Run(Path.Combine(TestEnv.OutDir, "TTBDictUpdate.exe"), "/update", appData, out string log));
             Assert.StartsWith("点訳用基準辞書 2020", File.ReadLines(Path.Combine(TestEnv.UserDict(appData), "基準辞書.txt")).First());
+
+            // Without the user's base file the update goes as far as its E001 and then fails.
+            appData = TestEnv.NewAppData();
+            string dict = OldInstall(appData);
+            File.Delete(Path.Combine(dict, "基準辞書.txt"));
+            Assert.Equal(253, TestEnv.Run(Path.Combine(TestEnv.OutDir, "TTBDictUpdate.exe"), "/update", appData, out log));
+            Assert.Contains(UserWord, File.ReadAllLines(Path.Combine(dict, "点訳用辞書.txt")));
         }
 
         [Fact]
@@ -73,15 +80,15 @@ namespace TxtToBrl.Tests
         {
             string appData = TestEnv.NewAppData();
             const string changedBefore = "本\tほん\t名詞\t\t\t\t", changedAfter = "本\tほん\t名詞\t\tＡ\t\t";
-            const string deleted = "川\tかわ\t名詞\t\t\t\t";
-            TestEnv.OldInstall(appData, b => b, u => u.With(UserWord).Without(deleted).Without(changedBefore).With(changedAfter));
+            const string deleted = "川\tかわ\t名詞\t\t\t\t", reread = "川\tがわ\t名詞\t\t\t\t";
+            TestEnv.OldInstall(appData, b => b, u => u.With(UserWord).Without(deleted).With(reread).Without(changedBefore).With(changedAfter));
             Form1 form = LoadedForm();
 
             Assert.True(form.MakeDicSabun());
 
             string[] diff = File.ReadAllLines(Path.Combine(TestEnv.UserDict(appData), "更新差分辞書.txt"));
             Assert.Equal("点訳用基準辞書 2020/01/01", diff[0]);
-            Assert.Equal(new[] { "削除\t" + deleted, "更新前\t" + changedBefore, "更新後\t" + changedAfter, "追加\t" + UserWord },
+            Assert.Equal(new[] { "削除\t" + deleted, "追加\t" + reread, "更新前\t" + changedBefore, "更新後\t" + changedAfter, "追加\t" + UserWord },
                 diff.Skip(1));
         }
 
@@ -89,11 +96,13 @@ namespace TxtToBrl.Tests
         public void ReplayAddsOnlyValidEntriesAndDeletes()
         {
             string appData = TestEnv.NewAppData();
-            string dict = TestEnv.OldInstall(appData, b => b, u => u);
+            // The other 来る comes first, and its fields' differences cancel out.
+            const string twin = "来る\tほる\t助詞\t\t\t\t", deletedVerb = "来る\tくる\t動詞\t\t\t\t";
+            string dict = TestEnv.OldInstall(appData, b => b, u => u.Without(deletedVerb).With(twin).With(deletedVerb));
             const string katakanaReading = "犬\tイヌ\t名詞\t\t\t\t", unknownHinsi = "鳥\tとり\t謎詞\t\t\t\t";
             const string exempt = "猿\tサル\t名詞\t\t\t\tＹ", deleted = "川\tかわ\t名詞\t\t\t\t";
             File.WriteAllLines(Path.Combine(dict, "更新差分辞書.txt"), new[] { "header 2020/01/01",
-                "追加\t" + UserWord, "追加\t" + katakanaReading, "追加\t" + unknownHinsi, "追加\t" + exempt, "削除\t" + deleted });
+                "追加\t" + UserWord, "追加\t" + katakanaReading, "追加\t" + unknownHinsi, "追加\t" + exempt, "削除\t" + deleted, "削除\t" + deletedVerb });
             Form1 form = LoadedForm();
 
             Assert.True(form.ReloadDicSabun());
@@ -104,7 +113,21 @@ namespace TxtToBrl.Tests
             Assert.DoesNotContain(katakanaReading, user);
             Assert.DoesNotContain(unknownHinsi, user);
             Assert.DoesNotContain(deleted, user);
+            Assert.DoesNotContain(deletedVerb, user);
+            Assert.Contains(twin, user);
             Assert.False(File.Exists(Path.Combine(dict, "更新差分辞書.txt")));
+        }
+
+        [Fact]
+        public void ReplayThatCannotWriteTheDictionaryFails()
+        {
+            string dict = TestEnv.OldInstall(TestEnv.NewAppData(), b => b, u => u);
+            File.WriteAllLines(Path.Combine(dict, "更新差分辞書.txt"), new[] { "header 2020/01/01", "追加\t" + UserWord });
+            Form1 form = LoadedForm();
+            File.Delete(Path.Combine(dict, "点訳用辞書.txt"));
+            Directory.CreateDirectory(Path.Combine(dict, "点訳用辞書.txt"));
+
+            Assert.False(form.ReloadDicSabun());
         }
     }
 }

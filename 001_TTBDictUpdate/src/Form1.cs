@@ -124,13 +124,19 @@ namespace TTBDictUpdate
             StreamReader sr1 = new StreamReader(srcPath);
             string srcStr = sr1.ReadLine();
             sr1.Close();
-            StreamReader sr2 = new StreamReader(dstPath);
-            string dstStr = sr2.ReadLine();
-            sr2.Close();
+            // A missing or undated user base file counts as older, so the update goes on and
+            // MakeDicSabun reports it (E001).
+            string dstStr = "";
+            if (File.Exists(dstPath))
+            {
+                StreamReader sr2 = new StreamReader(dstPath);
+                dstStr = sr2.ReadLine() ?? "";
+                sr2.Close();
+            }
             // The last ten characters of each file's first line are parsed as a date; an update is
             // offered only when the shipped file is newer.
             DateTime srcDate = DateTime.Parse(srcStr.Substring(srcStr.Length - 10, 10));
-            DateTime dstDate = DateTime.Parse(dstStr.Substring(dstStr.Length - 10, 10));
+            DateTime.TryParse(dstStr.Substring(Math.Max(0, dstStr.Length - 10)), out DateTime dstDate);
 
             if (srcDate <= dstDate)
             {
@@ -216,11 +222,17 @@ namespace TTBDictUpdate
             StreamReader sr1 = new StreamReader(srcPath);
             string srcStr = sr1.ReadLine();
             sr1.Close();
-            StreamReader sr2 = new StreamReader(dstPath);
-            string dstStr = sr2.ReadLine();
-            sr2.Close();
+            // A missing or undated user base file counts as older, so the update goes on and
+            // MakeDicSabun reports it (E001).
+            string dstStr = "";
+            if (File.Exists(dstPath))
+            {
+                StreamReader sr2 = new StreamReader(dstPath);
+                dstStr = sr2.ReadLine() ?? "";
+                sr2.Close();
+            }
             DateTime srcDate = DateTime.Parse(srcStr.Substring(srcStr.Length - 10, 10));
-            DateTime dstDate = DateTime.Parse(dstStr.Substring(dstStr.Length - 10, 10));
+            DateTime.TryParse(dstStr.Substring(Math.Max(0, dstStr.Length - 10)), out DateTime dstDate);
 
             if (srcDate <= dstDate)
             {
@@ -639,8 +651,8 @@ namespace TTBDictUpdate
         }
 
         /// <summary>
-        /// Returns 0 on success, or -1 to -4 for the first file that fails. textBox1 is set
-        /// directly, so the failure paths need the UI thread.
+        /// Returns 0 on success, or -1 to -4 for the first file that fails. The failure message
+        /// reaches textBox1 through DTxtMsg, so the update task can call it too.
         /// </summary>
         public int InitDict()
         {
@@ -664,7 +676,7 @@ namespace TTBDictUpdate
             {
                 DictMessage(DicName + "が開けません。 Error Code = " + Convert.ToString(loadFromDicResult), 2);
 
-                textBox1.Text = DicName + "が開けません。";
+                DTxtMsg(DicName + "が開けません。");
                 return -1;
             }
 
@@ -682,7 +694,7 @@ namespace TTBDictUpdate
             {
                 DictMessage(HinsiPath + "が開けません。", 2);
 
-                textBox1.Text = HinsiPath + "が開けません。";
+                DTxtMsg(HinsiPath + "が開けません。");
                 return -2 ;
             }
             loadFromDicResult = LoadFromFile(HinsiPath, ref HinsiItiran);
@@ -690,7 +702,7 @@ namespace TTBDictUpdate
             {
                 DictMessage(HinsiPath + "が開けません。 Error Code = " + Convert.ToString(loadFromDicResult), 2);
 
-                textBox1.Text = HinsiPath + "が開けません。";
+                DTxtMsg(HinsiPath + "が開けません。");
                 return -3;
             }
 
@@ -743,7 +755,7 @@ namespace TTBDictUpdate
             {
                 DictMessage(FileBuf + "が開けません。", 2);
 
-                textBox1.Text = FileBuf + "が開けません。";
+                DTxtMsg(FileBuf + "が開けません。");
                 rtn = -4;
             }
             finally
@@ -966,14 +978,15 @@ namespace TTBDictUpdate
                 }
             }
 
-            WriteForDic(DicName);
+            // A failed write stops the replay, which then reports the update as failed.
+            if (WriteForDic(DicName) != 0) throw new IOException(DicName);
             return str;
         }
 
         /// <summary>
         /// Starts from the first entry whose Tango begins with the given Tango and removes the
-        /// first one whose four key fields all match. The sum of the four ordinal comparisons is
-        /// used as the match test.
+        /// first one whose four key fields all match, that is, whose four ordinal comparisons sum
+        /// to zero in absolute value.
         /// </summary>
         public bool TangoDel(TDicRecArray DicRec)
         {
@@ -983,8 +996,8 @@ namespace TTBDictUpdate
             for (int j = k; j < DicRecAll.Count; j++)
             {
                 TDicRecArray dicRecItem = DicRecAll[j];
-                i = string.CompareOrdinal(dicRecItem.Tango, DicRec.Tango) + string.CompareOrdinal(dicRecItem.Yomi, DicRec.Yomi)
-                  + string.CompareOrdinal(dicRecItem.Hinsi, DicRec.Hinsi) + string.CompareOrdinal(dicRecItem.MaeHinsi, DicRec.MaeHinsi);
+                i = Math.Abs(string.CompareOrdinal(dicRecItem.Tango, DicRec.Tango)) + Math.Abs(string.CompareOrdinal(dicRecItem.Yomi, DicRec.Yomi))
+                  + Math.Abs(string.CompareOrdinal(dicRecItem.Hinsi, DicRec.Hinsi)) + Math.Abs(string.CompareOrdinal(dicRecItem.MaeHinsi, DicRec.MaeHinsi));
                 if (0 == i)
                 {
                     break;
@@ -998,7 +1011,7 @@ namespace TTBDictUpdate
             if (i == 0)
             {
                 DicRecAll.RemoveAt(k);
-                WriteForDic(DicName);
+                if (WriteForDic(DicName) != 0) throw new IOException(DicName);
                 return true;
             }
 
@@ -1048,10 +1061,10 @@ namespace TTBDictUpdate
         }
 
         /// <summary>
-        /// Returns a positive value only when Tango is greater. Otherwise it returns a weight made
-        /// of 8 for Tango, 4 for Yomi, 2 for Hinsi and 1 for MaeHinsi, summed negatively until the
-        /// first field that is greater. Example: same Tango, smaller Yomi, equal Hinsi, smaller
-        /// MaeHinsi gives -4 + -1 = -5.
+        /// Returns a positive value when the first field that differs is greater. Otherwise it
+        /// returns a weight made of 8 for Tango, 4 for Yomi, 2 for Hinsi and 1 for MaeHinsi, summed
+        /// negatively until the first field that is greater. Example: same Tango, smaller Yomi,
+        /// equal Hinsi, smaller MaeHinsi gives -4 + -1 = -5.
         /// </summary>
         public int DicCompare(TDicRecArray SearchDicRec1, TDicRecArray SearchDicRec2)
         {
@@ -1072,7 +1085,7 @@ namespace TTBDictUpdate
             Compa += string.CompareOrdinal(SearchDicRec1.Yomi, SearchDicRec2.Yomi);
             if (Compa > 0)
             {
-                return rtn;
+                return rtn < 0 ? rtn : Compa;
             }
             if (Compa < 0)
             {
@@ -1082,7 +1095,7 @@ namespace TTBDictUpdate
             Compa = string.CompareOrdinal(SearchDicRec1.Hinsi, SearchDicRec2.Hinsi);
             if (Compa > 0)
             {
-                return rtn;
+                return rtn < 0 ? rtn : Compa;
             }
             if (Compa < 0)
             {
@@ -1092,7 +1105,7 @@ namespace TTBDictUpdate
             Compa = string.CompareOrdinal(SearchDicRec1.MaeHinsi, SearchDicRec2.MaeHinsi);
             if (Compa > 0)
             {
-                return rtn;
+                return rtn < 0 ? rtn : Compa;
             }
             if (Compa < 0)
             {
