@@ -97,6 +97,26 @@ namespace TxtToBrl.Tests
             }
         }
 
+        /// <summary>A click on the first braille cell selects the first phrase; one on the blank
+        /// cell that leads the next phrase selects none, as in the reading.</summary>
+        [Fact]
+        public void ABrailleClickSelectsThePhraseOfTheCellClicked()
+        {
+            using (MainForm f = Open())
+            {
+                TestTranslate(f, "私は学校へ行きます。");
+                MyRichTextBox ten = Get<MyRichTextBox>(f, "rtxtTenji");
+                ten.Focus();
+                ten.Select(0, 0);
+                Application.DoEvents();
+                Assert.Equal("わたしわ", clsTenyaku.WakatiBunsetu[clsTenyaku.CurrentBunsetuNum].Yomi);
+
+                ten.Select(f.rtxtTenji_Text.IndexOf('\u25AF'), 0);
+                Application.DoEvents();
+                Assert.Equal(-1, clsTenyaku.CurrentBunsetuNum);
+            }
+        }
+
         [Fact]
         public void UndoAndRedoRestoreTheReadingAndTheBraille()
         {

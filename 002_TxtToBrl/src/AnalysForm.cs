@@ -64,7 +64,7 @@ namespace TxtToBrl
         } else if (iNum <= 1)
         {
           // 0か1の場合、改ページ
-          if (iNumOld <= 1)
+          if (iNumOld <= 1 && tnl.Tag == null)
           {
             tnr.Nodes.Add(tnl);
           }
@@ -97,6 +97,10 @@ namespace TxtToBrl
 
           tnl = tmpNode;
         }
+      }
+      if (tnl != null && tnl.Tag == null)
+      {
+        tn.Nodes.Add(tnl);
       }
       treeView1.Nodes.Add(tnA);
       treeView1.Nodes.Add(tnr);

@@ -79,7 +79,8 @@ namespace TxtToBrl
 				return;
 			}
 			clsTenyaku.CurrentBunsetuNum = -1;
-			StartRnum = ClickPosition;
+			// TenPos holds 1-based positions, so the click is made 1-based too.
+			StartRnum = ClickPosition + 1;
 			// Phrase N covers braille positions from TenPos of its first word up to the next
 			// phrase's start. The last phrase runs to TextLength + 1, so a click on the final
 			// character still matches.
@@ -101,14 +102,14 @@ namespace TxtToBrl
 				sMoji = clsTenyaku.WakatiBunsetu [clsTenyaku.CurrentBunsetuNum].GenbunPos;
 				if (sMoji >= 0) {
 					string Hinsi = clsTenyaku.WakatiBunsetu [clsTenyaku.CurrentBunsetuNum].Hinsi;
-					// A phrase counts as blank only if every source character from its start up to
-					// the click is a full-width space. Space and paragraph-head phrases are always
+					// A phrase counts as blank only if every braille cell from its start up to the
+					// click is the space cell. Space and paragraph-head phrases are always
 					// blank. A blank phrase clears every highlight range and nothing is
 					// highlighted.
 					if (Hinsi != clsTenyaku.SpaceHinsi  &&  Hinsi != clsTenyaku.DanHeadHinsi) {
-						Pos = clsTenyaku.WakatiBunsetu [clsTenyaku.CurrentBunsetuNum].GenbunPos;
+						Pos = clsTenyaku.TenPos [clsTenyaku.WakatiBunsetu [clsTenyaku.CurrentBunsetuNum].WakatiPos] - 1;
 						for (; Pos <= ClickPosition; Pos++) {
-							if (rtxtGenbun.Text.Substring (Pos, 1) != clsTenyaku.ZenSpace1) {
+							if (rtxtTenji.Text.Substring (Pos, 1) != Convert.ToChar (clsTenyaku.MakeWord (175, 37)).ToString ()) {
 								CankanFlg = false;
 								break;
 							}

@@ -287,7 +287,7 @@ namespace TxtToBrl
             int BunsetuNum, i;
             int ret = -1;
             int EndPos;
-            int StartPos = TenSelPos;
+            int StartPos = TenSelPos + 1;   // TenPos holds 1-based positions
 
             // Find the segment whose braille start (TenPos at its WakatiPos) is at or before the
             // caret. The last segment runs to one past the end of the text, so a caret placed
@@ -320,7 +320,7 @@ namespace TxtToBrl
                         // If every cell from the segment start up to the caret is the space cell,
                         // no segment is selected (-1). Segments whose GenbunPos is negative, and
                         // space or paragraph-head segments, always give -1.
-                        for (i = clsTenyaku.WakatiBunsetu[ret].GenbunPos; i <= TenSelPos; i++)
+                        for (i = clsTenyaku.TenPos[clsTenyaku.WakatiBunsetu[ret].WakatiPos] - 1; i <= TenSelPos; i++)
                         {
                             if (clsTenyaku.InSubstring(rtxtTenji.Text, i, 1) != Convert.ToChar(clsTenyaku.MakeWord(175, 37)).ToString())
                             {

@@ -902,8 +902,8 @@ namespace TxtToBrl
             for (int j = k; j < DicRecAll.Count; j++)
             {
                 TDicRecArray dicRecItem = DicRecAll[j];
-                i = string.CompareOrdinal(dicRecItem.Tango, DicRec.Tango) + string.CompareOrdinal(dicRecItem.Yomi, DicRec.Yomi)
-                  + string.CompareOrdinal(dicRecItem.Hinsi, DicRec.Hinsi) + string.CompareOrdinal(dicRecItem.MaeHinsi, DicRec.MaeHinsi);
+                i = Math.Abs(string.CompareOrdinal(dicRecItem.Tango, DicRec.Tango)) + Math.Abs(string.CompareOrdinal(dicRecItem.Yomi, DicRec.Yomi))
+                  + Math.Abs(string.CompareOrdinal(dicRecItem.Hinsi, DicRec.Hinsi)) + Math.Abs(string.CompareOrdinal(dicRecItem.MaeHinsi, DicRec.MaeHinsi));
                 if (0 == i)
                 {
                     break;
@@ -1010,7 +1010,7 @@ namespace TxtToBrl
         }
 
         /// <summary>
-        /// Tango が大きければ正。それ以外は Tango 8・Yomi 4・Hinsi 2・MaeHinsi 1 の重みを、
+        /// 最初に異なる項目が大きければ正。それ以外は Tango 8・Yomi 4・Hinsi 2・MaeHinsi 1 の重みを、
         /// 最初に大きい項目が出るまで小さい項目について負で足した値。
         /// </summary>
         public static int DicCompare(TDicRecArray SearchDicRec1, TDicRecArray SearchDicRec2)
@@ -1031,7 +1031,7 @@ namespace TxtToBrl
             Compa += string.CompareOrdinal(SearchDicRec1.Yomi, SearchDicRec2.Yomi);
             if (Compa > 0)
             {
-                return rtn;
+                return rtn < 0 ? rtn : Compa;
             }
             if (Compa < 0)
             {
@@ -1041,7 +1041,7 @@ namespace TxtToBrl
             Compa = string.CompareOrdinal(SearchDicRec1.Hinsi, SearchDicRec2.Hinsi);
             if (Compa > 0)
             {
-                return rtn;
+                return rtn < 0 ? rtn : Compa;
             }
             if (Compa < 0)
             {
@@ -1051,7 +1051,7 @@ namespace TxtToBrl
             Compa = string.CompareOrdinal(SearchDicRec1.MaeHinsi, SearchDicRec2.MaeHinsi);
             if (Compa > 0)
             {
-                return rtn;
+                return rtn < 0 ? rtn : Compa;
             }
             if (Compa < 0)
             {
