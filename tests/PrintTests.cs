@@ -17,11 +17,14 @@ namespace TxtToBrl.Tests
             string.Concat(Enumerable.Range(0, 6).Where(b => (((byte)c - 0x60) >> b & 1) == 1).Select(b => b + 1))));
 
         /// <summary>二段落の文書（.best）を開く。</summary>
-        static Action<MainForm> Document(params string[] wak) => main =>
+        static Action<MainForm> Document(params string[] wak) => Document(new[] { "今日は晴れ。", "明日は雨。" }, wak);
+
+        /// <summary>原文 gen と分かち書き wak の文書（.best）を開く。</summary>
+        static Action<MainForm> Document(string[] gen, params string[] wak) => main =>
         {
             string best = Path.Combine(Environment.GetEnvironmentVariable("XDG_CONFIG_HOME"), "二段落.best");
-            ttblib.Class1.BESTSave(best, false, "二段落", new List<string> { "今日は晴れ。", "明日は雨。" }, wak.ToList(),
-                new List<string> { "", "" }, new ttblib.FileInfo(), new List<string>());
+            ttblib.Class1.BESTSave(best, false, "二段落", gen.ToList(), wak.ToList(),
+                gen.Select(g => "").ToList(), new ttblib.FileInfo(), new List<string>());
             TestEnv.Call(main, "OpenGenFile", best, 3);
         };
 
@@ -132,6 +135,42 @@ namespace TxtToBrl.Tests
             Assert.Equal("4 246 25 3 _ 136 1245 256", Dots(recs[0][1]));
             Assert.Equal(new[] { "今日は晴れ。", "明日は雨。" }, recs[3]);
             Assert.Equal(new[] { "きょーわ　はれ。", "あしたわ　あめ。" }, recs[4]);
+        }
+
+        [Fact]
+        public void AParagraphOverThreePagesKeepsItsColoursAndASavedTextLeavesTheDocumentAlone()
+        {
+            var pages = new List<int>();
+            var recs = new List<List<string>>();
+            var carried = new List<System.Drawing.Color>();
+            var rtf = new List<int>();
+            string longText = string.Concat(Enumerable.Repeat("今日は晴れ。", 520));
+            // 二度目の改ページで持ち越す字の色（三ページ目の最初の字）と、開いている文書の段落ごとの控えの数
+            Func<PrintSelectForm, bool> colour = f =>
+            {
+                carried.Add(TestEnv.Field<System.Drawing.Color[]>(f, "nextGenTextColor")[0]);
+                rtf.Add(clsTenyaku.GenFileRtf.Count);
+                return true;
+            };
+            // 保存してある原文（txt）を選ぶ（画面では隠れている選択肢）
+            Func<PrintSelectForm, bool> saved = f =>
+            {
+                string txt = Path.Combine(Environment.GetEnvironmentVariable("XDG_CONFIG_HOME"), "三段落.txt");
+                File.WriteAllText(txt, longText + "\n明日は雨。\n雪。\n");
+                TestEnv.Field<RadioButton>(f, "rdoPrint2").Checked = true;
+                TestEnv.Field<ComboBox>(f, "cmbFile").Text = txt;
+                return true;
+            };
+
+            List<string> boxes = Print(Document(new[] { longText, "明日は雨。" }, "きょーわ　はれ。", "あしたわ　あめ。"),
+                Preview("rdoList3", pages, recs).Append(colour).Concat(Preview("rdoList4", pages, recs)).Append(colour)
+                    .Append(saved).Concat(Preview("rdoList4", pages, recs)).Append(colour).ToArray());
+
+            Assert.Empty(boxes);
+            Assert.All(pages, p => Assert.True(p >= 3));
+            Assert.All(carried, c => Assert.Equal(255, c.A));
+            Assert.Equal(3, recs[2].Count);
+            Assert.Equal(new[] { 2, 2, 2 }, rtf);
         }
 
         static Action<MainForm> TestTranslation(string src) => main =>

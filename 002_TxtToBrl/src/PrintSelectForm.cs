@@ -412,7 +412,7 @@ namespace TxtToBrl
 
                     if (Path.GetExtension(PrintFileName).ToLower() == ".txt")
                     {
-                        if (!clsTenyaku.ReadGenFile(PrintFileName, ref PrintFileRec, ref clsTenyaku.GenFileRtf, clsTenyaku.CRMark.ToString()))
+                        if (!clsTenyaku.ReadGenFile(PrintFileName, ref PrintFileRec, ref PrintFileRtf, clsTenyaku.CRMark.ToString()))
                             return false;
                     }
                     else if (Path.GetExtension(PrintFileName).ToLower() == ".best")
@@ -590,13 +590,13 @@ namespace TxtToBrl
                 // after the tab are dropped.
                 string SrcGen = PrintFileRec[i].Split(new char[] { '\t' })[0];
                 // A paragraph with an error marker, or one that TenjiTrans rejects, still adds one
-                // empty entry to each list. This keeps paragraph numbering aligned with
+                // empty, numbered entry to each list. This keeps paragraph numbering aligned with
                 // PrintFileRec.
                 if (clsTenyaku.InIndexOf(SrcGen, "長すぎる") >= 0 || clsTenyaku.InIndexOf(SrcGen, "点訳不能") >= 0 || clsTenyaku.InIndexOf(SrcGen, clsTenyaku.ErrorMark) >= 0 || !clsTenyaku.TenjiTrans(SrcGen, clsTenyaku.LineChrs, true, false))
                 {
                     PrintTenjiRec.Add("");
                     PrintWakatiRec.Add("");
-                    PrintDanNumRec.Add(0);
+                    PrintDanNumRec.Add(i + 1);
                     continue;
                 }
 
@@ -908,7 +908,7 @@ namespace TxtToBrl
                     else
                     if (sc == 0x0d)
                         str += '\n';
-                    else if (sc == 0x0a || sc == 0xf2)
+                    else if (sc == 0x0a || sc == 0xf2 || sc == 0xfe)
                         str = str + "";
                     else
                     {
@@ -1117,6 +1117,9 @@ namespace TxtToBrl
                         {
                             i1++;
                             nextGenbun = nxtGBuf.Substring(i1);
+                            // The carried colours are read back from GenTextColor, so they are
+                            // copied there before nextGenTextColor is cleared.
+                            nextGenTextColor.CopyTo(GenTextColor, 0);
                             {
                                 // nextGenTextColor is cleared to black and then refilled from
                                 // index 0, so the carried text and its colours stay aligned when
@@ -1387,6 +1390,9 @@ namespace TxtToBrl
                         {
                             i++;
                             nextGenbun = nxtGBuf.Substring(i);
+                            // The carried colours are read back from GenTextColor, so they are
+                            // copied there before nextGenTextColor is cleared.
+                            nextGenTextColor.CopyTo(GenTextColor, 0);
                             {
                                 int g;
                                 for (g = 0; g < nextGenTextColor.Length; g++)
