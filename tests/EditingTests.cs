@@ -97,6 +97,52 @@ namespace TxtToBrl.Tests
             }
         }
 
+        /// <summary>Choosing わたし over わたくし of the same priority, with learning on, moves
+        /// わたくし one step down.</summary>
+        [Fact]
+        public void LearningFromAnEqualReadingLowersTheOtherOneStep()
+        {
+            using (MainForm f = Open())
+            {
+                clsTenyaku.DicLearn = TDicLearn.Automatic;
+                TDicRecArray watasi = clsTenyaku.DicRecAll.Find(r => r.Tango == "私" && r.Yomi == "わたし");
+                watasi.Level = "１";
+                clsTenyaku.DicRewrite(watasi);
+                TestTranslate(f, "私は");
+                f.CorrectAnalys(1);
+                ListBox list = Get<ListBox>(f, "lstBunsetu");
+                list.SelectedIndex = list.Items.Cast<string>().ToList().FindIndex(i => i.StartsWith("わたしわ "));
+                TestEnv.Call(f, "SelectClick");
+
+                Assert.Equal("２", clsTenyaku.DicRecAll.Find(r => r.Yomi == "わたくし").Level);
+                Assert.Equal("１", clsTenyaku.DicRecAll.Find(r => r.Yomi == "わたし").Level);
+            }
+        }
+
+        /// <summary>％ between 「 and あ, which it joins, takes no space; an indicator put before 「
+        /// takes one after it.</summary>
+        [Fact]
+        public void SymbolsAreSpacedOnlyFromTheNeighboursTheyDoNotJoin()
+        {
+            using (MainForm f = Open())
+            {
+                TestTranslate(f, "「あ」");
+                MyRichTextBox wak = Get<MyRichTextBox>(f, "rtxtWakati");
+                string reading = f.rtxtWakati_Text;
+                wak.Focus();
+                wak.Select(1, 0);
+                Get<Button>(f, "btnMarkInput1").PerformClick();
+                MarkInputForm mark = Get<MarkInputForm>(f, "markForm");
+
+                Get<Button>(mark, "btnOthers1").PerformClick();
+                Assert.Equal(reading.Insert(1, "％"), f.rtxtWakati_Text);
+                wak.Select(0, 0);
+                Get<Button>(mark, "btnSiji1Open").PerformClick();
+                Assert.Equal(reading.Insert(1, "％").Insert(0, Get<Button>(mark, "btnSiji1Open").Text + "　"), f.rtxtWakati_Text);
+                mark.Close();
+            }
+        }
+
         /// <summary>A click on the first braille cell selects the first phrase; one on the blank
         /// cell that leads the next phrase selects none, as in the reading.</summary>
         [Fact]

@@ -155,7 +155,7 @@ namespace TxtToBrl
                                                 Maisu = clsTenyaku.LevelString.IndexOf(BestLevel) + 1;
                                                 if (Maisu < clsTenyaku.LevelString.Length)
                                                 {
-                                                    PBase = clsTenyaku.LevelString.Substring((Maisu - 1), 1);
+                                                    PBase = clsTenyaku.LevelString.Substring(Maisu, 1);
                                                     if (PBase == clsTenyaku.ZenSpace1)
                                                     {
                                                         PBase = string.Empty;

@@ -437,7 +437,7 @@ namespace TxtToBrl
             //「・「」
             SpecialMark = btnSiji1Open.Text;
             //指示符の前のデリミタ
-            if (SpecialUsiroMoji.IndexOf("～「", System.StringComparison.Ordinal) > 0)
+            if (SpecialUsiroMoji.Length >= 1 && "～「".IndexOf(SpecialUsiroMoji, System.StringComparison.Ordinal) >= 0)
             {
                 SpecialMark += clsTenyaku.ZenSpace1;
             }
@@ -448,7 +448,7 @@ namespace TxtToBrl
             //「」、」
             SpecialMark = btnSiji1Close.Text;
             //指示符の後のデリミタ
-            if (SpecialMaeMoji.IndexOf("～」", System.StringComparison.Ordinal) > 0)
+            if (SpecialMaeMoji.Length >= 1 && "～」".IndexOf(SpecialMaeMoji, System.StringComparison.Ordinal) >= 0)
             {
                 SpecialMark = clsTenyaku.ZenSpace1 + SpecialMark;
             }
@@ -459,7 +459,7 @@ namespace TxtToBrl
             //「・「＿」
             SpecialMark = btnSiji2Open.Text;
             //指示符の前のデリミタ
-            if (SpecialUsiroMoji.IndexOf("～「", System.StringComparison.Ordinal) > 0)
+            if (SpecialUsiroMoji.Length >= 1 && "～「".IndexOf(SpecialUsiroMoji, System.StringComparison.Ordinal) >= 0)
             {
                 SpecialMark += clsTenyaku.ZenSpace1;
             }
@@ -470,7 +470,7 @@ namespace TxtToBrl
             //「＿」、」
             SpecialMark = btnSiji2Close.Text;
             //指示符の後のデリミタ
-            if (SpecialMaeMoji.IndexOf("～」", System.StringComparison.Ordinal) > 0)
+            if (SpecialMaeMoji.Length >= 1 && "～」".IndexOf(SpecialMaeMoji, System.StringComparison.Ordinal) >= 0)
             {
                 SpecialMark = clsTenyaku.ZenSpace1 + SpecialMark;
             }
@@ -481,7 +481,7 @@ namespace TxtToBrl
             //「『＿」
             SpecialMark = btnSiji3Open.Text;
             //指示符の前のデリミタ
-            if (SpecialUsiroMoji.IndexOf("～「", System.StringComparison.Ordinal) > 0)
+            if (SpecialUsiroMoji.Length >= 1 && "～「".IndexOf(SpecialUsiroMoji, System.StringComparison.Ordinal) >= 0)
             {
                 SpecialMark += clsTenyaku.ZenSpace1;
             }
@@ -492,7 +492,7 @@ namespace TxtToBrl
             //「＿』」
             SpecialMark = btnSiji3Close.Text;
             //指示符の後のデリミタ
-            if (SpecialMaeMoji.IndexOf("～」", System.StringComparison.Ordinal) > 0)
+            if (SpecialMaeMoji.Length >= 1 && "～」".IndexOf(SpecialMaeMoji, System.StringComparison.Ordinal) >= 0)
             {
                 SpecialMark = clsTenyaku.ZenSpace1 + SpecialMark;
             }
@@ -695,12 +695,12 @@ namespace TxtToBrl
             //「％」
             SpecialMark = btnOthers1.Text;
             //指定文字列の前の文字列
-            if ((clsTenyaku.MaeMark + clsTenyaku.AlphNumWakati + clsTenyaku.ZenSpace1).IndexOf(SpecialMaeMoji, System.StringComparison.Ordinal) == 0)
+            if ((clsTenyaku.MaeMark + clsTenyaku.AlphNumWakati + clsTenyaku.ZenSpace1).IndexOf(SpecialMaeMoji, System.StringComparison.Ordinal) < 0)
             {
                 SpecialMark = clsTenyaku.ZenSpace1 + SpecialMark;
             }
             //指定文字列の後の文字列
-            if ((clsTenyaku.UsiroMark + clsTenyaku.HiraganaWakati + clsTenyaku.ZenSpace1).IndexOf(SpecialUsiroMoji, System.StringComparison.Ordinal) == 0)
+            if ((clsTenyaku.UsiroMark + clsTenyaku.HiraganaWakati + clsTenyaku.ZenSpace1).IndexOf(SpecialUsiroMoji, System.StringComparison.Ordinal) < 0)
             {
                 SpecialMark = SpecialMark + clsTenyaku.ZenSpace1;
             }
@@ -717,12 +717,12 @@ namespace TxtToBrl
             //「＃」
             SpecialMark = btnOthers3.Text;
             //指定文字列の前の文字列
-            if ((clsTenyaku.MaeMark + clsTenyaku.Numeric + "　＃").IndexOf(SpecialMaeMoji, System.StringComparison.Ordinal) == 0)
+            if ((clsTenyaku.MaeMark + clsTenyaku.Numeric + "　＃").IndexOf(SpecialMaeMoji, System.StringComparison.Ordinal) < 0)
             {
                 SpecialMark = clsTenyaku.ZenSpace1 + SpecialMark;
             }
             //指定文字列の後の文字列
-            if ((clsTenyaku.UsiroMark + clsTenyaku.Numeric + "　＃").IndexOf(SpecialUsiroMoji, System.StringComparison.Ordinal) == 0)
+            if ((clsTenyaku.UsiroMark + clsTenyaku.Numeric + "　＃").IndexOf(SpecialUsiroMoji, System.StringComparison.Ordinal) < 0)
             {
                 SpecialMark = SpecialMark + clsTenyaku.ZenSpace1;
             }
@@ -733,12 +733,12 @@ namespace TxtToBrl
             //「＊」
             SpecialMark = btnOthers4.Text;
             //指定文字列の前の文字列
-            if ((clsTenyaku.MaeMark + clsTenyaku.Numeric + "　＊").IndexOf(SpecialMaeMoji, System.StringComparison.Ordinal) == 0)
+            if ((clsTenyaku.MaeMark + clsTenyaku.Numeric + "　＊").IndexOf(SpecialMaeMoji, System.StringComparison.Ordinal) < 0)
             {
                 SpecialMark = clsTenyaku.ZenSpace1 + SpecialMark;
             }
             //指定文字列の後の文字列
-            if ((clsTenyaku.UsiroMark + clsTenyaku.Numeric + "　＊").IndexOf(SpecialUsiroMoji, System.StringComparison.Ordinal) == 0)
+            if ((clsTenyaku.UsiroMark + clsTenyaku.Numeric + "　＊").IndexOf(SpecialUsiroMoji, System.StringComparison.Ordinal) < 0)
             {
                 SpecialMark = SpecialMark + clsTenyaku.ZenSpace1;
             }
