@@ -123,6 +123,7 @@ namespace TxtToBrl.Tests
             var s = new DocSession();
             string utf8 = s.Txt("utf8.txt", new UTF8Encoding(true), "今日は晴れです。", "明日は雨でしょう。");
             string sjis = s.Txt("sjis.txt", Encoding.GetEncoding(932), "春が来た。", "夏が来た。");
+            string utf16 = s.Txt("utf16.txt", Encoding.Unicode, "\uFEFFSpring.", "Summer.");
             s.Run(
                 () =>
                 {
@@ -149,7 +150,9 @@ namespace TxtToBrl.Tests
                     Assert.Equal(new[] { "春が来た。", "夏が来た。" }, clsTenyaku.GenFileRec);
                     Shows(s, 1, "春が来た。");
                     Assert.Equal(new[] { sjis, utf8 }, clsTenyaku.lstFileHistory.Take(2));
-                });
+                    s.Call("OpenGenFile", utf16, 1);
+                },
+                () => Assert.Equal("Spring.|Summer.", string.Join("|", clsTenyaku.GenFileRec)));
         });
 
         public static int JumpWindowAndBookmarkMoveToTheirParagraph() => Documents(() =>

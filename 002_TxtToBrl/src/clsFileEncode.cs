@@ -355,8 +355,8 @@ namespace TxtToBrl
                             {
                                 IsUtf8 = EncodoKinds.UTF8;
                                 // All-ASCII text is relabelled UTF-8 so it takes the byte-copy
-                                // path below.
-                                code = Encoding.UTF8;
+                                // path below; UTF-16 LE keeps its label and is re-encoded.
+                                if (code != Encoding.Unicode) code = Encoding.UTF8;
                             }
                         }
                     }
@@ -395,9 +395,9 @@ namespace TxtToBrl
                 }
             }
 
-            // UTF-8 and UTF-16 LE both take this path, and the bytes are not re-encoded. Only a
-            // leading BOM is removed and the line endings are normalised.
-            if (code == Encoding.UTF8 || code == Encoding.Unicode)
+            // UTF-8 takes this path, and the bytes are not re-encoded. Only a leading BOM is
+            // removed and the line endings are normalised.
+            if (code == Encoding.UTF8)
             {
                 // ＵＴＦ−８
                 // ＢＯＭ付きの場合は、それを取り除く
@@ -461,8 +461,9 @@ namespace TxtToBrl
             }
             else
             {
-                // ＳＪＩＳ/ＪＩＳ/ＥＵＣ を ＵＴＦ−８ に変換
-                string str = code.GetString(bytes);
+                // ＳＪＩＳ/ＪＩＳ/ＥＵＣ/ＵＴＦ−１６ を ＵＴＦ−８ に変換
+                // GetString keeps a BOM as U+FEFF, so it is trimmed.
+                string str = code.GetString(bytes).TrimStart('\uFEFF');
                 // GetBytes does not emit a BOM, so the output begins directly with text.
                 byte[] Output = Encoding.UTF8.GetBytes(str);
 
@@ -536,7 +537,7 @@ namespace TxtToBrl
             {
                 return -1;// 文字コードを判定できない
             }
-            string str = code.GetString(bytes);
+            string str = code.GetString(bytes).TrimStart('\uFEFF');
 
             // SJIS に変換
             byte[] Output = Encoding.GetEncoding("Shift_JIS").GetBytes(str);

@@ -30,15 +30,17 @@ namespace TxtToBrl
                             typeof(TenjiSettings), typeof(PrintSettings), typeof(OtherSetting), typeof(FileHistory),
                              };
         //読み込むファイルを開く
-        StreamReader sr = new StreamReader(fpath);
-        XmlSerializer serializer = new XmlSerializer(typeof(ArrayList), type);
-        //逆シリアル化して読み込む
-        object result = serializer.Deserialize(sr);
-        //ファイルを閉じる
-        sr.Close();
-        sr.Dispose();
-        // If T is not ArrayList or a base of it, this cast throws and the method returns -1.
-        Instance = (T)result;
+        using (StreamReader sr = new StreamReader(fpath))
+        {
+          XmlSerializer serializer = new XmlSerializer(typeof(ArrayList), type);
+          //逆シリアル化して読み込む
+          object result = serializer.Deserialize(sr);
+          //ファイルを閉じる
+          sr.Close();
+          sr.Dispose();
+          // If T is not ArrayList or a base of it, this cast throws and the method returns -1.
+          Instance = (T)result;
+        }
       }
       catch (FileNotFoundException)
       {
@@ -66,15 +68,17 @@ namespace TxtToBrl
                             typeof(TenjiSettings), typeof(PrintSettings), typeof(OtherSetting), typeof(FileHistory),
                              };
         //書き込むファイルを開く (UTF-8 BOM無し)
-        StreamWriter sw = new StreamWriter(fpath);
-        // Instance is written as an ArrayList, so an instance of another type makes Serialize
-        // throw and the method return -1.
-        XmlSerializer serializer = new XmlSerializer(typeof(ArrayList), type);
-        //シリアル化して書き込む
-        serializer.Serialize(sw, Instance);
-        //ファイルを閉じる
-        sw.Close();
-        sw.Dispose();
+        using (StreamWriter sw = new StreamWriter(fpath))
+        {
+          // Instance is written as an ArrayList, so an instance of another type makes Serialize
+          // throw and the method return -1.
+          XmlSerializer serializer = new XmlSerializer(typeof(ArrayList), type);
+          //シリアル化して書き込む
+          serializer.Serialize(sw, Instance);
+          //ファイルを閉じる
+          sw.Close();
+          sw.Dispose();
+        }
       }
       catch
       {
