@@ -97,6 +97,25 @@ namespace TxtToBrl.Tests
             }
         }
 
+        /// <summary>次の段落 from the source box colours the new paragraph and leaves nothing
+        /// selected there for the next key to overwrite.</summary>
+        [Fact]
+        public void ColouringTheSourceLeavesItsCaretUnselected()
+        {
+            using (MainForm f = Open())
+            {
+                clsTenyaku.ClGenbun = true;
+                OpenDocument(f, "あいう", "かきく");
+                MyRichTextBox gen = Get<MyRichTextBox>(f, "rtxtGenbun");
+                gen.Focus();
+                gen.Select(1, 0);
+                Get<Button>(f, "btnDanNext").PerformClick();
+
+                Assert.Equal(2, clsTenyaku.GenLineNum);
+                Assert.Equal(0, f.rtxtGenbun_SelLength);
+            }
+        }
+
         /// <summary>Choosing わたし over わたくし of the same priority, with learning on, moves
         /// わたくし one step down.</summary>
         [Fact]

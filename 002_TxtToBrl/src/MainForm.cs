@@ -611,6 +611,8 @@ namespace TxtToBrl
                     // run in the middle of colouring.
                     Application.DoEvents();
                 }
+                // The last character's selection is dropped, so no key overwrites it.
+                rtxtGenbun.SelectionLength = 0;
                 rtxtGenbun.Refresh();
                 prgProcStatus_Value = 0;
                 if (clsTenyaku.ProcessMode != TPMode.Tikuji)

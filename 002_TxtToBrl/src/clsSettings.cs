@@ -18,6 +18,7 @@ namespace TxtToBrl
       // succeeds, so on failure it keeps its previous value.
       string fpath = GetSettingPath(dir, fname, true);
 
+      StreamReader sr = null;
       //クラスを読み込み
       try
       {
@@ -30,17 +31,15 @@ namespace TxtToBrl
                             typeof(TenjiSettings), typeof(PrintSettings), typeof(OtherSetting), typeof(FileHistory),
                              };
         //読み込むファイルを開く
-        using (StreamReader sr = new StreamReader(fpath))
-        {
-          XmlSerializer serializer = new XmlSerializer(typeof(ArrayList), type);
-          //逆シリアル化して読み込む
-          object result = serializer.Deserialize(sr);
-          //ファイルを閉じる
-          sr.Close();
-          sr.Dispose();
-          // If T is not ArrayList or a base of it, this cast throws and the method returns -1.
-          Instance = (T)result;
-        }
+        sr = new StreamReader(fpath);
+        XmlSerializer serializer = new XmlSerializer(typeof(ArrayList), type);
+        //逆シリアル化して読み込む
+        object result = serializer.Deserialize(sr);
+        //ファイルを閉じる
+        sr.Close();
+        sr.Dispose();
+        // If T is not ArrayList or a base of it, this cast throws and the method returns -1.
+        Instance = (T)result;
       }
       catch (FileNotFoundException)
       {
@@ -49,6 +48,11 @@ namespace TxtToBrl
       catch
       {
         return -1;
+      }
+      finally
+      {
+        // A file that fails to deserialize is closed too.
+        sr?.Close();
       }
       return 0;
     }
@@ -59,6 +63,7 @@ namespace TxtToBrl
        string fpath = GetSettingPath(dir, fname, true);
        bool bRet;
 
+      StreamWriter sw = null;
       //クラスを保存
       try
       {
@@ -68,21 +73,24 @@ namespace TxtToBrl
                             typeof(TenjiSettings), typeof(PrintSettings), typeof(OtherSetting), typeof(FileHistory),
                              };
         //書き込むファイルを開く (UTF-8 BOM無し)
-        using (StreamWriter sw = new StreamWriter(fpath))
-        {
-          // Instance is written as an ArrayList, so an instance of another type makes Serialize
-          // throw and the method return -1.
-          XmlSerializer serializer = new XmlSerializer(typeof(ArrayList), type);
-          //シリアル化して書き込む
-          serializer.Serialize(sw, Instance);
-          //ファイルを閉じる
-          sw.Close();
-          sw.Dispose();
-        }
+        sw = new StreamWriter(fpath);
+        // Instance is written as an ArrayList, so an instance of another type makes Serialize
+        // throw and the method return -1.
+        XmlSerializer serializer = new XmlSerializer(typeof(ArrayList), type);
+        //シリアル化して書き込む
+        serializer.Serialize(sw, Instance);
+        //ファイルを閉じる
+        sw.Close();
+        sw.Dispose();
       }
       catch
       {
         return -1;
+      }
+      finally
+      {
+        // A failed write still closes the file, so it is not left locked.
+        sw?.Close();
       }
       // After the file is written, an allow rule granting Modify to the "everyone" account is
       // added. If that fails (for example, the account name does not resolve), the method returns
