@@ -347,13 +347,11 @@ namespace TxtToBrl
             }
             for (iI = 0; iI < clsTenyaku.GenCrCount; iI++)
             {
-                // iI never equals GenCrCount inside this loop, so iWakFind is always
-                // DanWakPosition[iI] and the range test below cannot succeed; WakHeadSpace keeps
-                // its prior value.
-                if (iI == clsTenyaku.GenCrCount)
+                // Paragraph iI runs up to the next one's start; the last one to the end of the text.
+                if (iI + 1 == clsTenyaku.GenCrCount)
                     iWakFind = rtxtWakati.TextLength;
                 else
-                    iWakFind = clsTenyaku.DanWakPosition[iI];
+                    iWakFind = clsTenyaku.DanWakPosition[iI + 1];
                 //分かち位置取得
                 if ((ClickPosition >= clsTenyaku.DanWakPosition[iI]) &&
                     (ClickPosition < iWakFind))

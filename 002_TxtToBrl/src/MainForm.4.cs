@@ -713,7 +713,7 @@ namespace TxtToBrl
             // k is the old length minus the new length. For example, old 20 and new 23 gives k =
             // -3, and a segment that was at 15 is looked for at 18.
             k = clsTenyaku.WakBuffer.Length - j;
-            for (i = 0; i < j; i++)
+            for (i = 0; i <= j; i++)
             {
                 clsTenyaku.TenPos[i] = 0;
             }

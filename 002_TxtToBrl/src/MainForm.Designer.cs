@@ -302,11 +302,15 @@ namespace TxtToBrl
                 if ((BunNum > clsTenyaku.BunsetuMax))
                 {
                     clsTenyaku.LongDanrakuError(3, BunNum);
+                    UndoNotAdd = false;
+                    clsTenyaku.WakChange = true;
                     return;
                 }
                 else if ((clsTenyaku.WakBuffer.Length > (2 * clsTenyaku.MaxGenText)))
                 {
                     clsTenyaku.LongDanrakuError(4, clsTenyaku.WakBuffer.Length);
+                    UndoNotAdd = false;
+                    clsTenyaku.WakChange = true;
                     return;
                 }
                 clsTenyaku.BunsetuCount = Cnum + 1;

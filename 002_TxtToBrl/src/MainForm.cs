@@ -481,7 +481,8 @@ namespace TxtToBrl
                 lstBunsetu.Focus();
             }
             rtxtWakati.SelectAll();
-            Font fView = rtxtWakati.SelectionFont;
+            // A selection of mixed fonts has no SelectionFont, so the box's own font stands in.
+            Font fView = rtxtWakati.SelectionFont ?? rtxtWakati.Font;
             // When the word-separated box holds one of the placeholder texts, it is shown bold and
             // locked; any other content is unbolded and editable. This check runs on every call,
             // whether enabling or disabling.

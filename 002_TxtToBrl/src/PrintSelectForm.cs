@@ -1874,16 +1874,17 @@ namespace TxtToBrl
                             else
                             {
                                 // Iteration marks are expanded against GenTextString so that
-                                // SeitaiTrans sees the repeated character. Doubled "々々" copies the
-                                // character three positions back.
+                                // SeitaiTrans sees the repeated character. In a doubled "々々" the
+                                // first mark takes the character three positions back and the
+                                // second the one two back, so 部分々々 reads 部分部分.
                                 if (Tanji == "々" && m > 1)
                                 {
                                     Tmp = clsTenyaku.InRight(clsTenyaku.GenTextString, 1);
                                     r = clsTenyaku.GenTextString.Length;
-                                    if (Tmp == "々" && clsTenyaku.InSubstring(GenbunText, m + 1, 1) != "々" && r >= 3 && clsTenyaku.InSubstring(clsTenyaku.GenTextString, r - 3, 1) != "々" && clsTenyaku.InSubstring(clsTenyaku.GenTextString, r - 1, 1) != "々")
+                                    if (Tmp == "々" && clsTenyaku.InSubstring(GenbunText, m + 1, 1) != "々" && r >= 3 && clsTenyaku.InSubstring(clsTenyaku.GenTextString, r - 3, 1) != "々" && clsTenyaku.InSubstring(clsTenyaku.GenTextString, r - 2, 1) != "々")
                                     {
-                                        clsTenyaku.MidChange(ref clsTenyaku.GenTextString, r, 1, clsTenyaku.InSubstring(clsTenyaku.GenTextString, r - 3, 1));
-                                        Tanji = clsTenyaku.InSubstring(clsTenyaku.GenTextString, r - 1, 1);
+                                        clsTenyaku.MidChange(ref clsTenyaku.GenTextString, r - 1, 1, clsTenyaku.InSubstring(clsTenyaku.GenTextString, r - 3, 1));
+                                        Tanji = clsTenyaku.InSubstring(clsTenyaku.GenTextString, r - 2, 1);
                                     }
                                 }
                                 else if (clsTenyaku.InIndexOf("ゝヽ", Tanji) >= 0 && m > 1)
