@@ -138,8 +138,9 @@ namespace TxtToBrl.Tests
             }
         }
 
-        /// <summary>％ between 「 and あ, which it joins, takes no space; an indicator put before 「
-        /// takes one after it.</summary>
+        /// <summary>％ between 「 and あ, which it joins, takes no space; at the text's start it takes
+        /// none before it, whatever the caret last passed; an indicator put before 「 takes one
+        /// after it.</summary>
         [Fact]
         public void SymbolsAreSpacedOnlyFromTheNeighboursTheyDoNotJoin()
         {
@@ -156,8 +157,12 @@ namespace TxtToBrl.Tests
                 Get<Button>(mark, "btnOthers1").PerformClick();
                 Assert.Equal(reading.Insert(1, "％"), f.rtxtWakati_Text);
                 wak.Select(0, 0);
+                Get<Button>(mark, "btnOthers1").PerformClick();
+                reading = reading.Insert(1, "％").Insert(0, "％　");
+                Assert.Equal(reading, f.rtxtWakati_Text);
+                wak.Select(2, 0);
                 Get<Button>(mark, "btnSiji1Open").PerformClick();
-                Assert.Equal(reading.Insert(1, "％").Insert(0, Get<Button>(mark, "btnSiji1Open").Text + "　"), f.rtxtWakati_Text);
+                Assert.Equal(reading.Insert(2, Get<Button>(mark, "btnSiji1Open").Text + "　"), f.rtxtWakati_Text);
                 mark.Close();
             }
         }

@@ -521,6 +521,8 @@ namespace TxtToBrl
             if (Program.isMarkInputShow)
             {
                 int number = rtxtWakati.SelectionStart;
+                // At either end of the text that side has no neighbour.
+                markForm.SpecialMaeMoji = markForm.SpecialUsiroMoji = string.Empty;
                 if (1 <= number)
                 {
                     var str = rtxtWakati.Text.Substring(number - 1, 1);
@@ -821,6 +823,8 @@ namespace TxtToBrl
             if (Program.isMarkInputShow)
             {
                 WakSelectPos = rtxtWakati.SelectionStart;
+                // At either end of the text that side has no neighbour.
+                markForm.SpecialMaeMoji = markForm.SpecialUsiroMoji = string.Empty;
                 if (1 <= WakSelectPos)
                 {
                     var str = rtxtWakati.Text.Substring(WakSelectPos - 1, 1);
