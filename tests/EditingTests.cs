@@ -52,6 +52,18 @@ namespace TxtToBrl.Tests
             Application.DoEvents();
         }
 
+        /// <summary>テスト点訳 of <paramref name="source"/>, then the symbol window opened with the
+        /// caret at 1 in the reading.</summary>
+        static MarkInputForm SymbolWindow(MainForm f, string source, out MyRichTextBox wak)
+        {
+            TestTranslate(f, source);
+            wak = Get<MyRichTextBox>(f, "rtxtWakati");
+            wak.Focus();
+            wak.Select(1, 0);
+            Get<Button>(f, "btnMarkInput1").PerformClick();
+            return Get<MarkInputForm>(f, "markForm");
+        }
+
         /// <summary>Answers the message boxes that open while <paramref name="job"/> runs.</summary>
         static string Answering(DialogResult answer, Action job)
         {
@@ -75,13 +87,8 @@ namespace TxtToBrl.Tests
         {
             using (MainForm f = Open())
             {
-                TestTranslate(f, "あい");
-                MyRichTextBox wak = Get<MyRichTextBox>(f, "rtxtWakati");
+                MarkInputForm mark = SymbolWindow(f, "あい", out MyRichTextBox wak);
                 string reading = f.rtxtWakati_Text;            // あ　い
-                wak.Focus();
-                wak.Select(1, 0);
-                Get<Button>(f, "btnMarkInput1").PerformClick();
-                MarkInputForm mark = Get<MarkInputForm>(f, "markForm");
 
                 Get<Button>(mark, "btnKakko1Open").PerformClick();
                 Assert.Equal(reading.Insert(1, "（"), f.rtxtWakati_Text);
@@ -146,13 +153,8 @@ namespace TxtToBrl.Tests
         {
             using (MainForm f = Open())
             {
-                TestTranslate(f, "「あ」");
-                MyRichTextBox wak = Get<MyRichTextBox>(f, "rtxtWakati");
+                MarkInputForm mark = SymbolWindow(f, "「あ」", out MyRichTextBox wak);
                 string reading = f.rtxtWakati_Text;
-                wak.Focus();
-                wak.Select(1, 0);
-                Get<Button>(f, "btnMarkInput1").PerformClick();
-                MarkInputForm mark = Get<MarkInputForm>(f, "markForm");
 
                 Get<Button>(mark, "btnOthers1").PerformClick();
                 Assert.Equal(reading.Insert(1, "％"), f.rtxtWakati_Text);
