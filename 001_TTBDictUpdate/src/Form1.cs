@@ -96,7 +96,7 @@ namespace TTBDictUpdate
                 ShowInTaskbar = false;
                 // The exit code is left in Program.nCmdLineResult, and the form closes without
                 // ever being shown.
-                Program.nCmdLineResult = CommandlineUodate();
+                Program.nCmdLineResult = CommandlineUpdate();
                 Close();
                 return;
             }
@@ -211,7 +211,7 @@ namespace TTBDictUpdate
         /// current, and -3 if any update step fails. No dialogs appear, because DictMessage returns
         /// at once in command-line mode.
         /// </summary>
-        private int CommandlineUodate()
+        private int CommandlineUpdate()
         {
             if (InitDict() < 0) return -1;
 
