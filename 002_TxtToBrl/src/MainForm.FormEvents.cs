@@ -479,23 +479,23 @@ namespace TxtToBrl
             float fLabelSize = formSize1;
             // The Expansion size scales each status label's width by 1.5 from the width recorded
             // at load, so repeated calls never compound the scaling.
-            float fWight = 1;//横幅の倍率
+            float fWeight = 1;//横幅の倍率
             //大きさ
             if (TShowSize.Normal == clsTenyaku.ShowSize)
             {//標準サイズ
                 fLabelSize = formSize1;
-                fWight = 1.0f;
+                fWeight = 1.0f;
             }
             else if (TShowSize.Expansion == clsTenyaku.ShowSize)
             {//大
                 fLabelSize = formSize2;
-                fWight = 1.5f;
+                fWeight = 1.5f;
             }
 
             stsLabel1.Font = new System.Drawing.Font(stsLabel1.Font.OriginalFontName, fLabelSize);
-            // stsWight holds the designer widths captured in MainForm_Load; this method must not
+            // stsWidth holds the designer widths captured in MainForm_Load; this method must not
             // run before that capture.
-            stsLabel1.Width = (int)(stsWight[1] * fWight);
+            stsLabel1.Width = (int)(stsWidth[1] * fWeight);
 
             //品質または速度
             if (TQualityMode.Quality == clsTenyaku.QualityMode)
@@ -507,10 +507,10 @@ namespace TxtToBrl
                 stsLabel2.Text = "高速";
             }
             stsLabel2.Font = new System.Drawing.Font(stsLabel2.Font.OriginalFontName, fLabelSize);
-            stsLabel2.Width = (int)(stsWight[2] * fWight);
+            stsLabel2.Width = (int)(stsWidth[2] * fWeight);
 
             stsLabel3.Font = new System.Drawing.Font(stsLabel3.Font.OriginalFontName, fLabelSize);
-            stsLabel3.Width = (int)(stsWight[3] * fWight);
+            stsLabel3.Width = (int)(stsWidth[3] * fWeight);
 
             //注釈ルビ
             if (clsTenyaku.RubyUse == true && clsTenyaku.ComUse == true)
@@ -530,7 +530,7 @@ namespace TxtToBrl
                 stsLabel4.Text = "";
             }
             stsLabel4.Font = new System.Drawing.Font(stsLabel4.Font.OriginalFontName, fLabelSize);
-            stsLabel4.Width = (int)(stsWight[4] * fWight);
+            stsLabel4.Width = (int)(stsWidth[4] * fWeight);
 
 
 
@@ -544,7 +544,7 @@ namespace TxtToBrl
                 stsTerminology1.Text = "";
             }
             stsTerminology1.Font = new System.Drawing.Font(stsTerminology1.Font.OriginalFontName, fLabelSize);
-            stsTerminology1.Width = (int)(stsWight[5] * fWight);
+            stsTerminology1.Width = (int)(stsWidth[5] * fWeight);
 
             if (clsTenyaku.SenmonFlag[1] == true)
             {
@@ -555,7 +555,7 @@ namespace TxtToBrl
                 stsTerminology2.Text = "";
             }
             stsTerminology2.Font = new System.Drawing.Font(stsTerminology2.Font.OriginalFontName, fLabelSize);
-            stsTerminology2.Width = (int)(stsWight[6] * fWight);
+            stsTerminology2.Width = (int)(stsWidth[6] * fWeight);
 
             if (clsTenyaku.SenmonFlag[2] == true)
             {
@@ -566,7 +566,7 @@ namespace TxtToBrl
                 stsTerminology3.Text = "";
             }
             stsTerminology3.Font = new System.Drawing.Font(stsTerminology3.Font.OriginalFontName, fLabelSize);
-            stsTerminology3.Width = (int)(stsWight[7] * fWight);
+            stsTerminology3.Width = (int)(stsWidth[7] * fWeight);
 
             if (clsTenyaku.SenmonFlag[3] == true)
             {
@@ -577,7 +577,7 @@ namespace TxtToBrl
                 stsTerminology4.Text = "";
             }
             stsTerminology4.Font = new System.Drawing.Font(stsTerminology4.Font.OriginalFontName, fLabelSize);
-            stsTerminology4.Width = (int)(stsWight[8] * fWight);
+            stsTerminology4.Width = (int)(stsWidth[8] * fWeight);
 
             if (clsTenyaku.SenmonFlag[4] == true)
             {
@@ -588,7 +588,7 @@ namespace TxtToBrl
                 stsTerminology5.Text = "";
             }
             stsTerminology5.Font = new System.Drawing.Font(stsTerminology5.Font.OriginalFontName, fLabelSize);
-            stsTerminology5.Width = (int)(stsWight[9] * fWight);
+            stsTerminology5.Width = (int)(stsWidth[9] * fWeight);
 
             if (clsTenyaku.SenmonFlag[5] == true)
             {
@@ -599,7 +599,7 @@ namespace TxtToBrl
                 stsTerminology6.Text = "";
             }
             stsTerminology6.Font = new System.Drawing.Font(stsTerminology6.Font.OriginalFontName, fLabelSize);
-            stsTerminology6.Width = (int)(stsWight[10] * fWight);
+            stsTerminology6.Width = (int)(stsWidth[10] * fWeight);
             
             // Any specialist dictionary being on shows learning as disabled, whatever the DicLearn
             // setting is.
@@ -625,7 +625,7 @@ namespace TxtToBrl
                 stsDicLarn.Text = "辞書学習：自動";
             }
             stsDicLarn.Font = new System.Drawing.Font(stsDicLarn.Font.OriginalFontName, fLabelSize);
-            stsDicLarn.Width = (int)(stsWight[11] * fWight);
+            stsDicLarn.Width = (int)(stsWidth[11] * fWeight);
 
             if (clsTenyaku.BunOneClick) lblListClick.Text = "※クリック/エンターで決定";
             else lblListClick.Text = "※ダブルクリック/エンターで決定";
@@ -702,17 +702,17 @@ namespace TxtToBrl
             SetCenterForm();
 
             //ステータスバー横幅の初期化
-            stsWight[1] = stsLabel1.Width;
-            stsWight[2] = stsLabel2.Width;
-            stsWight[3] = stsLabel3.Width;
-            stsWight[4] = stsLabel4.Width;
-            stsWight[5] = stsTerminology1.Width;
-            stsWight[6] = stsTerminology2.Width;
-            stsWight[7] = stsTerminology3.Width;
-            stsWight[8] = stsTerminology4.Width;
-            stsWight[9] = stsTerminology5.Width;
-            stsWight[10] = stsTerminology6.Width;
-            stsWight[11] = stsDicLarn.Width;
+            stsWidth[1] = stsLabel1.Width;
+            stsWidth[2] = stsLabel2.Width;
+            stsWidth[3] = stsLabel3.Width;
+            stsWidth[4] = stsLabel4.Width;
+            stsWidth[5] = stsTerminology1.Width;
+            stsWidth[6] = stsTerminology2.Width;
+            stsWidth[7] = stsTerminology3.Width;
+            stsWidth[8] = stsTerminology4.Width;
+            stsWidth[9] = stsTerminology5.Width;
+            stsWidth[10] = stsTerminology6.Width;
+            stsWidth[11] = stsDicLarn.Width;
 
             setStatusLabel();
             //ハイコントラストモードの時は背景色を変えない
