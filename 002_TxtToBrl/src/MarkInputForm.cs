@@ -13,8 +13,8 @@ namespace TxtToBrl
         /// WM_APP+2. The main form must use the same values, or the two windows stop talking to
         /// each other.
         /// </summary>
-        private const uint WM_SET_POS = 32770;
-        private const int WM_SHOW_MARK = 32769;
+        private const uint WM_SET_POS = Program.TEN_MARKINPUT;
+        private const int WM_SHOW_MARK = Program.TEN_WAKCHANGE;
 
         /// <summary>
         /// SpecialMark holds the text built for one insertion. The two neighbour fields are set
