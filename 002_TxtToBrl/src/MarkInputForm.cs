@@ -145,7 +145,7 @@ namespace TxtToBrl
 
         #region "関数"
         ///<summary>
-        /// 棒線、波線のボタンをクリックしたときのキャレット処理
+        /// 小見出し符のボタンをクリックしたときのキャレット処理
         ///</summary>
         private void UsiroSpace()
         {
