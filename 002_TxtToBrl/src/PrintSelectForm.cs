@@ -808,7 +808,7 @@ namespace TxtToBrl
             // Draws a page-number line at the top of every page when Paging > 0. It fills blank
             // cells up to LineChrs minus the reserved width, then adds the mark and the digit
             // glyphs for printPage.
-            PrintHeiki_PageChange ATEPageChange = delegate ()
+            PrintHeiki_PageChange DrawPageNumber = delegate ()
             {
                 PrintString = string.Empty;
                 Yaku = string.Empty;
@@ -892,7 +892,7 @@ namespace TxtToBrl
 
             // Converts one byte-coded braille record to glyphs using the same coding as
             // PrintTenji, except that 0xfe is dropped here instead of breaking the line.
-            PrintHeiki_WakToTenji m = delegate (string src, ref string str)
+            PrintHeiki_WakToTenji CodesToTenji = delegate (string src, ref string str)
             {
                 str = string.Empty;
                 for (int i1 = 0; i1 < src.Length; i1++)
@@ -924,7 +924,7 @@ namespace TxtToBrl
             PrintDanNumber(pg, ref rect, false);
             rect.Width = pgSize.Width + MarginRect.Width - rect.X;
 
-            ATEPageChange();
+            DrawPageNumber();
             if (0 < nextGenbun.Length)
             {
                 string nxtGBuf = nextGenbun;
@@ -979,7 +979,7 @@ namespace TxtToBrl
                 string TenjiBuffer = PrintTenjiRec[heikiLine];
                 string WakatiBuffer = PrintWakatiRec[heikiLine];
                 string gStr = string.Empty;
-                m(TenjiBuffer, ref gStr);
+                CodesToTenji(TenjiBuffer, ref gStr);
                 for (i = 0; i < gStr.Length; i++)
                 {
                     Yaku = gStr.Substring(i, 1);
