@@ -750,12 +750,12 @@ namespace TxtToBrl
                     SizeF sz = pg.MeasureString(Str, TenjiFont, 1000, System.Drawing.StringFormat.GenericTypographic);
                     rect.X += sz.ToSize().Width;
                 }
-                float dx = TenjiFont.GetHeight(pg);
+                float TenjiFonthi = TenjiFont.GetHeight(pg);
                 // Row is how many lines one cell wraps to in the remaining width; Y moves down by
                 // that many font heights.
                 pg.MeasureString("⠿", TenjiFont, rect.Size, System.Drawing.StringFormat.GenericTypographic, out Col, out Row);
                 rect.X = pgSize.X;
-                rect.Y += (int)(dx * Row);
+                rect.Y += (int)(TenjiFonthi * Row);
             }
             // Moves a whole page of records forward, even when the loop stopped early at the end
             // of the data.
