@@ -1737,9 +1737,9 @@ namespace TxtToBrl
                         GenTextColor[m] = clsTenyaku.ClHanOther;
                     else
                         GenTextColor[m] = clsTenyaku.ClZenOther;
-                    // A bar counts as a ruby base marker only when both neighbours are not spaces.
-                    // The base then starts just after the bar (tsp = m + 1). Otherwise the bar is
-                    // kept as ordinary text in GenTextString.
+                    // The tests below turn a bar down only at index 1 after a half-width space.
+                    // Any other bar is a ruby base marker, and the base starts just after it
+                    // (tsp = m + 1); a turned-down bar is kept as ordinary text in GenTextString.
                     if ((Tanji == "｜" || Tanji == "│") && clsTenyaku.RubyUse == true)
                     {
                         Set = false;
