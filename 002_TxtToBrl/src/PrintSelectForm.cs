@@ -844,7 +844,7 @@ namespace TxtToBrl
                         else
                             PrintString += clsTenyaku.InSubstring("ｺ｡｣ｩｹｱｫｻｳｪ", chPos, 1);
                     }
-                    PrintString2 += "数" + Yaku.ToString();
+                    PrintString2 += "数" + Yaku;
                     string src = PrintString;
                     for (int i1 = 0; i1 < src.Length; i1++)
                     {
