@@ -1063,20 +1063,12 @@ namespace TxtToBrl
 
         #endregion
 
-        #region 点訳処理（後の課題で実装）
+        #region 点訳処理
 
         public static void SelBunFlagSet(bool flag)
         {
             SelBunFlag = flag;
         }
-
-        #endregion
-
-        #region ファイル（後の課題で実装）
-
-        #endregion
-
-        #region 検索（後の課題で実装）
 
         #endregion
     }
