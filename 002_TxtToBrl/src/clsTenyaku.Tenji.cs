@@ -22,11 +22,11 @@ namespace TxtToBrl
 
         /// <summary>
         /// 分かち書きを lineChrs マスで折り返した点字にする。
-        /// flag3: 印刷・ファイル用に BesString（BESコードの行）と WakString（各マスの下の読み）を作る。
-        /// flag4: 画面用に TenPos と点字欄の文字列（TenjiOutput が出す）を作り、点訳できない文字を知らせる。
+        /// forPrint: 印刷・ファイル用に BesString（BESコードの行）と WakString（各マスの下の読み）を作る。
+        /// forScreen: 画面用に TenPos と点字欄の文字列（TenjiOutput が出す）を作り、点訳できない文字を知らせる。
         /// 呼び出しは画面 (…, false, true) と印刷 (…, true, false) の二通り。
         /// </summary>
-        public static bool TenjiTrans(string wakati, int lineChrs, bool flag3, bool flag4)
+        public static bool TenjiTrans(string wakati, int lineChrs, bool forPrint, bool forScreen)
         {
             List<string> besLines = new List<string>();
             List<string> wakLines = new List<string>();
@@ -34,7 +34,7 @@ namespace TxtToBrl
             string errChr = string.Empty;
 
             bool ok = TenjiLines(wakati, lineChrs, besLines, wakLines, pos, ref errChr);
-            if (flag4)
+            if (forScreen)
             {
                 // エラーの印の付いた読みは点字にできない所を飛ばして出すが、点訳エラーのまま
                 TTError = !ok || Marked(wakati);
@@ -46,7 +46,7 @@ namespace TxtToBrl
                 return false;
             }
 
-            if (flag3)
+            if (forPrint)
             {
                 TrimLines(besLines, wakLines);
                 BesString.Clear();
@@ -55,7 +55,7 @@ namespace TxtToBrl
                 WakString.AddRange(wakLines);
             }
 
-            if (flag4)
+            if (forScreen)
             {
                 Array.Clear(TenPos, 0, TenPos.Length);
                 Array.Copy(pos, TenPos, Math.Min(pos.Length, TenPos.Length));
