@@ -304,11 +304,11 @@ namespace TxtToBrl
                 if (item.Length >= 2) ItaiJisyo[item[0]] = item[1];
             }
 
-            string fileBuf = DictDir + "文字定数.txt";
+            string teisuPath = DictDir + "文字定数.txt";
             StreamReader sr = null;
             try
             {
-                sr = new StreamReader(fileBuf);
+                sr = new StreamReader(teisuPath);
                 // 見出し行と値の行が交互に並ぶ
                 Func<string> next = () => { sr.ReadLine(); return sr.ReadLine() ?? string.Empty; };
                 HiraganaWakati = next();
@@ -340,7 +340,7 @@ namespace TxtToBrl
             }
             catch
             {
-                OtenMessage(fileBuf + "が開けません。", 2);
+                OtenMessage(teisuPath + "が開けません。", 2);
             }
             finally
             {
