@@ -339,13 +339,13 @@ namespace TxtToBrl
                 else if (code != Encoding.GetEncoding(932) && code != Encoding.GetEncoding(50220) && code != Encoding.GetEncoding(51932))
                 {
                     // utf-8 か utf-8 BOM で、ファイルに一度もマルチバイト文字が出てこない場合、ここにひっかる
-                    EncodoKinds IsUtf8 = 0;
+                    EncodoKinds kind = 0;
                     // Plain ASCII skips DetectEncoding and goes straight to the half-width test.
                     // An empty file fails that test and ends at the prompt.
                     if (code == Encoding.UTF8 || code == Encoding.Unicode)
-                        IsUtf8 = DetectEncoding(bytes);
+                        kind = DetectEncoding(bytes);
 
-                    if (IsUtf8 != EncodoKinds.UTF8)
+                    if (kind != EncodoKinds.UTF8)
                     {
                         // Re-opens the source by path with StreamReader's default decoding instead
                         // of using the bytes already read.
@@ -353,7 +353,7 @@ namespace TxtToBrl
                         {
                             if (IsOnlyHankaku(sr.ReadToEnd()))
                             {
-                                IsUtf8 = EncodoKinds.UTF8;
+                                kind = EncodoKinds.UTF8;
                                 // All-ASCII text is relabelled UTF-8 so it takes the byte-copy
                                 // path below; UTF-16 LE keeps its label and is re-encoded.
                                 if (code != Encoding.Unicode) code = Encoding.UTF8;
@@ -361,7 +361,7 @@ namespace TxtToBrl
                         }
                     }
 
-                    if (IsUtf8 != EncodoKinds.UTF8)
+                    if (kind != EncodoKinds.UTF8)
                     {
                         if (clsTenyaku.OtenMessage("SJIS/JIS/UEC/UTF-8以外の文字コードと判定されました。対応文字コードに変換して再度読み込んでください。\r\n簡単な変換方法は、メモ帳で開いて「名前を付けて保存」で、文字コードやエンコードの欄を「UTF-8」に設定して保存する方法です。\r\nこのファイルをメモ帳で開きますか？", 4,
                                         System.Windows.Forms.MessageBoxDefaultButton.Button1) == System.Windows.Forms.DialogResult.Yes)
