@@ -192,7 +192,7 @@ namespace TxtToBrl
             string[] cells = new string[wakati.Length];
             string[] wak = new string[wakati.Length];
             if (!TenjiCells(wakati, cells, wak, ref errChr)) return false;
-            if (lineChrs <= 0) lineChrs = 32;
+            if (lineChrs <= 0) lineChrs = TenjiFileSettings.DEFAULT_CPL;
 
             StringBuilder bes = new StringBuilder();
             StringBuilder wk = new StringBuilder();

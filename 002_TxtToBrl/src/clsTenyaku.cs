@@ -92,7 +92,7 @@ namespace TxtToBrl
         public static Color ClBunsetu, ClHanOther, ClHiragana, ClKanji, ClKatakana, ClList,
                             ClRuby, ClSuuji, ClTenji, ClWakati, ClZenOther;
         public static string GenFontName = string.Empty;
-        public static int GenFontSize = 16;
+        public static int GenFontSize = GenbunSettings.DEFAULT_FONTSIZE;
         public static int WakLineSpaceNum, TenLineSpaceNum;
         public static int OpenFileExt;
         public static int Threshold, Threshold1;
