@@ -106,13 +106,12 @@ namespace TxtToBrl
         }
         // 文字コードを調べて、Encoding型で戻す関数
         // 判別できなかった場合は null を戻す
-        // Unicode UTF-8 BOMで始まって、最後が欠けている場合、null を戻してしまいます
         private static Encoding GetCode(byte[] bytes)
         {
             int len = bytes.Length;
             byte b1, b2, b3, b4;
 
-            // NULL,削除以外の制御コードが現れたら２値と判断
+            // NULL・0x01～0x06・削除(0x7F)・0xFF が現れたら２値と判断
             bool flag_b = false;
             for (int n = 0; n < len; n++)
             {

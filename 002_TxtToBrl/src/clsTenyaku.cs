@@ -46,7 +46,7 @@ namespace TxtToBrl
         // 空白の文節と段落頭（段落区切り）の文節の品詞
         public static string SpaceHinsi = "空白";
         public static string DanHeadHinsi = "段頭";
-        // 辞書の Level の並び（9番目の全角空白が指定なし）
+        // 辞書の Level の並び（10番目の全角空白が指定なし）
         public static string LevelString = "ＡＢＣＤＥＦＧＨＩ　１２３４５６７８９";
 
         // 文字定数.txt から読む文字列
