@@ -916,11 +916,11 @@ namespace TTBDictUpdate
                             result = compareResult;
                             insertIndex = j;
 
-                            const int Level = -2;
+                            const int HinsiEarlier = -2;
                             // A result of -4 or lower means the new Tango or Yomi sorts before
                             // this entry; -2 with the same Tango means its Hinsi sorts earlier.
                             // Either way the record goes here.
-                            if (result <= -4 || DicRec.Tango == entry.Tango && result <= Level)
+                            if (result <= -4 || DicRec.Tango == entry.Tango && result <= HinsiEarlier)
                             {
                                 break;
                             }
