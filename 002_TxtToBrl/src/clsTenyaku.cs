@@ -951,8 +951,8 @@ namespace TxtToBrl
                             result = compareResult;
                             insertIndex = j;
 
-                            const int Level = -2;
-                            if (result <= -4 || DicRec.Tango == entry.Tango && result <= Level)
+                            const int HinsiEarlier = -2;
+                            if (result <= -4 || DicRec.Tango == entry.Tango && result <= HinsiEarlier)
                             {
                                 break;
                             }
