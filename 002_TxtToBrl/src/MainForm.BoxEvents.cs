@@ -59,7 +59,7 @@ namespace TxtToBrl
                 }
             }
 
-            if ((BBox >= 1) && ((int)clsTenyaku.DicLearn < 2))
+            if ((BBox >= 1) && (clsTenyaku.DicLearn < TDicLearn.NotLearn))
             {
                 OBase = clsTenyaku.KirinaosiBunsetu[0].BaseTango;
                 OldOHinsi = clsTenyaku.KirinaosiBunsetu[0].BaseHinsi;

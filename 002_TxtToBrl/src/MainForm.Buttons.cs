@@ -377,7 +377,7 @@ namespace TxtToBrl
             // This loop only finds TenSelPos equal to GenSelPos, so a caret beyond 10000 leaves
             // ret at -1. GenTextStringPos maps a position in the box to a position in the source
             // buffer.
-            for (TenSelPos = 0; TenSelPos <= 10000; TenSelPos++)
+            for (TenSelPos = 0; TenSelPos <= clsTenyaku.MaxGenText; TenSelPos++)
             {
                 if (TenSelPos == GenSelPos)
                 {
@@ -533,9 +533,9 @@ namespace TxtToBrl
                     var str = rtxtWakati.Text.Substring(number, 1);
                     markForm.SpecialUsiroMoji = str;
                 }
-                // 0x8001 is a user message sent to the symbol window after its neighbour
+                // TEN_WAKCHANGE is sent to the symbol window after its neighbour
                 // characters are updated.
-                WinAPI.SendMessage(markForm.Handle, 0x8001, 0, 0);
+                WinAPI.SendMessage(markForm.Handle, Program.TEN_WAKCHANGE, 0, 0);
             }
         }
 
@@ -835,7 +835,7 @@ namespace TxtToBrl
                     var str = rtxtWakati.Text.Substring(WakSelectPos, 1);
                     markForm.SpecialUsiroMoji = str;
                 }
-                WinAPI.SendMessage(markForm.Handle, 0x8001, 0, 0);
+                WinAPI.SendMessage(markForm.Handle, Program.TEN_WAKCHANGE, 0, 0);
             }
 
             GenRtf = rtxtGenbun_Rtf;

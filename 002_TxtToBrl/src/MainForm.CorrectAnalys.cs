@@ -295,7 +295,7 @@ namespace TxtToBrl
 			KaigyoSuu = 0;
 			// The scan is capped at index 10000. While searching, it counts GenTextStringPos zeros
 			// that come after the first non-zero entry into KaigyoSuu.
-			for (; sMoji <= 10000; sMoji++) {
+			for (; sMoji <= clsTenyaku.MaxGenText; sMoji++) {
 				if (sMoji == ClickPosition) {
 					EndRnum = clsTenyaku.GenTextStringPos [sMoji];
 					for (StartRnum = 0; StartRnum < clsTenyaku.BunsetuCount; StartRnum++) {

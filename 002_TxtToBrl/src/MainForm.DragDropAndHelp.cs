@@ -40,10 +40,10 @@ namespace TxtToBrl
 			cds.cbData = (uint)data.Length;
 			cds.dwData = new IntPtr(0); //0は開く
 			Activate();
-			// 0x8006 is WM_APP + 6, sent to this window itself, so a dropped file takes the same
+			// TEN_OPENGENFILE is sent to this window itself, so a dropped file takes the same
 			// open path as a copy-data request. SendMessage is synchronous, so the handler is done
 			// with the buffer before it is freed below.
-			bool rt = WinAPI.SendMessage(Handle, 0x8006, 0, ref cds);
+			bool rt = WinAPI.SendMessage(Handle, Program.TEN_OPENGENFILE, 0, ref cds);
 			Marshal.FreeHGlobal(cds.lpData);
 		}
 
@@ -64,12 +64,12 @@ namespace TxtToBrl
 				{
 					var cds = new WinAPI.COPYDATASTRUCT();
 					cds.dwData = new IntPtr(0);
-					// 0x004A is WM_COPYDATA; the length counts two bytes per character, so a
+					// The length counts two bytes per character, so a
 					// 10-character path gives 20. The line number goes in wParam, with 0 for the
 					// first line.
 					cds.cbData = (uint)fname.Length * 2;
 					cds.lpData = fname;
-					bool rt = WinAPI.SendMessage(f.MainWindowHandle, 0x004A, line, ref cds);
+					bool rt = WinAPI.SendMessage(f.MainWindowHandle, WinAPI.WM_COPYDATA, line, ref cds);
 				}
 			}
 		}
