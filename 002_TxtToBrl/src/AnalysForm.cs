@@ -105,8 +105,7 @@ namespace TxtToBrl
       treeView1.Nodes.Add(tnA);
       treeView1.Nodes.Add(tnr);
       Font fontOld = treeView1.Font;
-      Font fontNew = new Font(fontOld.Name, clsTenyaku.GenFontSize, fontOld.Style);
-      treeView1.Font = fontNew;
+      treeView1.Font = new Font(fontOld.Name, clsTenyaku.GenFontSize, fontOld.Style);
     }
 
     private void btnClose_Click(object sender, EventArgs e)

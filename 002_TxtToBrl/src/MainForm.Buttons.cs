@@ -38,10 +38,9 @@ namespace TxtToBrl
                     (int)MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button2);
                 if (dr == DialogResult.Yes)
                 {
-                    string ExtStr = System.IO.Path.GetExtension(clsTenyaku.GenFileName).ToLower();
                     // .best files are saved in place. Any other source must first be renamed
                     // through DocumentRename, and cancelling there leaves the document open.
-                    if (ExtStr == ".best" || clsTenyaku.DocumentRename())
+                    if (System.IO.Path.GetExtension(clsTenyaku.GenFileName).ToLower() == ".best" || clsTenyaku.DocumentRename())
                     {
                         if (clsTenyaku.DocumentClose("Not"))
                         {
@@ -243,13 +242,11 @@ namespace TxtToBrl
                 // symbol window as context.
                 if (1 <= number)
                 {
-                    var str = rtxtWakati.Text.Substring(number - 1, 1);
-                    markForm.SpecialMaeMoji = str;
+                    markForm.SpecialMaeMoji = rtxtWakati.Text.Substring(number - 1, 1);
                 }
                 if (number < rtxtWakati.TextLength)
                 {
-                    var str = rtxtWakati.Text.Substring(number, 1);
-                    markForm.SpecialUsiroMoji = str;
+                    markForm.SpecialUsiroMoji = rtxtWakati.Text.Substring(number, 1);
                 }
                 Point localWakPoint = rtxtWakati.ClientRectangle.Location;
                 Point Waklocation = rtxtWakati.PointToScreen(localWakPoint);
@@ -525,13 +522,11 @@ namespace TxtToBrl
                 markForm.SpecialMaeMoji = markForm.SpecialUsiroMoji = string.Empty;
                 if (1 <= number)
                 {
-                    var str = rtxtWakati.Text.Substring(number - 1, 1);
-                    markForm.SpecialMaeMoji = str;
+                    markForm.SpecialMaeMoji = rtxtWakati.Text.Substring(number - 1, 1);
                 }
                 if (number < rtxtWakati.TextLength)
                 {
-                    var str = rtxtWakati.Text.Substring(number, 1);
-                    markForm.SpecialUsiroMoji = str;
+                    markForm.SpecialUsiroMoji = rtxtWakati.Text.Substring(number, 1);
                 }
                 // TEN_WAKCHANGE is sent to the symbol window after its neighbour
                 // characters are updated.
@@ -827,13 +822,11 @@ namespace TxtToBrl
                 markForm.SpecialMaeMoji = markForm.SpecialUsiroMoji = string.Empty;
                 if (1 <= WakSelectPos)
                 {
-                    var str = rtxtWakati.Text.Substring(WakSelectPos - 1, 1);
-                    markForm.SpecialMaeMoji = str;
+                    markForm.SpecialMaeMoji = rtxtWakati.Text.Substring(WakSelectPos - 1, 1);
                 }
                 if (WakSelectPos < rtxtWakati.TextLength)
                 {
-                    var str = rtxtWakati.Text.Substring(WakSelectPos, 1);
-                    markForm.SpecialUsiroMoji = str;
+                    markForm.SpecialUsiroMoji = rtxtWakati.Text.Substring(WakSelectPos, 1);
                 }
                 WinAPI.SendMessage(markForm.Handle, Program.TEN_WAKCHANGE, 0, 0);
             }

@@ -43,7 +43,7 @@ namespace TxtToBrl
 			// TEN_OPENGENFILE is sent to this window itself, so a dropped file takes the same
 			// open path as a copy-data request. SendMessage is synchronous, so the handler is done
 			// with the buffer before it is freed below.
-			bool rt = WinAPI.SendMessage(Handle, Program.TEN_OPENGENFILE, 0, ref cds);
+			WinAPI.SendMessage(Handle, Program.TEN_OPENGENFILE, 0, ref cds);
 			Marshal.FreeHGlobal(cds.lpData);
 		}
 
@@ -69,7 +69,7 @@ namespace TxtToBrl
 					// first line.
 					cds.cbData = (uint)fname.Length * 2;
 					cds.lpData = fname;
-					bool rt = WinAPI.SendMessage(f.MainWindowHandle, WinAPI.WM_COPYDATA, line, ref cds);
+					WinAPI.SendMessage(f.MainWindowHandle, WinAPI.WM_COPYDATA, line, ref cds);
 				}
 			}
 		}

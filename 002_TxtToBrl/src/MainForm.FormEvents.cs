@@ -695,8 +695,7 @@ namespace TxtToBrl
             //フォントの大小
             if (TShowSize.Expansion == clsTenyaku.ShowSize)
             {//大
-                float fLabelSize = formSize2;
-                this.Font = new System.Drawing.Font(this.Font.OriginalFontName, fLabelSize);
+                this.Font = new System.Drawing.Font(this.Font.OriginalFontName, formSize2);
             }
 
             SetCenterForm();
