@@ -364,21 +364,21 @@ namespace TxtToBrl
                 return;
             }
             int GenSelPos = rtxtGenbun.SelectionStart;
-            int TenSelPos;
+            int GenPos;
             int BunsetuNum;
             int i;
             int ret = -1;
             int EndPos;
             int StartPos;
 
-            // This loop only finds TenSelPos equal to GenSelPos, so a caret beyond 10000 leaves
+            // This loop only finds GenPos equal to GenSelPos, so a caret beyond 10000 leaves
             // ret at -1. GenTextStringPos maps a position in the box to a position in the source
             // buffer.
-            for (TenSelPos = 0; TenSelPos <= clsTenyaku.MaxGenText; TenSelPos++)
+            for (GenPos = 0; GenPos <= clsTenyaku.MaxGenText; GenPos++)
             {
-                if (TenSelPos == GenSelPos)
+                if (GenPos == GenSelPos)
                 {
-                    StartPos = clsTenyaku.GenTextStringPos[TenSelPos];
+                    StartPos = clsTenyaku.GenTextStringPos[GenPos];
                     for (BunsetuNum = 0; BunsetuNum < clsTenyaku.BunsetuCount; BunsetuNum++)
                     {
                         if ((BunsetuNum + 1) == clsTenyaku.BunsetuCount)
