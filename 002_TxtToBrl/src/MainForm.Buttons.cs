@@ -234,19 +234,19 @@ namespace TxtToBrl
 
         private void btnMarkInput1_Click(object sender, EventArgs e)
         {
-            int number = rtxtWakati.SelectionStart;
+            int CaretPos = rtxtWakati.SelectionStart;
             if (!Program.isMarkInputShow)
             {
                 markForm = new MarkInputForm();
                 // The characters before and after the caret, when they exist, are passed to the
                 // symbol window as context.
-                if (1 <= number)
+                if (1 <= CaretPos)
                 {
-                    markForm.SpecialMaeMoji = rtxtWakati.Text.Substring(number - 1, 1);
+                    markForm.SpecialMaeMoji = rtxtWakati.Text.Substring(CaretPos - 1, 1);
                 }
-                if (number < rtxtWakati.TextLength)
+                if (CaretPos < rtxtWakati.TextLength)
                 {
-                    markForm.SpecialUsiroMoji = rtxtWakati.Text.Substring(number, 1);
+                    markForm.SpecialUsiroMoji = rtxtWakati.Text.Substring(CaretPos, 1);
                 }
                 Point localWakPoint = rtxtWakati.ClientRectangle.Location;
                 Point Waklocation = rtxtWakati.PointToScreen(localWakPoint);
@@ -517,16 +517,16 @@ namespace TxtToBrl
             // 開いていたら特殊記号入力画面を動かす
             if (Program.isMarkInputShow)
             {
-                int number = rtxtWakati.SelectionStart;
+                int CaretPos = rtxtWakati.SelectionStart;
                 // At either end of the text that side has no neighbour.
                 markForm.SpecialMaeMoji = markForm.SpecialUsiroMoji = string.Empty;
-                if (1 <= number)
+                if (1 <= CaretPos)
                 {
-                    markForm.SpecialMaeMoji = rtxtWakati.Text.Substring(number - 1, 1);
+                    markForm.SpecialMaeMoji = rtxtWakati.Text.Substring(CaretPos - 1, 1);
                 }
-                if (number < rtxtWakati.TextLength)
+                if (CaretPos < rtxtWakati.TextLength)
                 {
-                    markForm.SpecialUsiroMoji = rtxtWakati.Text.Substring(number, 1);
+                    markForm.SpecialUsiroMoji = rtxtWakati.Text.Substring(CaretPos, 1);
                 }
                 // TEN_WAKCHANGE is sent to the symbol window after its neighbour
                 // characters are updated.
