@@ -98,7 +98,7 @@ namespace TxtToBrl
 			}
 			sMoji = 0;
 			if (clsTenyaku.CurrentBunsetuNum >= 0) {
-				bool CankanFlg = true;
+				bool BlankFlg = true;
 				sMoji = clsTenyaku.WakatiBunsetu [clsTenyaku.CurrentBunsetuNum].GenbunPos;
 				if (sMoji >= 0) {
 					string Hinsi = clsTenyaku.WakatiBunsetu [clsTenyaku.CurrentBunsetuNum].Hinsi;
@@ -110,13 +110,13 @@ namespace TxtToBrl
 						Pos = clsTenyaku.TenPos [clsTenyaku.WakatiBunsetu [clsTenyaku.CurrentBunsetuNum].WakatiPos] - 1;
 						for (; Pos <= ClickPosition; Pos++) {
 							if (rtxtTenji.Text.Substring (Pos, 1) != Convert.ToChar (clsTenyaku.MakeWord (175, 37)).ToString ()) {
-								CankanFlg = false;
+								BlankFlg = false;
 								break;
 							}
 						}
 					}
 				}
-				if (CankanFlg) {
+				if (BlankFlg) {
 					clsTenyaku.CurrentBunsetuNum = -1;
 					StartGenPos = 0;
 					LengthGenPos = 0;
@@ -258,7 +258,7 @@ namespace TxtToBrl
 			int Pos;
 			int sMoji;
 			int sMojiMatch;
-			bool CankanFlg = false;
+			bool BlankFlg = false;
 			if (UndoRedoFlg) {
 				return;
 			}
@@ -323,7 +323,7 @@ namespace TxtToBrl
 			}
 			sMoji = 0;
 			if (clsTenyaku.CurrentBunsetuNum >= 0) {
-				CankanFlg = true;
+				BlankFlg = true;
 				sMoji = clsTenyaku.WakatiBunsetu [clsTenyaku.CurrentBunsetuNum].GenbunPos;
 				if (sMoji >= 0) {
 					string Hinsi = clsTenyaku.WakatiBunsetu [clsTenyaku.CurrentBunsetuNum].Hinsi;
@@ -335,13 +335,13 @@ namespace TxtToBrl
 								continue;
 							}
 							if (rtxtGenbun.Text.Substring (Pos, 1) != clsTenyaku.ZenSpace1) {
-								CankanFlg = false;
+								BlankFlg = false;
 								break;
 							}
 						}
 					}
 				}
-				if (CankanFlg) {
+				if (BlankFlg) {
 					clsTenyaku.CurrentBunsetuNum = -1;
 					StartGenPos = 0;
 					LengthGenPos = 0;

@@ -82,7 +82,7 @@ namespace TxtToBrl
             TBunsetuArray KirinaosiBunsetuTmp;
             KirinaosiBunsetuTmp = new TBunsetuArray();
             bool bSaveBest;
-            bool bMatch;
+            bool bBlank;
             if (UndoRedoFlg) return;
             lstBunsetu.Items.Clear();
             clsTenyaku.GenChange = false;
@@ -145,7 +145,7 @@ namespace TxtToBrl
             iGenPos = 0;
             if (0 <= clsTenyaku.CurrentBunsetuNum)
             {
-                bMatch = true;
+                bBlank = true;
                 iGenPos = clsTenyaku.WakatiBunsetu[clsTenyaku.CurrentBunsetuNum].GenbunPos;
                 if (0 <= iGenPos)
                 {
@@ -161,7 +161,7 @@ namespace TxtToBrl
                         {
                             if (rtxtWakati.Text.Substring(iI, 1) != clsTenyaku.ZenSpace1)
                             {
-                                bMatch = false;
+                                bBlank = false;
                                 break;
                             }
                         }
@@ -169,7 +169,7 @@ namespace TxtToBrl
                 }
                 // Resetting every Start/Length pair to zero here means the next call's colour
                 // restore touches an empty range.
-                if (bMatch == true)
+                if (bBlank == true)
                 {
                     clsTenyaku.CurrentBunsetuNum = -1;
                     StartGenPos = 0;
