@@ -26,7 +26,7 @@ namespace TxtToBrl
 			int StartRnum;
 			int EndRnum;
 			int sMoji;
-			int sMojiMatch;
+			int SaveSelLength;
 			// Skipped during undo or redo, so the highlight state is left exactly as it was.
 			if (UndoRedoFlg) {
 				return;
@@ -53,7 +53,7 @@ namespace TxtToBrl
 				TenSelection = false;
 				try {
 					Pos = rtxtTenji.SelectionStart;
-					sMojiMatch = rtxtTenji.SelectionLength;
+					SaveSelLength = rtxtTenji.SelectionLength;
 					if (rtxtTenji.TextLength > StartTenPos) {
 						rtxtTenji.SelectionStart = StartTenPos;
 					}
@@ -65,7 +65,7 @@ namespace TxtToBrl
 					}
 					rtxtTenji.ScrollToCaret();
 					rtxtTenji.SelectionStart = Pos;
-					rtxtTenji.SelectionLength = sMojiMatch;
+					rtxtTenji.SelectionLength = SaveSelLength;
 				}
 				catch {
 				}
@@ -223,7 +223,7 @@ namespace TxtToBrl
 				TenSelection = false;
 				try {
 					Pos = rtxtTenji.SelectionStart;
-					sMojiMatch = rtxtTenji.SelectionLength;
+					SaveSelLength = rtxtTenji.SelectionLength;
 					if (rtxtTenji.TextLength > StartTenPos) {
 						rtxtTenji.SelectionStart = StartTenPos;
 					}
@@ -235,7 +235,7 @@ namespace TxtToBrl
 					}
 					rtxtTenji.ScrollToCaret ();
 					rtxtTenji.SelectionStart = Pos;
-					rtxtTenji.SelectionLength = sMojiMatch;
+					rtxtTenji.SelectionLength = SaveSelLength;
 				}
 				catch {
 				}
@@ -257,7 +257,7 @@ namespace TxtToBrl
 			int EndPos;
 			int Pos;
 			int sMoji;
-			int sMojiMatch;
+			int SaveSelLength;
 			bool BlankFlg = false;
 			if (UndoRedoFlg) {
 				return;
@@ -265,12 +265,12 @@ namespace TxtToBrl
 			LockWindowUpdate (rtxtGenbun.Handle);
 			GenSelection = false;
 			sMoji = rtxtGenbun.SelectionStart;
-			sMojiMatch = rtxtGenbun.SelectionLength;
+			SaveSelLength = rtxtGenbun.SelectionLength;
 			rtxtGenbun.SelectionStart = StartGenPos;
 			rtxtGenbun.SelectionLength = LengthGenPos;
 			rtxtGenbun.SelectionBackColor = rtxtGenbun.BackColor;
 			rtxtGenbun.SelectionStart = sMoji;
-			rtxtGenbun.SelectionLength = sMojiMatch;
+			rtxtGenbun.SelectionLength = SaveSelLength;
 			GenSelection = true;
 			LockWindowUpdate (IntPtr.Zero);
 			WakSelection = false;
@@ -406,7 +406,7 @@ namespace TxtToBrl
 				LockWindowUpdate (rtxtGenbun.Handle);
 				GenSelection = false;
 				sMoji = rtxtGenbun.SelectionStart;
-				sMojiMatch = rtxtGenbun.SelectionLength;
+				SaveSelLength = rtxtGenbun.SelectionLength;
 				if (rtxtGenbun.TextLength > StartGenPos) {
 					rtxtGenbun.SelectionStart = StartGenPos;
 				}
@@ -419,7 +419,7 @@ namespace TxtToBrl
 				// The source pane is coloured but keeps the user's caret and selection, so typing
 				// position does not move.
 				rtxtGenbun.SelectionStart = sMoji;
-				rtxtGenbun.SelectionLength = sMojiMatch;
+				rtxtGenbun.SelectionLength = SaveSelLength;
 				GenSelection = true;
 				LockWindowUpdate (IntPtr.Zero);
 				// これは、分かち書き欄のスクロール位置を退避しておく
