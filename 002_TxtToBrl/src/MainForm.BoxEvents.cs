@@ -446,7 +446,7 @@ namespace TxtToBrl
 
         private void stsLabel_Click(object sender, System.EventArgs e)
         {
-            bool i = false;
+            bool changed = false;
             System.Collections.ArrayList mylist = new System.Collections.ArrayList();
             clsSettings.LoadFromXmlFile(ref mylist, "", "TxtToBrl");
 
@@ -458,23 +458,23 @@ namespace TxtToBrl
                     clsTenyaku.QualityMode = TQualityMode.Speed;
                     ((OtherSetting)mylist[9]).Process = 2;
                     stsLabel2.Text = "高速";
-                    i = true;
+                    changed = true;
                 }
                 else
                 {
                     clsTenyaku.QualityMode = TQualityMode.Quality;
                     ((OtherSetting)mylist[9]).Process = 1;
                     stsLabel2.Text = "高精度";
-                    i = true;
+                    changed = true;
                 }
             }
-            if (i)
+            if (changed)
                 clsSettings.SaveToXmlFile(mylist, "", "TxtToBrl");
         }
 
         private void stsTerminology_Click(object sender, System.EventArgs e)
         {
-            bool i = false;
+            bool changed = false;
             System.Collections.ArrayList mylist = new System.Collections.ArrayList();
             clsSettings.LoadFromXmlFile(ref mylist, "", "TxtToBrl");
 
@@ -487,14 +487,14 @@ namespace TxtToBrl
                     clsTenyaku.SenmonFlag[0] = false;
                     ((DictTerminologySettings)mylist[3]).Terminology1 = clsTenyaku.SenmonFlag[0];
                     stsTerminology1.Text = "";
-                    i = true;
+                    changed = true;
                 }
                 else
                 {
                     clsTenyaku.SenmonFlag[0] = true;
                     ((DictTerminologySettings)mylist[3]).Terminology1 = clsTenyaku.SenmonFlag[0];
                     stsTerminology1.Text = "歴史的仮名遣い・古語";
-                    i = true;
+                    changed = true;
                 }
             }
             if (label.Name.Equals("stsTerminology2"))
@@ -505,14 +505,14 @@ namespace TxtToBrl
                     clsTenyaku.SenmonFlag[1] = false;
                     ((DictTerminologySettings)mylist[3]).Terminology2 = clsTenyaku.SenmonFlag[1];
                     stsTerminology2.Text = "";
-                    i = true;
+                    changed = true;
                 }
                 else
                 {
                     clsTenyaku.SenmonFlag[1] = true;
                     ((DictTerminologySettings)mylist[3]).Terminology2 = clsTenyaku.SenmonFlag[1];
                     stsTerminology2.Text = "仏教専門用語";
-                    i = true;
+                    changed = true;
                 }
             }
             if (label.Name.Equals("stsTerminology3"))
@@ -523,14 +523,14 @@ namespace TxtToBrl
                     clsTenyaku.SenmonFlag[2] = false;
                     ((DictTerminologySettings)mylist[3]).Terminology3 = clsTenyaku.SenmonFlag[2];
                     stsTerminology3.Text = "";
-                    i = true;
+                    changed = true;
                 }
                 else
                 {
                     clsTenyaku.SenmonFlag[2] = true;
                     ((DictTerminologySettings)mylist[3]).Terminology3 = clsTenyaku.SenmonFlag[2];
                     stsTerminology3.Text = "医学専門用語";
-                    i = true;
+                    changed = true;
                 }
             }
             if (label.Name.Equals("stsTerminology4"))
@@ -541,14 +541,14 @@ namespace TxtToBrl
                     clsTenyaku.SenmonFlag[3] = false;
                     ((DictTerminologySettings)mylist[3]).Terminology4 = clsTenyaku.SenmonFlag[3];
                     stsTerminology4.Text = "";
-                    i = true;
+                    changed = true;
                 }
                 else
                 {
                     clsTenyaku.SenmonFlag[3] = true;
                     ((DictTerminologySettings)mylist[3]).Terminology4 = clsTenyaku.SenmonFlag[3];
                     stsTerminology4.Text = "法律専門用語";
-                    i = true;
+                    changed = true;
                 }
             }
             if (label.Name.Equals("stsTerminology5"))
@@ -559,14 +559,14 @@ namespace TxtToBrl
                     clsTenyaku.SenmonFlag[4] = false;
                     ((DictTerminologySettings)mylist[3]).Terminology5 = clsTenyaku.SenmonFlag[4];
                     stsTerminology5.Text = "";
-                    i = true;
+                    changed = true;
                 }
                 else
                 {
                     clsTenyaku.SenmonFlag[4] = true;
                     ((DictTerminologySettings)mylist[3]).Terminology5 = clsTenyaku.SenmonFlag[4];
                     stsTerminology5.Text = "物理学専門用語";
-                    i = true;
+                    changed = true;
                 }
             }
             if (label.Name.Equals("stsTerminology6"))
@@ -577,14 +577,14 @@ namespace TxtToBrl
                     clsTenyaku.SenmonFlag[5] = false;
                     ((DictTerminologySettings)mylist[3]).Terminology6 = clsTenyaku.SenmonFlag[5];
                     stsTerminology6.Text = "";
-                    i = true;
+                    changed = true;
                 }
                 else
                 {
                     clsTenyaku.SenmonFlag[5] = true;
                     ((DictTerminologySettings)mylist[3]).Terminology6 = clsTenyaku.SenmonFlag[5];
                     stsTerminology6.Text = "数学記号";
-                    i = true;
+                    changed = true;
                 }
             }
 
@@ -604,7 +604,7 @@ namespace TxtToBrl
             {
                 stsDicLarn.Text = ("辞書学習：自動");
             }
-            if (i)
+            if (changed)
                 clsSettings.SaveToXmlFile(mylist, "", "TxtToBrl");
         }
 
