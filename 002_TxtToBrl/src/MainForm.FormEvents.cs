@@ -59,15 +59,15 @@ namespace TxtToBrl
             int iBestPoint = 0;
             int iPoint;
             int iCount;
-            int iWakStartGen;
+            int iWakStart;
             int iWakEndGen;
             int EndGenPos;
-            int iComplPoint;
+            int iMaxRowLength;
             int iLengthWak;
             TQualityMode SaveQualityMode;
             int iSaveThreshold;
-            int iColumnStart;
-            int iTmpBestPoint;
+            int iSameYomi;
+            int iBestIndex;
             int iLen;
             int iLeng;
             int iLines;
@@ -185,11 +185,11 @@ namespace TxtToBrl
                 //選択文
                 if (null != clsTenyaku.WakatiBunsetu[clsTenyaku.CurrentBunsetuNum].Yomi)
                 {
-                    iWakStartGen = clsTenyaku.WakatiBunsetu[clsTenyaku.CurrentBunsetuNum].WakatiPos;
-                    StartWakPos = iWakStartGen;
+                    iWakStart = clsTenyaku.WakatiBunsetu[clsTenyaku.CurrentBunsetuNum].WakatiPos;
+                    StartWakPos = iWakStart;
                     // TenPos maps a spaced-text index to a braille position that is one-based,
                     // hence the minus one to get a RichTextBox index.
-                    StartTenPos = clsTenyaku.TenPos[iWakStartGen] - 1;
+                    StartTenPos = clsTenyaku.TenPos[iWakStart] - 1;
                     if (((clsTenyaku.CurrentBunsetuNum + 1) >= clsTenyaku.BunsetuCount) &&
                         (0 < clsTenyaku.WakatiBunsetu[clsTenyaku.CurrentBunsetuNum].Yomi.Length))
                     {
@@ -197,7 +197,7 @@ namespace TxtToBrl
                         // For the last phrase the braille end is taken from the phrase's last
                         // reading character, because there is no following phrase to measure
                         // against.
-                        LengthTenPos = clsTenyaku.TenPos[iWakStartGen + clsTenyaku.WakatiBunsetu[clsTenyaku.CurrentBunsetuNum].Yomi.Length - 1] - StartTenPos;
+                        LengthTenPos = clsTenyaku.TenPos[iWakStart + clsTenyaku.WakatiBunsetu[clsTenyaku.CurrentBunsetuNum].Yomi.Length - 1] - StartTenPos;
                     }
                     else
                     {
@@ -362,48 +362,48 @@ namespace TxtToBrl
             }
             clsTenyaku.BestBunsetu(iGenPos, KirinaosiBunsetuTmp, ref iResultMax, ref iBestPoint, ref clsTenyaku.KirinaosiBunsetu);
             //前回選択変換文を先頭にする
-            iColumnStart = 0;
+            iSameYomi = 0;
             // The candidate whose reading matches the current phrase is swapped to the front
             // before the sort below.
             for (iI = 0; iI < iResultMax; iI++)
             {
                 if (sYomi == clsTenyaku.KirinaosiBunsetu[iI].Yomi)
                 {
-                    iColumnStart = iI;
+                    iSameYomi = iI;
                     break;
                 }
             }
-            if (0 != iColumnStart)
+            if (0 != iSameYomi)
             {
                 SaveKirinaosiBunsetu = clsTenyaku.KirinaosiBunsetu[0];
-                clsTenyaku.KirinaosiBunsetu[0] = clsTenyaku.KirinaosiBunsetu[iColumnStart];
-                clsTenyaku.KirinaosiBunsetu[iColumnStart] = SaveKirinaosiBunsetu;
+                clsTenyaku.KirinaosiBunsetu[0] = clsTenyaku.KirinaosiBunsetu[iSameYomi];
+                clsTenyaku.KirinaosiBunsetu[iSameYomi] = SaveKirinaosiBunsetu;
             }
             // Selection sort on Level2, highest first. Only a strictly greater score moves an
             // entry, so among equal scores the front entry stays in place.
             for (iI = 0; iI < iResultMax; iI++)
             {
-                iTmpBestPoint = iI;
+                iBestIndex = iI;
                 iPoint = clsTenyaku.KirinaosiBunsetu[iI].Level2;
                 for (iLen = iI + 1; iLen < iResultMax; iLen++)
                 {
                     if (clsTenyaku.KirinaosiBunsetu[iLen].Level2 > iPoint)
                     {
                         iPoint = clsTenyaku.KirinaosiBunsetu[iLen].Level2;
-                        iTmpBestPoint = iLen;
+                        iBestIndex = iLen;
                     }
                 }
-                if (iTmpBestPoint > iI)
+                if (iBestIndex > iI)
                 {
                     SaveKirinaosiBunsetu = clsTenyaku.KirinaosiBunsetu[iI];
-                    clsTenyaku.KirinaosiBunsetu[iI] = clsTenyaku.KirinaosiBunsetu[iTmpBestPoint];
-                    clsTenyaku.KirinaosiBunsetu[iTmpBestPoint] = SaveKirinaosiBunsetu;
+                    clsTenyaku.KirinaosiBunsetu[iI] = clsTenyaku.KirinaosiBunsetu[iBestIndex];
+                    clsTenyaku.KirinaosiBunsetu[iBestIndex] = SaveKirinaosiBunsetu;
                 }
             }
 
             yomi = String.Empty;
             //最大長文節
-            iComplPoint = 0;
+            iMaxRowLength = 0;
             iGyou = 0;
             for (iCount = 0; iCount < iResultMax; iCount++)
             {
@@ -460,7 +460,7 @@ namespace TxtToBrl
                         //文節
                         strTmp = strTmp + clsTenyaku.KirinaosiBunsetu[iCount].Hinsi;
                     }
-                    iComplPoint = Math.Max(iComplPoint, strTmp.Length);
+                    iMaxRowLength = Math.Max(iMaxRowLength, strTmp.Length);
                     lstBunsetu.Items.Add(strTmp);
                     clsTenyaku.KirinaosiBunsetu[iGyou] = clsTenyaku.KirinaosiBunsetu[iCount];
                     iGyou = iGyou + 1;
