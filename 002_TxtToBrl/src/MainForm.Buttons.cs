@@ -608,7 +608,7 @@ namespace TxtToBrl
                         {
                             continue;
                         }
-                        bool oF = false;
+                        bool TenyakuFunou = false;
                         // A flagged character followed two to four positions later by "点訳不能" is
                         // skipped and not reported. The loop stops once fewer than five characters
                         // remain from j, so a marker that ends the text exactly is not seen.
@@ -620,11 +620,11 @@ namespace TxtToBrl
                             }
                             if (sWakat.Substring(j, 4) == "点訳不能")
                             {
-                                oF = true;
+                                TenyakuFunou = true;
                                 break;
                             }
                         }
-                        if (oF)
+                        if (TenyakuFunou)
                         {
                             continue;
                         }
