@@ -647,7 +647,6 @@ namespace TxtToBrl
             }
         }
 
-        // 設定
         // 原文のコンテキストメニュー
         private void SubMenuUndo_Click(object sender, EventArgs e)
         {
@@ -710,7 +709,6 @@ namespace TxtToBrl
             BoxSelectAll(ContextBox2());
         }
 
-        // ファイル履歴のコンテキストメニュー
         #endregion
     }
 }

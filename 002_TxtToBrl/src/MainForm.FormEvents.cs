@@ -426,8 +426,8 @@ namespace TxtToBrl
                 }
                 if (true == bSaveBest)
                 {
-                    // Each run of spaces in the reading has its first character replaced with the
-                    // full-width space so word breaks show in the list.
+                    // The first space of each run of spaces is written over with "　", the same
+                    // full-width space, so the reading shown in the list is unchanged.
                     for (iLeng = 1; iLeng < yomi.Length; iLeng++)
                     {
                         if ((clsTenyaku.InSubstring(yomi, (iLeng - 1), 1) != clsTenyaku.ZenSpace1) &&
