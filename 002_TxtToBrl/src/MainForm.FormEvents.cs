@@ -775,9 +775,7 @@ namespace TxtToBrl
                         else
                         {//編集システム
                             clsTenyaku.GenFileName = sParam;
-                        //2023/07/07 依頼No.198対応 開始
                             WinAPI.PostMessage(this.Handle, Program.TEN_OPENGENFILE, 1u, 0u);
-                            //2023/07/07 依頼No.198対応 終了
                         }
                     }
                 }
