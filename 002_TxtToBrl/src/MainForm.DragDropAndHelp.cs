@@ -10,7 +10,7 @@ using System.Windows.Forms;
 namespace TxtToBrl
 {
 	/// <summary>
-	/// Mainフォーム　ロードはここから　メニュー等の処理
+	/// Mainフォーム　メニュー等の処理
 	/// </summary>
 	public partial class MainForm : Form
 	{
