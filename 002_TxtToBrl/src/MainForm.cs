@@ -506,7 +506,7 @@ namespace TxtToBrl
         public void GenbunChangeControl(bool _enable)
         {
             rtxtWakati.SelectAll();
-            Font fView = (Font)rtxtWakati.SelectionFont;
+            Font fView = rtxtWakati.SelectionFont;
             // The font is only switched when the selection has one font; with mixed fonts
             // SelectionFont is null and the text and font are left unchanged, including the
             // placeholder text.
@@ -526,9 +526,9 @@ namespace TxtToBrl
             }
             this.rtxtWakati_SelLength = 0;
 
-            foreach (object control in pnlButton2.Controls)
+            foreach (Control control in pnlButton2.Controls)
             {
-                ((Control)control).Enabled = _enable;
+                control.Enabled = _enable;
             }
             // Re-translate stays available even when every other paragraph control is disabled, so
             // the user can regenerate the word-separated text.
@@ -574,7 +574,7 @@ namespace TxtToBrl
                 // The font is rebuilt from the configured name and size but keeps the current
                 // style, and is applied to the whole text, so earlier per-range font changes are
                 // overwritten.
-                Font NewFont = new Font(clsTenyaku.GenFontName, (float)clsTenyaku.GenFontSize, ToFont.Style);
+                Font NewFont = new Font(clsTenyaku.GenFontName, clsTenyaku.GenFontSize, ToFont.Style);
                 rtxtGenbun.Font = NewFont;
                 rtxtGenbun.SelectAll();
                 rtxtGenbun.SelectionFont = NewFont;
