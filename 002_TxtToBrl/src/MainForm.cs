@@ -546,7 +546,6 @@ namespace TxtToBrl
             menuSioriJump.Enabled = _enable;
         }
 
-        //---------------↓20091108用改良ルーチン-----------------
         public void rtxtGenbunColor()
         {
             // Colouring is skipped entirely when source colouring is off, and also during
