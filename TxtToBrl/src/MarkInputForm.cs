@@ -9,9 +9,8 @@ namespace TxtToBrl
     public class MarkInputForm : MyForm
     {
         /// <summary>
-        /// Both IDs sit in the WM_APP range (WM_APP is 32768), so 32769 is WM_APP+1 and 32770 is
-        /// WM_APP+2. The main form must use the same values, or the two windows stop talking to
-        /// each other.
+        /// The main form's own messages (WM_APP+2 and WM_APP+1), taken from Program, so the two
+        /// windows always use the same values.
         /// </summary>
         private const uint WM_SET_POS = Program.TEN_MARKINPUT;
         private const int WM_SHOW_MARK = Program.TEN_WAKCHANGE;
